@@ -1,0 +1,111 @@
+using System;
+using System.Collections;
+
+namespace VeldeRel {
+    /// <summary>
+    /// Orders ListViewItems by ImageIndex first, then by Text. For example, image 0 comes before
+    /// image 1, and with equal images "2" comes before "10".
+    /// </summary>
+    public class ImageTextComparer1 : IComparer {
+        // Fields
+        private NumberCaseInsensitiveComparer m_ObjectCompare;
+        // Constructors
+        public ImageTextComparer1() {
+            m_ObjectCompare = new NumberCaseInsensitiveComparer();
+        }
+        // Methods
+        public int Compare(object x, object y) {
+            int intImage1, intImage2;
+            int intResult = 0;
+            try {
+                // Cast the objects to be compared to ListViewItem objects
+                System.Windows.Forms.ListViewItem objListviewX = (System.Windows.Forms.ListViewItem)x;
+                intImage1 = objListviewX.ImageIndex;
+
+                System.Windows.Forms.ListViewItem objListviewY = (System.Windows.Forms.ListViewItem)y;
+                intImage2 = objListviewY.ImageIndex;
+
+                // Items without an image have ImageIndex -1, so they sort before items that have
+                // one.
+                if (intImage1 < intImage2) {
+                    return -1;
+                }
+
+                if (intImage1 == intImage2) {
+                    intResult = m_ObjectCompare.Compare(objListviewX.Text, objListviewY.Text);
+                }
+                else {
+                    // Reached only when intImage1 is greater than intImage2.
+                    intResult = 1;
+                }
+            }
+            catch (Exception ex) {
+                BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                System.Windows.Forms.MessageBox.Show(ex.Message, Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+            }
+            return intResult;
+        }
+        // Nested Types
+        public class NumberCaseInsensitiveComparer : CaseInsensitiveComparer {
+            // Constructors
+            public NumberCaseInsensitiveComparer() {
+            }
+            // Methods
+            public new int Compare(object x, object y) {
+                // Declared with new, so this method hides the base Compare rather than overriding
+                // it. A call through IComparer or a CaseInsensitiveComparer reference skips the
+                // numeric handling.
+                int intFirst, intSecond;
+                int intResult = 0;
+                try {
+                    // Numeric ordering applies only when both values are strings of ASCII digits,
+                    // so "9" comes before "10". The empty string passes the digit test and counts
+                    // as 0, so "" equals "0".
+                    if (x is string && this.IsWholeNumber((string)x) && y is string && this.IsWholeNumber((string)y)) {
+                        if (x.ToString() == "") {
+                            intFirst = 0;
+                        }
+                        else {
+                            // A digit string above Int32.MaxValue, such as "3000000000", throws
+                            // OverflowException. The catch then returns 0, so that pair compares
+                            // as equal.
+                            intFirst = Convert.ToInt32(x);
+                        }
+                        if (y.ToString() == "") {
+                            intSecond = 0;
+                        }
+                        else {
+                            intSecond = Convert.ToInt32(y);
+                        }
+                        intResult = base.Compare(intFirst, intSecond);
+                    }
+                    else {
+                        // Mixed or non-numeric values use the base case-insensitive comparison, so
+                        // "abc" equals "ABC".
+                        intResult = base.Compare(x, y);
+                    }
+                }
+                catch (Exception ex) {
+                    BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                    System.Windows.Forms.MessageBox.Show(ex.Message, Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                }
+                return intResult;
+            }
+
+            private bool IsWholeNumber(string strNumber) {
+                bool boolReturn = false;
+                // [^0-9] finds any character that is not a digit. Signs, spaces and decimal points
+                // all make the result false.
+                System.Text.RegularExpressions.Regex objRegex = new System.Text.RegularExpressions.Regex("[^0-9]");
+                try {
+                    boolReturn = !objRegex.IsMatch(strNumber);
+                }
+                catch (Exception ex) {
+                    BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                    System.Windows.Forms.MessageBox.Show(ex.Message, Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                }
+                return boolReturn;
+            }
+        }
+    }
+}
