@@ -57,7 +57,7 @@ namespace VeldeRel
         int intLimit = 7;
         int intColumnWidthLimit = 182;
 		#region  Windows Form Designer generated code 
-        ListViewColumnSorter m_lvwColumnSorter;
+        ListViewColumnSorterNew m_lvwColumnSorter;
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -407,7 +407,7 @@ namespace VeldeRel
                 // This string must equal a CmbFilterType item exactly, or no item is selected.
                 CmbFilterType.SelectedItem = "Blocked";
                 txtGroupName.Text = BCAddin.strConsoleObjectName;
-                m_lvwColumnSorter = new ListViewColumnSorter();
+                m_lvwColumnSorter = new ListViewColumnSorterNew();
                 this.lvwPorts.ListViewItemSorter = m_lvwColumnSorter;
 
                 btnDelete.Enabled = false;

@@ -471,7 +471,7 @@ public class frmBypassApplication : Form
     Int32 intLimit = 6;
     Int32 intColumnWidthLimit = 231;
     Int32 intColumnWidthLimitDefault = 250;
-    private ListViewColumnSorter m_lvwColumnSorter;
+    private ListViewColumnSorterNew m_lvwColumnSorter;
     /// <summary>
     /// After the update dialog closes, btnEdit_Click reads its results from these public fields.
     /// </summary>
@@ -498,7 +498,7 @@ public class frmBypassApplication : Form
     {
         try
         {
-            m_lvwColumnSorter = new ListViewColumnSorter();
+            m_lvwColumnSorter = new ListViewColumnSorterNew();
             bypassEXEs();
             txtGroupName.Text = BCAddin.strConsoleObjectName;
             // Remove and Add start disabled; selecting a row or typing enables them.

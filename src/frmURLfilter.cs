@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using FirebirdSql.Data.FirebirdClient;
-using BelreRixInterface;
 namespace VeldeRel
 {
 	public partial class frmURLfilter : Form

@@ -8,8 +8,6 @@ using Microsoft.VisualBasic;
 using static Microsoft.VisualBasic.Conversion;
 using static Microsoft.VisualBasic.Strings;
 using static Microsoft.VisualBasic.Constants;
-using cwDatabase;
-using log;
 using System.Data.Common;
 using FirebirdSql.Data.FirebirdClient;
 using static Microsoft.VisualBasic.Interaction;

@@ -1,5 +1,4 @@
 using System;
-using BelreRixInterface.Database;
 using FirebirdSql.Data.FirebirdClient;
 
 namespace VeldeRel

@@ -6,11 +6,11 @@ namespace VeldeRel {
     /// Orders ListViewItems by ImageIndex first, then by Text. For example, image 0 comes before
     /// image 1, and with equal images "2" comes before "10".
     /// </summary>
-    public class ImageTextComparer1 : IComparer {
+    public class ImageTextComparer : IComparer {
         // Fields
         private NumberCaseInsensitiveComparer m_ObjectCompare;
         // Constructors
-        public ImageTextComparer1() {
+        public ImageTextComparer() {
             m_ObjectCompare = new NumberCaseInsensitiveComparer();
         }
         // Methods

@@ -2,13 +2,13 @@ using System;
 using System.Collections;
 
 namespace VeldeRel {
-    public class NumberCaseInsensitiveComparer1 : CaseInsensitiveComparer {
+    public class NumberCaseInsensitiveComparer : CaseInsensitiveComparer {
         // Constructors
-        public NumberCaseInsensitiveComparer1() {
+        public NumberCaseInsensitiveComparer() {
         }
         // Methods
         public new int Compare(object x, object y) {
-            // Same logic as ImageTextComparer1.NumberCaseInsensitiveComparer. Because of new, only
+            // Same logic as ImageTextComparer.NumberCaseInsensitiveComparer. Because of new, only
             // calls through this type reach it.
             int intFirst, intSecond;
             int intResult = 0;

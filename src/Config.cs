@@ -1,0 +1,33 @@
+using System.Globalization;
+
+namespace VeldeRel
+{
+    /// <summary>
+    /// Levels passed to BCAddin.SendLogToConsole.
+    /// </summary>
+    public enum LogLevel
+    {
+        High = 1,
+        Medium = 2
+    }
+
+    /// <summary>
+    /// Globals shared by the add-in's forms and message builders.
+    /// </summary>
+    public class Config
+    {
+        public const string g_cSTRMSGTITLE = "VeldeRel";
+        public static readonly CultureInfo g_cENGLISHCULTURE = new CultureInfo("en-US");
+
+        // Field separator of the console messages (character 11).
+        public static string g_Chr = "\u000B";
+
+        // Characters refused in names; the second set allows '*' and '_'.
+        public static char[] g_anyOfName = "`~!@#$%^&*()=+[]©{}®\\|;:'<>/?,_\"".ToCharArray();
+        public static char[] g_NewanyOfName = "`~!@#$%^&()=+[]©{}®\\|;:'<>/?,\"".ToCharArray();
+
+        // The operator working in the console, and the operator's role.
+        public static int g_INTOPERATOR;
+        public static int g_INTUSERROLE;
+    }
+}

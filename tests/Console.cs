@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FirebirdSql.Data.FirebirdClient;
+using VeldeRel;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the console for the tests: sets the node, opens a command's dialog through BCAddin as the
+/// console does, runs the steps on the open dialog, and keeps what the add-in sends.
+/// </summary>
+public static class Console
+{
+    public static readonly List<string> Messages = new List<string>();
+    public static readonly List<string> Boxes = new List<string>();
+
+    static Console()
+    {
+        BCAddin.strConnectionString = Environment.GetEnvironmentVariable("VELDEREL_DB");
+        BCAddin.ConsoleMessageHandler = strMessage => Messages.Add(strMessage.Replace('\u000B', '|'));
+        BCAddin.ConsoleLogHandler = (strLog, intLevel, blnWrite) => System.Console.WriteLine("LOG " + strLog);
+    }
+
+    /// <summary>Selects a group node in the console's tree.</summary>
+    public static void Group(int intGroupId, string strName = "Group", int intGroupType = 1)
+    {
+        BCAddin.intConsoleGroupId = intGroupId;
+        BCAddin.intConsoleObjectId = intGroupId;
+        BCAddin.intConsoleParentId = 0;
+        BCAddin.strConsoleObjectName = strName;
+        BCAddin.strConsoleParentName = "";
+        BCAddin.intConsoleGroupType = intGroupType;
+        BCAddin.intConsoleImageIndex = 1;
+    }
+
+    /// <summary>
+    /// Opens the command's dialog and runs each step, on the dialog or message box in front, when
+    /// the program is idle. A step that leaves the dialog open must be followed by one that closes it.
+    /// </summary>
+    public static void Run(string strCommand, params Action<Form>[] steps)
+    {
+        Messages.Clear();
+        Boxes.Clear();
+        Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
+        Exception failure = null;
+        EventHandler idle = (sender, e) =>
+        {
+            Form front = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+            if (queue.Count == 0 || front == null)
+            {
+                return;
+            }
+            Action<Form> step = queue.Dequeue();
+            try
+            {
+                step(front);
+            }
+            catch (Exception ex)
+            {
+                failure = failure ?? ex;
+                foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                {
+                    f.Close();
+                }
+            }
+        };
+        Application.Idle += idle;
+        try
+        {
+            BCAddin.ShowCommand(strCommand);
+        }
+        finally
+        {
+            Application.Idle -= idle;
+        }
+        if (failure != null)
+        {
+            throw new Exception("A step failed", failure);
+        }
+        Assert.Empty(queue);
+    }
+
+    public static T Get<T>(Form form, string strName) where T : Control
+    {
+        return (T)form.Controls.Find(strName, true).Single();
+    }
+
+    public static void Click(Form form, string strButton)
+    {
+        Get<Button>(form, strButton).PerformClick();
+    }
+
+    /// <summary>A step that keeps the text of the message box in front and closes it.</summary>
+    public static void CloseBox(Form box)
+    {
+        // Mono's message box draws its text itself and keeps it in a private field.
+        Assert.Equal("MessageBoxForm", box.GetType().Name);
+        Boxes.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+        box.Close();
+    }
+
+    /// <summary>The first value of a query on the test database.</summary>
+    public static object Query(string strSql, params object[] values)
+    {
+        using (FbConnection connection = new FbConnection(BCAddin.strConnectionString))
+        {
+            connection.Open();
+            FbCommand command = new FbCommand(strSql, connection);
+            for (int i = 0; i < values.Length; i++)
+            {
+                command.Parameters.AddWithValue("@P" + i, values[i]);
+            }
+            return command.ExecuteScalar();
+        }
+    }
+}
