@@ -28,4 +28,25 @@ END^
 
 SET TERM ; ^
 
+/* ---- Groups, URL filter and Copy settings ---- */
+
+
+/* ---- Internet quota and timer ---- */
+
+
+/* ---- Block ports and bypass applications ---- */
+
+
+/* ---- Download filter ---- */
+
+
+/* ---- Warning messages and client settings ---- */
+
+
+/* ---- App Blocker ---- */
+
+
+/* ---- Schedules, Internet and group settings, operators ---- */
+
+
 COMMIT;
