@@ -64,6 +64,9 @@ namespace VeldeRel
                 case "Mode":
                     frmCommand = new frmMode();
                     break;
+                case "DownloadFilter":
+                    frmCommand = new frmDownloadFilter();
+                    break;
 
                 default:
                     throw new ArgumentException("Unknown command: " + strCommand);

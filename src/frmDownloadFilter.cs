@@ -28,6 +28,8 @@ namespace VeldeRel
         {
             //This call is required by the Windows Form Designer.
             InitializeComponent();
+            // Mono ends a grid edit when the form's binding context is first made, so it is made here.
+            this.BindingContext = new BindingContext();
         }
 
         //Form overrides dispose to clean up the component list.
@@ -247,6 +249,8 @@ namespace VeldeRel
             this.dgvDownloadFilter.TabStop = false;
             this.dgvDownloadFilter.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvDownloadFilter_CellFormatting);
             this.dgvDownloadFilter.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvDownloadFilter_CellClick);
+            this.dgvDownloadFilter.EditingControlShowing += new System.Windows.Forms.DataGridViewEditingControlShowingEventHandler(this.dgvDownloadFilter_EditingControlShowing);
+            this.dgvDownloadFilter.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dgvDownloadFilter_DataError);
             // 
             // Category
             // 
@@ -348,15 +352,12 @@ namespace VeldeRel
             // 
             // dataGridViewLinkColumn1
             // 
-            this.dataGridViewLinkColumn1.ActiveLinkColor = System.Drawing.Color.White;
+            // This column is in no grid, and Mono refuses link settings on such a column, so it
+            // keeps its default link colours and behaviour.
             dataGridViewCellStyle4.SelectionForeColor = System.Drawing.Color.White;
             this.dataGridViewLinkColumn1.DefaultCellStyle = dataGridViewCellStyle4;
             this.dataGridViewLinkColumn1.HeaderText = "File Types";
-            this.dataGridViewLinkColumn1.LinkBehavior = System.Windows.Forms.LinkBehavior.AlwaysUnderline;
-            this.dataGridViewLinkColumn1.LinkColor = System.Drawing.Color.White;
             this.dataGridViewLinkColumn1.Name = "dataGridViewLinkColumn1";
-            this.dataGridViewLinkColumn1.TrackVisitedState = false;
-            this.dataGridViewLinkColumn1.VisitedLinkColor = System.Drawing.Color.White;
             this.dataGridViewLinkColumn1.Width = 62;
             // 
             // dataGridViewComboBoxColumn1
@@ -854,11 +855,48 @@ namespace VeldeRel
                     vCell.VisitedLinkColor = System.Drawing.SystemColors.Highlight;
                     vCell.Style.SelectionBackColor = System.Drawing.Color.Transparent;
                 }
+                // Mono shows a permission code as it is: show its name.
+                else if (e.ColumnIndex == 2 && e.Value is int)
+                {
+                    e.Value = ((DataTable)Permission.DataSource).Select("Value = " + e.Value)[0]["Display"];
+                    e.FormattingApplied = true;
+                }
             }
             catch (Exception ex)
             {
 
                 BCAddin.SendLogToConsole(ex.HResult + ": " + ex.Message + System.Environment.NewLine + ex.StackTrace, 0, true);
+            }
+        }
+
+        /// <summary>
+        /// Mono opens the permission combo on its first item and parses the chosen name as the
+        /// code, which fails. The combo is set to the cell's code here, a choice ends the edit at
+        /// once, and dgvDownloadFilter_DataError stores the chosen item's code.
+        /// </summary>
+        private void dgvDownloadFilter_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            ComboBox cboPermission = e.Control as ComboBox;
+            if (cboPermission != null)
+            {
+                cboPermission.SelectedValue = dgvDownloadFilter.CurrentCell.Value;
+                cboPermission.SelectionChangeCommitted -= cboPermission_SelectionChangeCommitted;
+                cboPermission.SelectionChangeCommitted += cboPermission_SelectionChangeCommitted;
+            }
+        }
+
+        private void cboPermission_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            dgvDownloadFilter.EndEdit();
+        }
+
+        private void dgvDownloadFilter_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            ComboBox cboPermission = dgvDownloadFilter.EditingControl as ComboBox;
+            if (cboPermission != null)
+            {
+                dgvDownloadFilter.CurrentCell.Value = cboPermission.SelectedValue;
+                dgvDownloadFilter.CancelEdit();
             }
         }
 
