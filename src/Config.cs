@@ -29,5 +29,9 @@ namespace VeldeRel
         // The operator working in the console, and the operator's role.
         public static int g_INTOPERATOR;
         public static int g_INTUSERROLE;
+
+        // The open URL filter form, which its workers reach, and the open help tip.
+        public static frmURLfilter g_frmURLFilter;
+        public static frmHelp g_frmHelpform;
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Windows.Forms;
 
 namespace VeldeRel
 {
@@ -15,6 +17,24 @@ namespace VeldeRel
         public static DateTime getCurDate()
         {
             return DateTime.Now;
+        }
+
+        /// <summary>
+        /// Shows the help tip of the owner form at the given screen spot.
+        /// </summary>
+        public static void showHelp(int intX, int intY, Form frmOwner)
+        {
+            if (Config.g_frmHelpform != null)
+            {
+                Config.g_frmHelpform.Close();
+            }
+            Config.g_frmHelpform = new frmHelp();
+            Config.g_frmHelpform.Location = new Point(intX, intY);
+            Config.g_frmHelpform.Show(frmOwner);
+        }
+
+        public static void showCopy(int intGroup)
+        {
         }
     }
 }
