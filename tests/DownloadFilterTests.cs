@@ -109,6 +109,25 @@ public class DownloadFilterTests
         Assert.Equal(0, Convert.ToInt32(Query("SELECT COUNT(*) FROM FILE_EXT WHERE FILE_EXT_NAME = '.ogg'")));
     }
 
+    [Fact]
+    public void HelpShowsTheDownloadFilterTips()
+    {
+        Group(604);
+        Run("DownloadFilter",
+            f =>
+            {
+                LinkLabel lnkHelp = Get<LinkLabel>(f, "lnkHelp");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(lnkHelp, new object[] { new LinkLabelLinkClickedEventArgs(lnkHelp.Links[0]) });
+            },
+            help =>
+            {
+                Assert.Equal("Tips for the Download Filter Options", Get<Label>(help, "lblHelpTitle").Text);
+                help.Close();
+            },
+            f => Click(f, "btnCancel"));
+    }
+
     static int Row(DataGridView g, string strCategory)
     {
         return g.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == strCategory).Index;
