@@ -64,6 +64,12 @@ namespace VeldeRel
                 case "Mode":
                     frmCommand = new frmMode();
                     break;
+                case "BlockPorts":
+                    frmCommand = new frmBlockPorts();
+                    break;
+                case "BypassApplication":
+                    frmCommand = new frmBypassApplication();
+                    break;
 
                 default:
                     throw new ArgumentException("Unknown command: " + strCommand);

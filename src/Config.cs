@@ -33,5 +33,8 @@ namespace VeldeRel
         // The open URL filter form, which its workers reach, and the open help tip.
         public static frmURLfilter g_frmURLFilter;
         public static frmHelp g_frmHelpform;
+
+        // The open Update Bypass Application dialog, set up by frmBypassApplication's Edit.
+        public static frmUpdateBypassApplication g_UpdateBypassApplication;
     }
 }
