@@ -836,6 +836,8 @@ namespace VeldeRel
                     m_lvwColumnSorter.SortColumn = e.Column;
                     m_lvwColumnSorter.Order = SortOrder.Ascending;
                 }
+               // btnAdd_Click detaches the sorter after its sort, so it is attached again here.
+               myList.ListViewItemSorter = m_lvwColumnSorter;
                myList.Sort();
             }
             catch (Exception ex)
