@@ -1160,10 +1160,6 @@ public class frmBypassApplication : Form
             Config.g_UpdateBypassApplication.g_strDescription = strByePassDescName;
             Config.g_UpdateBypassApplication.g_alList = alNewList;
             Config.g_UpdateBypassApplication.ShowDialog();
-            // Once this is set, later reloads in bypassEXEs rebuild alBypassExeList empty and no
-            // longer fill it. After the first edit, the list that Apply passes stays empty for the
-            // life of the dialog.
-            blnLoad = true;
             Objselecteditem = lvwApplication.FocusedItem;
             // An empty name leaves the first column unchanged.
             if (m_strApplication != "")
