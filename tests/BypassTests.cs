@@ -1,0 +1,108 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using static Console;
+
+public class BypassTests
+{
+    static Action<Form> Add(string strApp, string strDesc = "")
+    {
+        return f =>
+        {
+            Get<TextBox>(f, "txtApp").Text = strApp;
+            Get<TextBox>(f, "txtDesc").Text = strDesc;
+            Click(f, "btnBypassAdd");
+        };
+    }
+
+    // A mouse click on the row: lvwApplication_Click finds the row under the cursor.
+    static void ClickRow(Form f, string strApp)
+    {
+        ListView lvw = Get<ListView>(f, "lvwApplication");
+        ListViewItem item = lvw.Items.Cast<ListViewItem>().Single(i => i.Text == strApp);
+        item.Selected = true;
+        item.Focused = true;
+        Cursor.Position = lvw.PointToScreen(new Point(item.Bounds.X + 5, item.Bounds.Y + item.Bounds.Height / 2));
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
+    }
+
+    static object Desc(string strApp)
+    {
+        return Query("SELECT EXE_DESC FROM GROUP_BYPASS_EXES WHERE GROUP_ID = 510 AND EXE_NAME = @P0", strApp);
+    }
+
+    [Fact]
+    public void AppsAreAddedBrowsedEditedAndRemoved()
+    {
+        string strFile = typeof(BypassTests).Assembly.Location;
+        Group(510, "Bypass");
+        Run("BypassApplication", Add("notepad.exe", "Editor"), f =>
+        {
+            Click(f, "btnBrowse");
+            Click(f, "btnApply");
+            Click(f, "btnOk");
+        }, d =>
+        {
+            d.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = strFile;
+            d.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+        });
+        Assert.Equal("Editor", Desc("notepad.exe"));
+        Assert.Equal("VeldeRel.Tests", Desc("VeldeRel.Tests.dll"));
+        Assert.Equal(new[] { "|CWBC|BYE|510|0|1|Bypass|" }, Messages);
+
+        Run("BypassApplication", f =>
+        {
+            Assert.Equal(2, Get<ListView>(f, "lvwApplication").Items.Count);
+            ClickRow(f, "notepad.exe");
+            Click(f, "btnEdit");
+            Click(f, "btnApply");
+            ClickRow(f, "VeldeRel.Tests.dll");
+            Click(f, "btnDelete");
+            Click(f, "btnOk");
+        }, d =>
+        {
+            Get<TextBox>(d, "txtApp").Text = "notepad2.exe";
+            Get<TextBox>(d, "txtDesc").Text = "Text editor";
+            Click(d, "btnUpdate");
+        }, BlockPortsTests.Yes);
+        Assert.Equal("Text editor", Desc("notepad2.exe"));
+        Assert.Equal(1, Convert.ToInt32(Query("SELECT COUNT(*) FROM GROUP_BYPASS_EXES WHERE GROUP_ID = 510")));
+        Assert.Equal(new[] { "|CWBC|BYE|510|0|1|Bypass|", "|CWBC|BYE|510|0|1|Bypass|" }, Messages);
+    }
+
+    [Fact]
+    public void RefusedAppsShowTheirMessages()
+    {
+        Group(511);
+        Run("BypassApplication", Add(" "), CloseBox, Add("a<b"), CloseBox, Add("b.exe", "a_b"), CloseBox, Add("a.exe"), Add("A.EXE"), CloseBox,
+            f =>
+            {
+                for (int i = 1; i < 100; i++)
+                {
+                    Add("x" + i + ".exe")(f);
+                }
+            },
+            Add("y.exe"), CloseBox,
+            f =>
+            {
+                ClickRow(f, "a.exe");
+                Click(f, "btnEdit");
+                Click(f, "btnCancel");
+            },
+            d =>
+            {
+                Get<TextBox>(d, "txtApp").Text = "x1.exe";
+                Click(d, "btnUpdate");
+            }, CloseBox, d => Click(d, "btnCancel"));
+        Assert.Equal(new[] {
+            "Please enter the Application Name/Checksum to be bypassed",
+            "Application Name/Checksum contains characters which are not allowed. Characters which are not allowed include `~!@#$%^&()=+[]©{}®\\|;:'<>/?,\"",
+            "Description contains characters which are not allowed. Characters which are not allowed include `~!@#$%^&*()=+[]©{}®\\|;:'<>/?,_\"",
+            "The application is already bypassed.",
+            "Maximum no. of Exes can be bypassed is 100",
+            "Application already exists." }, Boxes);
+    }
+}
