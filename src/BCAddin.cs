@@ -67,6 +67,12 @@ namespace VeldeRel
                 case "DownloadFilter":
                     frmCommand = new frmDownloadFilter();
                     break;
+                case "BlockPorts":
+                    frmCommand = new frmBlockPorts();
+                    break;
+                case "BypassApplication":
+                    frmCommand = new frmBypassApplication();
+                    break;
 
                 default:
                     throw new ArgumentException("Unknown command: " + strCommand);
