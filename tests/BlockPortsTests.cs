@@ -17,23 +17,6 @@ public class BlockPortsTests
         };
     }
 
-    // Answers Yes to the next confirmation box, whether it is up yet or comes once the form in
-    // front has returned to the code that asks.
-    internal static void Yes(Form front)
-    {
-        Timer timer = new Timer { Interval = 10 };
-        timer.Tick += (sender, e) =>
-        {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-            if (box != null)
-            {
-                timer.Stop();
-                box.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
-            }
-        };
-        timer.Start();
-    }
-
     static void ClickColumn(ListView lv, int intColumn)
     {
         typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lv, new object[] { new ColumnClickEventArgs(intColumn) });

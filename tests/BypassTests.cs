@@ -67,7 +67,7 @@ public class BypassTests
             Get<TextBox>(d, "txtApp").Text = "notepad2.exe";
             Get<TextBox>(d, "txtDesc").Text = "Text editor";
             Click(d, "btnUpdate");
-        }, BlockPortsTests.Yes);
+        }, Yes);
         Assert.Equal("Text editor", Desc("notepad2.exe"));
         Assert.Equal(1, Convert.ToInt32(Query("SELECT COUNT(*) FROM GROUP_BYPASS_EXES WHERE GROUP_ID = 510")));
         Assert.Equal(new[] { "|CWBC|BYE|510|0|1|Bypass|", "|CWBC|BYE|510|0|1|Bypass|" }, Messages);

@@ -47,14 +47,18 @@ public static class Console
         Boxes.Clear();
         Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
         Exception failure = null;
+        // The forms on which steps are running: a step whose form is still in front waits, so the
+        // step after a message box runs when the code behind that box has gone on.
+        Stack<Form> running = new Stack<Form>();
         EventHandler idle = (sender, e) =>
         {
             Form front = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            if (queue.Count == 0 || front == null)
+            if (queue.Count == 0 || front == null || running.Contains(front))
             {
                 return;
             }
             Action<Form> step = queue.Dequeue();
+            running.Push(front);
             try
             {
                 step(front);
@@ -66,6 +70,10 @@ public static class Console
                 {
                     f.Close();
                 }
+            }
+            finally
+            {
+                running.Pop();
             }
         };
         Application.Idle += idle;
@@ -101,6 +109,12 @@ public static class Console
         Assert.Equal("MessageBoxForm", box.GetType().Name);
         Boxes.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
         box.Close();
+    }
+
+    /// <summary>A step that answers Yes to the message box in front.</summary>
+    public static void Yes(Form box)
+    {
+        box.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
     }
 
     /// <summary>The first value of a query on the test database.</summary>

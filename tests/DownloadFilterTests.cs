@@ -151,10 +151,4 @@ public class DownloadFilterTests
     {
         return Get<ListView>(f, "lvwFileTypes").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
     }
-
-    /// <summary>A step that answers Yes to the question in front.</summary>
-    static void Yes(Form box)
-    {
-        box.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
-    }
 }
