@@ -64,6 +64,15 @@ namespace VeldeRel
                 case "Mode":
                     frmCommand = new frmMode();
                     break;
+                case "DisplayWarningMessage":
+                    frmCommand = new frmDisplayWarningMessage();
+                    break;
+                case "BCClientSettings":
+                    frmCommand = new frmBCClientSettings { intGroupId = intConsoleGroupId };
+                    break;
+                case "ExpireMessage":
+                    frmCommand = new frmExpireMessage();
+                    break;
 
                 default:
                     throw new ArgumentException("Unknown command: " + strCommand);
