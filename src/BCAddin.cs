@@ -73,6 +73,9 @@ namespace VeldeRel
                 case "ExpireMessage":
                     frmCommand = new frmExpireMessage();
                     break;
+                case "AppBlocker":
+                    frmCommand = new frmAppBlocker();
+                    break;
 
                 default:
                     throw new ArgumentException("Unknown command: " + strCommand);

@@ -26,6 +26,9 @@ namespace VeldeRel
         public static char[] g_anyOfName = "`~!@#$%^&*()=+[]©{}®\\|;:'<>/?,_\"".ToCharArray();
         public static char[] g_NewanyOfName = "`~!@#$%^&()=+[]©{}®\\|;:'<>/?,\"".ToCharArray();
 
+        // The open App Blocker form.
+        public static frmAppBlocker g_frmAppBlocker;
+
         // The operator working in the console, and the operator's role.
         public static int g_INTOPERATOR;
         public static int g_INTUSERROLE;
