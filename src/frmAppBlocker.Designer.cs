@@ -350,6 +350,7 @@ namespace VeldeRel {
             this.lnkHelp.TabIndex = 11;
             this.lnkHelp.TabStop = true;
             this.lnkHelp.Text = "Help";
+            this.lnkHelp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkHelp_LinkClicked);
             // 
             // btnOk
             // 

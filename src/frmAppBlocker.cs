@@ -228,6 +228,15 @@ namespace VeldeRel {
             }
         }
 
+        private void lnkHelp_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+            try {
+                func.showHelp(Location.X + lnkHelp.Location.X + 6, Location.Y + lnkHelp.Location.Y + 1, this);
+            }
+            catch (Exception ex) {
+                BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+            }
+        }
+
         private void btnOk_Click(object sender, EventArgs e) {
             try {
                 if (btnApply.Enabled) {

@@ -145,6 +145,26 @@ public class AppBlockerTests
     }
 
     [Fact]
+    public void HelpLinkShowsTheTipsForAddingApplications()
+    {
+        Group(805);
+        Run("AppBlocker",
+            f =>
+            {
+                LinkLabel lnk = Get<LinkLabel>(f, "lnkHelp");
+                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(lnk, new object[] { new LinkLabelLinkClickedEventArgs(lnk.Links[0]) });
+            },
+            h =>
+            {
+                Assert.Equal(" Tips for Adding New Applications", Get<Label>(h, "lblHelpTitle").Text);
+                Assert.StartsWith("Use 'Browse' button", Get<Label>(h, "lblHelp").Text);
+                h.Close();
+            },
+            f => Click(f, "btnCancel"));
+    }
+
+    [Fact]
     public void BlockingMoreThan200InACategoryStoresTheFirst200AndSaysSo()
     {
         Group(804);
