@@ -73,6 +73,18 @@ namespace VeldeRel
                 case "BypassApplication":
                     frmCommand = new frmBypassApplication();
                     break;
+                case "DisplayWarningMessage":
+                    frmCommand = new frmDisplayWarningMessage();
+                    break;
+                case "BCClientSettings":
+                    frmCommand = new frmBCClientSettings { intGroupId = intConsoleGroupId };
+                    break;
+                case "ExpireMessage":
+                    frmCommand = new frmExpireMessage();
+                    break;
+                case "AppBlocker":
+                    frmCommand = new frmAppBlocker();
+                    break;
 
                 default:
                     throw new ArgumentException("Unknown command: " + strCommand);
