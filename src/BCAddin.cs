@@ -64,6 +64,12 @@ namespace VeldeRel
                 case "Mode":
                     frmCommand = new frmMode();
                     break;
+                case "Quota":
+                    frmCommand = new frmQuota();
+                    break;
+                case "Timer":
+                    frmCommand = new frmTimer();
+                    break;
 
                 default:
                     throw new ArgumentException("Unknown command: " + strCommand);

@@ -33,5 +33,9 @@ namespace VeldeRel
         // The open URL filter form, which its workers reach, and the open help tip.
         public static frmURLfilter g_frmURLFilter;
         public static frmHelp g_frmHelpform;
+
+        // The quota dialog's choice dialog and advanced options, opened from frmQuota.
+        public static frmQuotaEnable g_frmQuotaEnable;
+        public static frmAdvancedQuotaOptions g_frmAdvancedQuota;
     }
 }

@@ -1179,7 +1179,8 @@ namespace VeldeRel
             // 
             // imgList
             // 
-            this.imgList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imgList.ImageStream")));
+            this.imgList.Images.Add(((System.Drawing.Image)(resources.GetObject("plus.png"))));
+            this.imgList.Images.Add(((System.Drawing.Image)(resources.GetObject("minus.png"))));
             this.imgList.TransparentColor = System.Drawing.Color.Transparent;
             this.imgList.Images.SetKeyName(0, "plus.png");
             this.imgList.Images.SetKeyName(1, "minus.png");
