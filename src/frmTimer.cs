@@ -325,7 +325,6 @@ namespace VeldeRel
             {
                 // Show and assign computer/group name 
                 // Hide and remove computer name if its group command
-                CurrentTimerStat();
                 // Image index 3 or 4 means a computer under a group is selected. Its parent id is
                 // then the group and its own id is the computer, so the system name is shown. Any
                 // other node is treated as a group with no computer (0).
@@ -347,6 +346,8 @@ namespace VeldeRel
                     m_intTimerGroup = BCAddin.intConsoleGroupId;
                     m_intTimerSystem = 0;
                 }
+                // After the ids above, which the current-schedule check reads.
+                CurrentTimerStat();
             }
             catch (Exception ex)
             {
