@@ -170,7 +170,7 @@ namespace VeldeRel
 
                     if (readerObj["QUOTA_SESSION"].ToString().Trim() != "")
                     {
-                        cmbDefaultSession.SelectedValue = Convert.ToInt32(readerObj["QUOTA_SESSION"]);
+                        cmbDefaultSession.SelectedValue = Convert.ToString(Convert.ToInt32(readerObj["QUOTA_SESSION"]));
                     }
                     if (readerObj["USER_NOTIFICATION"].ToString().Trim() != "")
                     {
@@ -178,7 +178,7 @@ namespace VeldeRel
                     }
                     if (readerObj["NOTIFY_TIME"].ToString().Trim() != "")
                     {
-                        cmbNotifyTime.SelectedValue = Convert.ToInt32(readerObj["NOTIFY_TIME"]);
+                        cmbNotifyTime.SelectedValue = Convert.ToString(Convert.ToInt32(readerObj["NOTIFY_TIME"]));
                     }
 
                 }

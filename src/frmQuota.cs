@@ -161,8 +161,8 @@ namespace VeldeRel
                     // minutes. For example, 9000 s gives 2 h 30 min, so the hour combo is set to
                     // 7200 and the minute combo to 1800. TimeSpan.Hours drops whole days, and the
                     // hour list stops at 15.
-                    cmbHourQuota.SelectedValue = time.Hours * 60 * 60; ; //Get Hour for selected time 
-                    cmbMinQuota.SelectedValue = time.Minutes * 60; //Get Minute for selected time
+                    cmbHourQuota.SelectedValue = Convert.ToString(time.Hours * 60 * 60); ; //Get Hour for selected time 
+                    cmbMinQuota.SelectedValue = Convert.ToString(time.Minutes * 60); //Get Minute for selected time
 
                     m_intExistingQuota = Convert.ToInt32(fbDataReader["QUOTA"]);
                     shtScheduleType = Convert.ToInt16(fbDataReader["SCHEDULE_TYPE"]);
