@@ -85,6 +85,12 @@ namespace VeldeRel
                 case "AppBlocker":
                     frmCommand = new frmAppBlocker();
                     break;
+                case "Quota":
+                    frmCommand = new frmQuota();
+                    break;
+                case "Timer":
+                    frmCommand = new frmTimer();
+                    break;
 
                 default:
                     throw new ArgumentException("Unknown command: " + strCommand);

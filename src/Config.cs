@@ -39,5 +39,8 @@ namespace VeldeRel
 
         // The open Update Bypass Application dialog, set up by frmBypassApplication's Edit.
         public static frmUpdateBypassApplication g_UpdateBypassApplication;
+        // The quota dialog's choice dialog and advanced options, opened from frmQuota.
+        public static frmQuotaEnable g_frmQuotaEnable;
+        public static frmAdvancedQuotaOptions g_frmAdvancedQuota;
     }
 }
