@@ -24,6 +24,8 @@ namespace VeldeRel
         public static string strConsoleParentName = "";
         public static int intConsoleGroupType;
         public static int intConsoleImageIndex;
+        // The schedule whose custom allowed or blocked list the console opens.
+        public static int intConsoleScheduleId;
 
         // The operator working in the console (id 0 for the administrator).
         public static int intBCOperatorId;
@@ -63,6 +65,17 @@ namespace VeldeRel
             {
                 case "Mode":
                     frmCommand = new frmMode();
+                    break;
+
+                case "URLFilter":
+                case "CustomAllowedList":
+                case "CustomBlockedList":
+                    frmCommand = Config.g_frmURLFilter = new frmURLfilter();
+                    Config.g_frmURLFilter.m_intURLGroup = intConsoleGroupId;
+                    Config.g_frmURLFilter.blnCustom = strCommand != "URLFilter";
+                    Config.g_frmURLFilter.blnBlocked = strCommand == "CustomBlockedList";
+                    Config.g_frmURLFilter.m_intCustomSCHid = intConsoleScheduleId;
+                    Config.g_frmURLFilter.g_FillCategory();
                     break;
 
                 default:

@@ -382,8 +382,8 @@ namespace VeldeRel
         }
 
         /// <summary>
-        /// Writes the text of each lvwWhite item on its own line. An empty FileName is taken as no
-        /// file chosen.
+        /// Writes the text of each lvwWhite item on its own line. A cancelled dialog or an empty
+        /// FileName writes nothing.
         /// </summary>
         private void btnExpWhite_Click(object sender, EventArgs e)
         {
@@ -394,8 +394,7 @@ namespace VeldeRel
                 
                 SFD.Filter = "Text Files|*.txt";
                 SFD.Title = "Save as a Text File";
-                SFD.ShowDialog();
-                if (SFD.FileName != "")
+                if (SFD.ShowDialog() == DialogResult.OK && SFD.FileName != "")
                 {
                     // This StreamWriter constructor overwrites an existing file and writes UTF-8.
                     objWrite = new System.IO.StreamWriter(SFD.FileName);
@@ -1127,7 +1126,7 @@ namespace VeldeRel
         else
         {
           //Status Message when we are showing Custom Blocked List
-          lblUrl.Text = "URLs in the Custom Blocked List will be accessible during the specified schedule time.";
+          lblUrl.Text = "URLs in the Custom Blocked List will be blocked during the specified schedule time.";
 
           //Remove the allowed list tab
           TabBW.TabPages.Remove(tabWhite);
@@ -1528,6 +1527,8 @@ namespace VeldeRel
                     Config.g_frmURLFilter.Invoke(ivl);
                     Config.g_frmURLFilter.Invoke(ec);
                 }
+                // The operator's permissions are applied once the controls are enabled again.
+                ProcessUrlFilterPermissions();
             }
             catch (Exception exc)
             {
@@ -2506,7 +2507,7 @@ namespace VeldeRel
                         {
                             Config.g_frmURLFilter.Invoke(visLoading);
                             Config.g_frmURLFilter.Invoke(DisbaleControlsDelegate);
-                            Config.g_frmURLFilter.lvwWhite.Invoke(DisplayStatus, new object[] { "Moving URLs... " });
+                            Config.g_frmURLFilter.lvwBlack.Invoke(DisplayStatus, new object[] { "Moving URLs... " });
                         }
                     }
                     #endregion
@@ -2533,10 +2534,10 @@ namespace VeldeRel
                                 }
                                 if (blnDBRemove)
                                 {
-                                    if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
+                                    if (Config.g_frmURLFilter.lvwBlack.InvokeRequired)
                                     {
-                                        Config.g_frmURLFilter.lvwWhite.Invoke(remitem, new object[] { arrSelectedURLs[i].ToString() });
-                                        Config.g_frmURLFilter.lvwWhite.Invoke(lvwAdd, new object[] { arrSelectedURLs[i].ToString(), 2 });
+                                        Config.g_frmURLFilter.lvwBlack.Invoke(remitem, new object[] { arrSelectedURLs[i].ToString() });
+                                        Config.g_frmURLFilter.lvwBlack.Invoke(lvwAdd, new object[] { arrSelectedURLs[i].ToString(), 2 });
                                     }
                                     blnRemove = true;
                                 }  
@@ -2548,9 +2549,9 @@ namespace VeldeRel
                                 #region Check for Thread Invoke
                                 if (Config.g_frmURLFilter.m_intTotalURLcount % Config.g_frmURLFilter.m_cINTURLLIMIT == 0)
                                 {
-                                    if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
+                                    if (Config.g_frmURLFilter.lvwBlack.InvokeRequired)
                                     {
-                                        Config.g_frmURLFilter.lvwWhite.Invoke(DisplayStatus, new object[] { "Moving URLs... " + Config.g_frmURLFilter.m_intTotalURLcount.ToString() });
+                                        Config.g_frmURLFilter.lvwBlack.Invoke(DisplayStatus, new object[] { "Moving URLs... " + Config.g_frmURLFilter.m_intTotalURLcount.ToString() });
                                     }
                                 }
                                 #endregion
@@ -2567,9 +2568,9 @@ namespace VeldeRel
                             {
                                 Config.g_frmURLFilter.Invoke(EnableApplyDelegate);
                             }
-                            if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
+                            if (Config.g_frmURLFilter.lvwBlack.InvokeRequired)
                             {
-                                Config.g_frmURLFilter.lvwWhite.Invoke(SetcolwidthBlackList);
+                                Config.g_frmURLFilter.lvwBlack.Invoke(SetcolwidthBlackList);
                             }
                         }
                          #endregion
@@ -2591,6 +2592,7 @@ namespace VeldeRel
                     {
                         Config.g_frmURLFilter.lvwURL.Invoke(SetcolwidthURLList);
                     }
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
                 }
                 #endregion
             }
@@ -2989,11 +2991,22 @@ namespace VeldeRel
                             else if(tabint == 1)  //Black List
                             {
                                 // On the blocked tab, blnBlocked picks the per-schedule list keyed
-                                // by m_intCustomSCHid. Otherwise the general blocked list keyed by
-                                // m_intURLGroup is used. No size cap is checked on this path.
+                                // by m_intCustomSCHid, capped like the custom allowed list.
+                                // Otherwise the general blocked list keyed by m_intURLGroup is used.
                                 if (Config.g_frmURLFilter.blnBlocked)  //Custom Black List
                                 {
-                                    blnCustSuccess = Config.g_frmURLFilter.m_objURL.insertCustomAllowedList(strURL, Config.g_frmURLFilter.m_intCustomSCHid.ToString());
+                                    if (Config.g_frmURLFilter.lvwBlack.Items.Count < Config.g_frmURLFilter.intCustomURLcount)
+                                    {
+                                        blnCustSuccess = Config.g_frmURLFilter.m_objURL.insertCustomAllowedList(strURL, Config.g_frmURLFilter.m_intCustomSCHid.ToString());
+                                    }
+                                    else
+                                    {
+                                        if (Config.g_frmURLFilter.InvokeRequired)
+                                        {
+                                            Config.g_frmURLFilter.Invoke(showmessages, new object[] { "Maximum no. of URLs can be added to the Custom Blocked List is " + Config.g_frmURLFilter.intCustomURLcount + "." });
+                                        }
+                                        break;
+                                    }
                                 }
                                 else
                                 {
@@ -3001,9 +3014,9 @@ namespace VeldeRel
                                 }
                                 if (blnCustSuccess)
                                 {
-                                    if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
+                                    if (Config.g_frmURLFilter.lvwBlack.InvokeRequired)
                                     {
-                                        Config.g_frmURLFilter.lvwWhite.Invoke(remitem, new object[] { arrSelectedURLs[i].ToString() });
+                                        Config.g_frmURLFilter.lvwBlack.Invoke(remitem, new object[] { arrSelectedURLs[i].ToString() });
                                     }
                                     lvwItem = new System.Windows.Forms.ListViewItem(strURL, 1);
                                     if (Config.g_frmURLFilter.lvwBlack.InvokeRequired)
@@ -3016,15 +3029,15 @@ namespace VeldeRel
                                         Config.g_frmURLFilter.m_intTotalURLcount = Config.g_frmURLFilter.m_intTotalURLcount + 1;
                                         if (Config.g_frmURLFilter.m_intTotalURLcount % Config.g_frmURLFilter.m_cINTURLLIMIT == 0)
                                         {
-                                            if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
+                                            if (Config.g_frmURLFilter.lvwBlack.InvokeRequired)
                                             {
-                                                Config.g_frmURLFilter.lvwWhite.Invoke(DisplayStatus, new object[] { "Moving URLs... " + Config.g_frmURLFilter.m_intTotalURLcount.ToString() });
+                                                Config.g_frmURLFilter.lvwBlack.Invoke(DisplayStatus, new object[] { "Moving URLs... " + Config.g_frmURLFilter.m_intTotalURLcount.ToString() });
                                             }
                                         }
                                     }
-                                    if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
+                                    if (Config.g_frmURLFilter.lvwBlack.InvokeRequired)
                                     {
-                                        Config.g_frmURLFilter.lvwWhite.Invoke(SetcolwidthBlackList);
+                                        Config.g_frmURLFilter.lvwBlack.Invoke(SetcolwidthBlackList);
                                     }
                                 }
                             }
@@ -3054,6 +3067,7 @@ namespace VeldeRel
                     Config.g_frmURLFilter.Invoke(invisLoading);
                     Config.g_frmURLFilter.Invoke(EnableControlsDelegate);
                     Config.g_frmURLFilter.Invoke(lvwSorterDelegate, new object[] { "0" });
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
                 }
                 #endregion
             }
@@ -3105,6 +3119,10 @@ namespace VeldeRel
             try
             {
                 #region LoadCategory Thread
+                // The lists show the chosen category only.
+                lvwURL.Items.Clear();
+                lvwWhite.Items.Clear();
+                lvwBlack.Items.Clear();
                 threadUser = new System.Threading.Thread(new System.Threading.ThreadStart(LoadCategory));
                 threadUser.Start();
                 #endregion
@@ -3399,6 +3417,11 @@ namespace VeldeRel
                 {
                     Config.g_frmURLFilter.lvwURL.Invoke(objsetColumnWidth);
                 }
+                if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
+                {
+                    Config.g_frmURLFilter.Invoke(PanelInLoad);
+                    Config.g_frmURLFilter.Invoke(objEnableCTRL);
+                }
                 // Roles other than 0 and -1 must also pass operator check 11 before the URL filter
                 // permissions are applied again; if the check fails, the Add button stays
                 // disabled.
@@ -3417,11 +3440,6 @@ namespace VeldeRel
                 else
                 {
                     Config.g_frmURLFilter.ProcessUrlFilterPermissions();
-                }
-                if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
-                {
-                    Config.g_frmURLFilter.Invoke(PanelInLoad);
-                    Config.g_frmURLFilter.Invoke(objEnableCTRL);
                 }
 
             }
@@ -3709,10 +3727,9 @@ namespace VeldeRel
 
                     while ((policy = objreader.ReadLine()) != null)
                     {
-                        // Both checks test for a comma, so a line with only spaces goes to the
-                        // else branch and is added whole; the space split below is reached only
-                        // for lines that also contain a comma.
-                        if (policy.Contains(",") || policy.Contains(","))
+                        // Lines holding a comma, or a space inside the trimmed line, are split;
+                        // any other line is added whole.
+                        if (policy.Contains(",") || policy.Trim().Contains(" "))
                         {
                             // A line longer than 100 characters is cut to its first 99, and this
                             // happens before it is split into URLs.
@@ -4023,9 +4040,9 @@ namespace VeldeRel
 
                     while ((strLine = sr.ReadLine()) != null)
                     {
-                        // Only lines that contain a comma are split. Any other line is added
-                        // whole, as one candidate URL.
-                        if (strLine.Contains(",") || strLine.Contains(","))
+                        // Only lines that contain a comma, or a space inside the trimmed line,
+                        // are split. Any other line is added whole, as one candidate URL.
+                        if (strLine.Contains(",") || strLine.Trim().Contains(" "))
                         {
                             // Lines over 100 characters are cut to their first 99 characters. For
                             // example, a 150-character line keeps characters 0 to 98.
@@ -4068,7 +4085,7 @@ namespace VeldeRel
                         }
                         else
                         {
-                            // Lines without a comma, including blank ones, are added untrimmed and
+                            // Lines without a separator, including blank ones, are added untrimmed and
                             // unlowercased. Trimming happens at validation.
                             arrURL.Add(strLine);
                         }

@@ -15,6 +15,7 @@ static class Program
         {
             Console.Error.WriteLine("usage: ConsoleStandIn COMMAND [--group-id N] [--object-id N] [--parent-id N] [--object-name S]");
             Console.Error.WriteLine("       [--parent-name S] [--group-type N] [--image-index N] [--operator-id N] [--operator-role N] [--permissions S]");
+            Console.Error.WriteLine("       [--schedule-id N]");
             return 2;
         }
         Dictionary<string, string> options = new Dictionary<string, string>();
@@ -33,6 +34,7 @@ static class Program
         BCAddin.intBCOperatorId = options.TryGetValue("--operator-id", out value) ? int.Parse(value) : 0;
         BCAddin.intBCOperatorRole = options.TryGetValue("--operator-role", out value) ? int.Parse(value) : 0;
         BCAddin.strBCPermissions = options.TryGetValue("--permissions", out value) ? value : "";
+        BCAddin.intConsoleScheduleId = options.TryGetValue("--schedule-id", out value) ? int.Parse(value) : 0;
 
         BCAddin.strConnectionString = Environment.GetEnvironmentVariable("VELDEREL_DB");
         BCAddin.ConsoleMessageHandler = strMessage => Console.WriteLine("MESSAGE " + strMessage.Replace('\u000B', '¦'));
