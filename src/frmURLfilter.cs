@@ -1703,7 +1703,9 @@ namespace VeldeRel
                 {
                     if (m_blnURLload == true)
                     {
-                        if (lvwURLbox.InvokeRequired)
+                        // The form is asked, not the list: a list on a tab never shown has no handle yet, and
+                        // Mono then reports that it needs no Invoke.
+                        if (Config.g_frmURLFilter.InvokeRequired)
                         {
                             lvwURLbox.Invoke(dlgAdd, objdrReader["URL"].ToString(), 1);
 
@@ -1732,7 +1734,7 @@ namespace VeldeRel
                 }
                 objdrReader.Close();
 
-                if (lvwURLbox.InvokeRequired)
+                if (Config.g_frmURLFilter.InvokeRequired)
                 {
                     lvwURLbox.Invoke(sc);
                 }

@@ -33,8 +33,16 @@ namespace VeldeRel
             Config.g_frmHelpform.Show(frmOwner);
         }
 
+        /// <summary>
+        /// Shows the Copy settings dialog with the group as its source.
+        /// </summary>
         public static void showCopy(int intGroup)
         {
+            using (frmCopy objCopy = new frmCopy())
+            {
+                objCopy.m_intSourceGroup = intGroup;
+                objCopy.ShowDialog();
+            }
         }
     }
 }

@@ -47,14 +47,17 @@ public static class Console
         Boxes.Clear();
         Queue<Action<Form>> queue = new Queue<Action<Form>>(steps);
         Exception failure = null;
+        Form last = null;
         EventHandler idle = (sender, e) =>
         {
             Form front = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            if (queue.Count == 0 || front == null)
+            // A modal box or dialog that the last step closed runs its loop on until its Show returns.
+            if (queue.Count == 0 || front == null || last != null && last.Modal && !Application.OpenForms.Cast<Form>().Contains(last))
             {
                 return;
             }
             Action<Form> step = queue.Dequeue();
+            last = front;
             try
             {
                 step(front);
