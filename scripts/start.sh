@@ -5,7 +5,7 @@
 # $DISPLAY, or on a virtual display (Xvfb) when there is none.
 cd "$(dirname "$0")/.." || exit 1
 source scripts/setup.sh
-source scripts/db.sh
+source scripts/db.sh velderel
 dotnet build -v q -nologo stubs/ConsoleStandIn/ConsoleStandIn.csproj >/dev/null || dotnet build -nologo stubs/ConsoleStandIn/ConsoleStandIn.csproj || exit 1
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then

@@ -347,7 +347,7 @@ namespace VeldeRel
             this.MinimizeBox = false;
             this.Name = "frmCopy";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Copy Settings";
             this.Load += new System.EventHandler(this.frmCopy_Load);
             this.gboxSettings.ResumeLayout(false);

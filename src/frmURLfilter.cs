@@ -1131,6 +1131,8 @@ namespace VeldeRel
           //Remove the allowed list tab
           TabBW.TabPages.Remove(tabWhite);
           tabWhite.Hide();
+          // The blocked page, now the only one, is shown; Mono does not show it on the removal.
+          tabBlack.Show();
           chkEnable.Visible = false;
 
           //Modify Tab name to reflect blocked

@@ -51,8 +51,10 @@ public static class Console
         EventHandler idle = (sender, e) =>
         {
             Form front = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            // A modal box or dialog that the last step closed runs its loop on until its Show returns.
-            if (queue.Count == 0 || front == null || last != null && last.Modal && !Application.OpenForms.Cast<Form>().Contains(last))
+            // A modal box or dialog that the last step closed or answered runs its loop on until
+            // its Show returns: the next step waits for that.
+            if (queue.Count == 0 || front == null || last != null && last.Modal
+                && (last.DialogResult != DialogResult.None || !Application.OpenForms.Cast<Form>().Contains(last)))
             {
                 return;
             }

@@ -63,7 +63,7 @@ public class UrlFilterTests
             // Mono's Thread.Start may return before the thread leaves Unstarted.
             Until(() =>
             {
-                Thread t = (Thread)typeof(frmURLfilter).GetField("threadUser", Private).GetValue(f);
+                Thread t = (Thread)typeof(frmURLfilter).GetField("threadUser", Private).GetValue(Config.g_frmURLFilter);
                 return t == null || !t.IsAlive && (t.ThreadState & ThreadState.Unstarted) == 0;
             });
             Settle();
@@ -95,14 +95,30 @@ public class UrlFilterTests
         };
     }
 
-    /// <summary>A step on a file dialog: types the path and presses Open or Save.</summary>
-    static Action<Form> FileBox(string strPath, string strButton)
+    /// <summary>A step that waits for the worker, or closes the message box it shows at its end.</summary>
+    static void Finish(Form f)
     {
-        return d =>
+        if (f.GetType().Name == "MessageBoxForm")
         {
-            d.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = strPath;
-            d.Controls.OfType<Button>().Single(b => b.Text == strButton).PerformClick();
-        };
+            CloseBox(f);
+        }
+        else
+        {
+            Done(f);
+        }
+    }
+
+    /// <summary>Clicks the button that opens the form's file dialog, which starts at the file.</summary>
+    static void Pick(Form f, string strButton, string strDialog, string strPath)
+    {
+        ((FileDialog)typeof(frmURLfilter).GetField(strDialog, Private).GetValue(f)).FileName = strPath;
+        Click(f, strButton);
+    }
+
+    /// <summary>A step on a file dialog: presses Open, Save or Cancel.</summary>
+    static Action<Form> Press(string strButton)
+    {
+        return d => d.Controls.OfType<Button>().Single(b => b.Text == strButton).PerformClick();
     }
 
     static void Url(string strUrl, int intCategory = 1, int intGroup = 0, int intBlocked = -1)
@@ -242,27 +258,27 @@ public class UrlFilterTests
         File.WriteAllText(strAllowed, "i304a.test, i304b.test\nI304C.test i304d.test\n");
         File.WriteAllText(strBlocked, "k304.test\n");
         Group(304);
-        Run("URLFilter", f => { Loaded(f, "lvwWhite", "w304.test"); Click(f, "btnImpWhite"); }, FileBox(strAllowed, "Open"),
-            Done,
-            f => Click(f, "btnExpWhite"), FileBox(strOut, "Save"),
+        Run("URLFilter", f => { Loaded(f, "lvwWhite", "w304.test"); Pick(f, "btnImpWhite", "OFD", strAllowed); }, Press("Open"), Finish,
+            f => { Done(f); Pick(f, "btnExpWhite", "SFD", strOut); }, Press("Save"),
             f =>
             {
                 Assert.Equal(Items(f, "lvwWhite"), File.ReadAllLines(strOut));
                 File.WriteAllText(strOut, "kept");
                 Click(f, "btnExpWhite");
-            }, d => d.Controls.OfType<Button>().Single(b => b.Text == "Cancel").PerformClick(),
+            }, Press("Cancel"),
             f =>
             {
                 Assert.Equal("kept", File.ReadAllText(strOut));
                 Get<TabControl>(f, "TabBW").SelectedIndex = 1;
-                Click(f, "btnImpBlack");
-            }, FileBox(strBlocked, "Open"), Done,
-            f => Click(f, "btnExpBlack"), FileBox(strOutBlocked, "Save"),
+                Pick(f, "btnImpBlack", "OFD", strBlocked);
+            }, Press("Open"), Finish,
+            f => { Done(f); Pick(f, "btnExpBlack", "SFD", strOutBlocked); }, Press("Save"),
             f =>
             {
                 Assert.Equal(new[] { "k304.test" }, File.ReadAllLines(strOutBlocked));
                 f.Close();
             });
+        Directory.Delete(strDir, true);
         Assert.Equal(new[] { "Successfully imported Allowed List.", "Successfully imported Blocked list." }, Boxes);
         Assert.Equal(5, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 304 AND BLOCKED = 0"));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 304 AND URL = 'i304c.test'"));
@@ -300,7 +316,7 @@ public class UrlFilterTests
         string strFile = Path.Combine(Path.GetTempPath(), "urlfilter306.txt");
         File.WriteAllLines(strFile, Enumerable.Range(0, 1000).Select(i => "s306-" + i + ".test"));
         Group(306);
-        Run("URLFilter", f => { Loaded(f, "lvwWhite", "w306.test"); Click(f, "btnImpWhite"); }, FileBox(strFile, "Open"), f =>
+        Run("URLFilter", f => { Loaded(f, "lvwWhite", "w306.test"); Pick(f, "btnImpWhite", "OFD", strFile); }, Press("Open"), f =>
         {
             Until(() => Get<Panel>(f, "PnlLoading").Visible);
             Click(f, "btnCancel");
@@ -309,6 +325,7 @@ public class UrlFilterTests
             Assert.True(Get<Button>(f, "btnImpWhite").Enabled);
             f.Close();
         });
+        File.Delete(strFile);
         Assert.InRange(Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 306"), 1, 999);
     }
 
@@ -373,6 +390,7 @@ public class UrlFilterTests
         Run("CustomBlockedList", f =>
         {
             Loaded(f, "lvwBlack", "cb311-49.test");
+            Assert.True(Get<ListView>(f, "lvwBlack").Visible);
             Assert.Equal("URLs in the Custom Blocked List will be blocked during the specified schedule time.", Get<Label>(f, "lblUrl").Text);
             Select(f, "lvwURL", "f311.test");
             Click(f, "btnMoveTo");
