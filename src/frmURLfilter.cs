@@ -1705,8 +1705,8 @@ namespace VeldeRel
                 {
                     if (m_blnURLload == true)
                     {
-                        // The form is asked, not the list: a list on a tab never shown has no handle yet, and
-                        // Mono then reports that it needs no Invoke.
+                        // The form is asked, not the list: a list on a tab never shown has no
+                        // handle yet, and Mono then reports that it needs no Invoke.
                         if (Config.g_frmURLFilter.InvokeRequired)
                         {
                             lvwURLbox.Invoke(dlgAdd, objdrReader["URL"].ToString(), 1);
