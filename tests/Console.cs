@@ -50,15 +50,20 @@ public static class Console
         // The forms on which steps are running: a step whose form is still in front waits, so the
         // step after a message box runs when the code behind that box has gone on.
         Stack<Form> running = new Stack<Form>();
+        Form last = null;
         EventHandler idle = (sender, e) =>
         {
             Form front = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-            if (queue.Count == 0 || front == null || running.Contains(front))
+            // A modal box or dialog that the last step closed or answered runs its loop on until
+            // its Show returns: the next step waits for that.
+            if (queue.Count == 0 || front == null || running.Contains(front) || last != null && last.Modal
+                && (last.DialogResult != DialogResult.None || !Application.OpenForms.Cast<Form>().Contains(last)))
             {
                 return;
             }
             Action<Form> step = queue.Dequeue();
             running.Push(front);
+            last = front;
             try
             {
                 step(front);
