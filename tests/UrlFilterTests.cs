@@ -338,6 +338,17 @@ public class UrlFilterTests
         Url("c307b.test", 1, 307, 1);
         Url("old308.test", 1, 308, 0);
         Query("EXECUTE PROCEDURE URL_FILTER_SET_BC(@P0, @P1)", 307, 1);
+        // One row of each other kind of setting for the source group.
+        string[] tables = { "QUOTA", "INTERNET_TIMER", "GROUP_PORTS", "GROUP_BYPASS_EXES", "GROUP_CATEGORY", "GROUP_MESSAGES", "GROUP_CLIENT_SETTINGS", "GROUP_APP_BLOCKER", "GROUP_EXE" };
+        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA) VALUES (307, 0, 0, 3600)");
+        Query("INSERT INTO INTERNET_TIMER (GROUP_ID, OBJECT_ID, OBJECT_TYPE, TIMER_PERIOD) VALUES (307, 0, 0, '01:00')");
+        Query("INSERT INTO GROUP_PORTS VALUES (307, 21, 'FTP', 4)");
+        Query("INSERT INTO GROUP_BYPASS_EXES (GROUP_ID, EXE_NAME) VALUES (307, 'a.exe')");
+        Query("INSERT INTO GROUP_CATEGORY VALUES (307, 1, 1)");
+        Query("INSERT INTO GROUP_MESSAGES (GROUP_ID, URL_FILTER_MESSAGE) VALUES (307, 'No')");
+        Query("INSERT INTO GROUP_CLIENT_SETTINGS VALUES (307, 2, 1)");
+        Query("INSERT INTO GROUP_APP_BLOCKER VALUES (307, 1)");
+        Query("INSERT INTO GROUP_EXE (GROUP_ID, EXE_ID) VALUES (307, 1)");
         Group(307);
         Run("URLFilter", f => { Loaded(f, "lvwWhite", "c307a.test"); Click(f, "btnCopy"); }, c =>
         {
@@ -345,7 +356,10 @@ public class UrlFilterTests
             Assert.Equal("Copy from", Get<ComboBox>(c, "cmbSource").Text);
             CheckedListBox lst = Get<CheckedListBox>(c, "chkLstDestination");
             lst.SetItemChecked(lst.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf("Copy to"), true);
-            Get<CheckBox>(c, "chkURLFilter").Checked = true;
+            foreach (CheckBox chk in c.Controls.Find("gboxSettings", true).Single().Controls.OfType<CheckBox>())
+            {
+                chk.Checked = true;
+            }
             Click(c, "btnCopy");
         }, CloseBox, c => Click(c, "btnClose"), f => f.Close());
         Assert.Equal(new[] { "The selected settings have been copied." }, Boxes);
@@ -353,6 +367,7 @@ public class UrlFilterTests
         Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 308 AND URL = 'c307b.test' AND BLOCKED = 1"));
         Assert.Equal(2, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 308"));
         Assert.Equal(1, Count("SELECT ENABLE_URL_FILTER FROM GROUP_URL_FILTER WHERE GROUP_ID = 308"));
+        Assert.All(tables, t => Assert.Equal(1, Count("SELECT COUNT(*) FROM " + t + " WHERE GROUP_ID = 308")));
     }
 
     [Fact]
