@@ -90,7 +90,7 @@ public class AppBlockerTests
                 Select(f, "lvwEXE", "VeldeRel.Tests.dll");
                 Click(f, "btnRemove");
             },
-            box => Answer(box, "Yes"),
+            Yes,
             f =>
             {
                 Assert.Equal(new[] { "player.exe" }, Apps(f, "lvwEXE"));
@@ -149,12 +149,7 @@ public class AppBlockerTests
     {
         Group(805);
         Run("AppBlocker",
-            f =>
-            {
-                LinkLabel lnk = Get<LinkLabel>(f, "lnkHelp");
-                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(lnk, new object[] { new LinkLabelLinkClickedEventArgs(lnk.Links[0]) });
-            },
+            f => ClickLink(f, "lnkHelp"),
             h =>
             {
                 Assert.Equal(" Tips for Adding New Applications", Get<Label>(h, "lblHelpTitle").Text);

@@ -107,6 +107,13 @@ public static class Console
         Get<Button>(form, strButton).PerformClick();
     }
 
+    public static void ClickLink(Form form, string strLink)
+    {
+        LinkLabel link = Get<LinkLabel>(form, strLink);
+        typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+    }
+
     /// <summary>A step that keeps the text of the message box in front and closes it.</summary>
     public static void CloseBox(Form box)
     {
@@ -116,10 +123,11 @@ public static class Console
         box.Close();
     }
 
-    /// <summary>A step that answers Yes to the message box in front.</summary>
+    /// <summary>A step that keeps the text of the message box in front and answers Yes.</summary>
     public static void Yes(Form box)
     {
-        box.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
+        box.DialogResult = DialogResult.Yes;
+        CloseBox(box);
     }
 
     /// <summary>The first value of a query on the test database.</summary>

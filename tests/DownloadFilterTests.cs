@@ -105,7 +105,8 @@ public class DownloadFilterTests
             },
             f => Click(f, "btnCancel"));
         Assert.StartsWith("File Type contains characters which are not allowed.", Boxes[0]);
-        Assert.Equal(new[] { "Please type in the file type that you want to add to the list.", "File type is already existing in the list." }, Boxes.Skip(1));
+        Assert.Equal(new[] { "Please type in the file type that you want to add to the list.", "File type is already existing in the list.",
+            "Are you sure you want to delete the file type(s)?" }, Boxes.Skip(1));
         Assert.Equal(0, Convert.ToInt32(Query("SELECT COUNT(*) FROM FILE_EXT WHERE FILE_EXT_NAME = '.ogg'")));
     }
 
@@ -114,12 +115,7 @@ public class DownloadFilterTests
     {
         Group(604);
         Run("DownloadFilter",
-            f =>
-            {
-                LinkLabel lnkHelp = Get<LinkLabel>(f, "lnkHelp");
-                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(lnkHelp, new object[] { new LinkLabelLinkClickedEventArgs(lnkHelp.Links[0]) });
-            },
+            f => ClickLink(f, "lnkHelp"),
             help =>
             {
                 Assert.Equal("Tips for the Download Filter Options", Get<Label>(help, "lblHelpTitle").Text);

@@ -62,10 +62,8 @@ public class MessagesTests
         {
             foreach (string strLink in new[] { "lnkOrder", "lnkContactUs" })
             {
-                LinkLabel lnk = Get<LinkLabel>(f, strLink);
-                typeof(LinkLabel).GetMethod("OnLinkClicked", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(lnk, new object[] { new LinkLabelLinkClickedEventArgs(lnk.Links[0]) });
-                Assert.True(lnk.LinkVisited);
+                ClickLink(f, strLink);
+                Assert.True(Get<LinkLabel>(f, strLink).LinkVisited);
             }
             Assert.True(f.Visible);
         }, f => Click(f, "btnOK"));

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using VeldeRel;
 using Xunit;
@@ -15,20 +14,6 @@ public class QuotaTimerTests
         BCAddin.intConsoleParentId = intParentId;
         BCAddin.strConsoleObjectName = strName;
         BCAddin.intConsoleImageIndex = 3;
-    }
-
-    /// <summary>A step that keeps the text of the message box in front and answers Yes.</summary>
-    static void Yes(Form box)
-    {
-        box.DialogResult = DialogResult.Yes;
-        CloseBox(box);
-    }
-
-    static void ClickLink(Form form, string strLink)
-    {
-        LinkLabel link = Get<LinkLabel>(form, strLink);
-        typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
     }
 
     static void SetQuota(Form form, string strHour, string strMinute)

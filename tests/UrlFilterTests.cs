@@ -85,16 +85,6 @@ public class UrlFilterTests
         c.GetType().GetMethod(strMethod, Private, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
     }
 
-    /// <summary>A step that keeps the message box's text and answers it with the button.</summary>
-    static Action<Form> Answer(string strButton)
-    {
-        return box =>
-        {
-            Boxes.Add((string)box.GetType().GetField("msgbox_text", Private).GetValue(box));
-            box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == strButton).PerformClick();
-        };
-    }
-
     /// <summary>A step that waits for the worker, or closes the message box it shows at its end.</summary>
     static void Finish(Form f)
     {
@@ -203,7 +193,7 @@ public class UrlFilterTests
             Loaded(f, "lvwWhite", "w302.test");
             Select(f, "lvwURL", "d302.test");
             Click(f, "btnRemove");
-        }, Answer("Yes"), f =>
+        }, Yes, f =>
         {
             Done(f);
             Assert.DoesNotContain("d302.test", Items(f, "lvwURL"));
@@ -294,12 +284,12 @@ public class UrlFilterTests
         {
             Loaded(f, "lvwWhite", "w305.test");
             Raise(Get<CheckBox>(f, "chkEnable"), "OnClick", EventArgs.Empty);
-        }, Answer("Yes"), f =>
+        }, Yes, f =>
         {
             Assert.Equal(1, Count("SELECT ENABLE_URL_FILTER FROM GROUP_URL_FILTER WHERE GROUP_ID = 305"));
             Click(f, "btnApply");
             Raise(Get<CheckBox>(f, "chkEnable"), "OnClick", EventArgs.Empty);
-        }, Answer("No"), f =>
+        }, box => { box.DialogResult = DialogResult.No; CloseBox(box); }, f =>
         {
             Assert.True(Get<CheckBox>(f, "chkEnable").Checked);
             f.Close();
@@ -446,7 +436,7 @@ public class UrlFilterTests
                 Loaded(f, "lvwWhite", "w309.test");
                 Select(f, "lvwURL", "d309.test");
                 Click(f, "btnRemove");
-            }, Answer("Yes"), f =>
+            }, Yes, f =>
             {
                 Done(f);
                 Assert.False(Get<Button>(f, "btnAdd").Enabled);
