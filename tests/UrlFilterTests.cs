@@ -241,7 +241,7 @@ public class UrlFilterTests
     public void ImportingSplitsTheLinesAndExportWritesOnlyWhenAFileIsChosen()
     {
         Url("w304.test", 1, 304, 0);
-        string strDir = Path.Combine(Path.GetTempPath(), "urlfilter304");
+        string strDir = Path.Combine(Path.GetTempPath(), "urlfilter304-" + DateTime.Now.Ticks);
         Directory.CreateDirectory(strDir);
         string strAllowed = Path.Combine(strDir, "allowed.txt"), strBlocked = Path.Combine(strDir, "blocked.txt");
         string strOut = Path.Combine(strDir, "out" + DateTime.Now.Ticks + ".txt"), strOutBlocked = strOut.Replace("out", "outb");
@@ -303,7 +303,7 @@ public class UrlFilterTests
     public void CancelStopsARunningImport()
     {
         Url("w306.test", 1, 306, 0);
-        string strFile = Path.Combine(Path.GetTempPath(), "urlfilter306.txt");
+        string strFile = Path.Combine(Path.GetTempPath(), "urlfilter306-" + DateTime.Now.Ticks + ".txt");
         File.WriteAllLines(strFile, Enumerable.Range(0, 1000).Select(i => "s306-" + i + ".test"));
         Group(306);
         Run("URLFilter", f => { Loaded(f, "lvwWhite", "w306.test"); Pick(f, "btnImpWhite", "OFD", strFile); }, Press("Open"), f =>
@@ -336,7 +336,7 @@ public class UrlFilterTests
         Query("INSERT INTO GROUP_BYPASS_EXES (GROUP_ID, EXE_NAME) VALUES (307, 'a.exe')");
         Query("INSERT INTO GROUP_CATEGORY VALUES (307, 1, 1)");
         Query("INSERT INTO GROUP_MESSAGES (GROUP_ID, URL_FILTER_MESSAGE) VALUES (307, 'No')");
-        Query("INSERT INTO GROUP_CLIENT_SETTINGS VALUES (307, 2, 1)");
+        Query("INSERT INTO GROUP_CLIENT_SETTINGS (GROUP_ID, INTERNET_STATUS, APP_BLOCKER_STATUS) VALUES (307, 2, 1)");
         Query("INSERT INTO GROUP_APP_BLOCKER VALUES (307, 1)");
         Query("INSERT INTO GROUP_EXE (GROUP_ID, EXE_ID) VALUES (307, 1)");
         Group(307);
