@@ -93,7 +93,6 @@ namespace VeldeRel
                 case "Timer":
                     frmCommand = new frmTimer();
                     break;
-
                 case "URLFilter":
                 case "CustomAllowedList":
                 case "CustomBlockedList":
