@@ -3204,6 +3204,8 @@ namespace VeldeRel
                 }
                 threadUser = null;
                 Config.g_frmURLFilter.m_blnURLload = false;
+                // The permission pass changes buttons only through Invoke from another thread.
+                new Thread(new ThreadStart(ProcessUrlFilterPermissions)).Start();
                 txtURL.Focus();
             }
             catch (System.Threading.ThreadAbortException)
@@ -3861,6 +3863,7 @@ namespace VeldeRel
                     {
                         Config.g_frmURLFilter.Invoke(PanelInLoad);
                         Config.g_frmURLFilter.Invoke(objEnableCTRL);
+                        Config.g_frmURLFilter.ProcessUrlFilterPermissions();
                     }
                     if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
                     {
@@ -4183,6 +4186,7 @@ namespace VeldeRel
                     {
                         Config.g_frmURLFilter.Invoke(inVisPanel, new object[] { });
                         Config.g_frmURLFilter.Invoke(enbCtrls, new object[] { });
+                        Config.g_frmURLFilter.ProcessUrlFilterPermissions();
                     }
 
                     if ((Config.g_frmURLFilter.lvwBlack).InvokeRequired)

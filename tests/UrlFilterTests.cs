@@ -412,10 +412,13 @@ public class UrlFilterTests
     {
         Url("w309.test", 1, 309, 0);
         Url("d309.test");
+        string strFile = Path.Combine(Path.GetTempPath(), "urlfilter309-" + DateTime.Now.Ticks + ".txt");
+        File.WriteAllText(strFile, "i309a.test\ni309b.test\n");
         Group(309);
         try
         {
-            // An admin operator (role 1) may add and import, not delete or export.
+            // An admin operator (role 1) may add and import, not delete or export, also after an
+            // import.
             BCAddin.intBCOperatorId = 1;
             BCAddin.intBCOperatorRole = 1;
             BCAddin.strBCPermissions = "00000001010";
@@ -425,8 +428,15 @@ public class UrlFilterTests
                 Assert.Equal(new[] { false, true, false }, new[] { "btnRemove", "btnImpWhite", "btnExpWhite" }.Select(b => Get<Button>(f, b).Enabled));
                 Get<TextBox>(f, "txtURL").Text = "x";
                 Assert.True(Get<Button>(f, "btnAdd").Enabled);
+                Pick(f, "btnImpWhite", "OFD", strFile);
+            }, Press("Open"), Finish, f =>
+            {
+                Done(f);
+                Assert.Contains("i309b.test", Items(f, "lvwWhite"));
+                Assert.Equal(new[] { false, false }, new[] { "btnRemove", "btnExpWhite" }.Select(b => Get<Button>(f, b).Enabled));
                 f.Close();
             });
+            File.Delete(strFile);
 
             // Operator 2's operation flags deny adding once a delete has finished.
             BCAddin.intBCOperatorId = 2;
