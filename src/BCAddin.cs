@@ -59,7 +59,6 @@ namespace VeldeRel
         public static void ShowCommand(string strCommand)
         {
             Form frmCommand;
-            Config.g_INTOPERATOR = intBCOperatorId;
             Config.g_INTUSERROLE = intBCOperatorRole;
             switch (strCommand)
             {

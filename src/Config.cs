@@ -29,8 +29,7 @@ namespace VeldeRel
         // The open App Blocker form.
         public static frmAppBlocker g_frmAppBlocker;
 
-        // The operator working in the console, and the operator's role.
-        public static int g_INTOPERATOR;
+        // The role of the operator working in the console.
         public static int g_INTUSERROLE;
 
         // The open URL filter form, which its workers reach, and the open help tip.

@@ -47,7 +47,7 @@ namespace VeldeRel
                 }
                 else
                 {
-                    if (!UserExists(Config.g_INTOPERATOR))
+                    if (!UserExists(BCAddin.intBCOperatorId))
                     {
                         BCAddin.SendLogToConsole("Current user does not exist. Application is going to quit.", 0, true);
                         System.Windows.Forms.MessageBox.Show("Current user does not exist. Application is going to quit.", Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -3434,7 +3434,7 @@ namespace VeldeRel
                 if (Config.g_INTUSERROLE != 0 && Config.g_INTUSERROLE != -1)
                 {
                     operations objOp = new operations();
-                    if (!objOp.allowOperation(Config.g_INTOPERATOR, 11))
+                    if (!objOp.allowOperation(BCAddin.intBCOperatorId, 11))
                     {
                         Config.g_frmURLFilter.btnAdd.Enabled = false;
                     }

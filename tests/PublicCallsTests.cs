@@ -129,9 +129,12 @@ public class PublicCallsTests
         Assert.True(objOp.UserExists(1));
         Assert.False(objOp.UserExists(999));
         // No operations, but the operator is there: refused, and the console goes on.
-        Config.g_INTOPERATOR = 1;
+        // The operator checked is the one the console sets, with no dialog opened before.
+        BCAddin.intBCOperatorId = 1;
         string strNone = objOp.getUserOperations(999);
-        Assert.False(objOp.allowedOperation(ref strNone, 0));
+        bool blnAllowed = objOp.allowedOperation(ref strNone, 0);
+        BCAddin.intBCOperatorId = 0;
+        Assert.False(blnAllowed);
     }
 
     [Fact]
