@@ -542,7 +542,6 @@ namespace VeldeRel
 				{
 					System.Windows.Forms.MessageBox.Show("Please enter the port number to blocked!", Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 					txtPortNo.Focus();
-					this.btnApply.Enabled = false;
 					return;
 				}
                 // Forbidden characters are checked before the number is converted, so they get

@@ -38,9 +38,9 @@ public class BlockPortsTests
             ListView lvwPorts = Get<ListView>(f, "lvwPorts");
             ClickColumn(lvwPorts, 1);
             Assert.Equal("8080", lvwPorts.Items[0].Text);
-            Click(f, "btnApply");
-            Click(f, "btnOk");
-        });
+            // A refused Add leaves the ports added before it to be stored on OK.
+            Add("")(f);
+        }, CloseBox, f => Click(f, "btnOk"));
         Assert.Equal(5, Convert.ToInt32(Query("SELECT FILTER_TYPE FROM GROUP_PORTS WHERE GROUP_ID = 501 AND PORT_NUMBER = 21")));
         Assert.Equal("Alpha", Query("SELECT PORT_TYPE FROM GROUP_PORTS WHERE GROUP_ID = 501 AND FILTER_TYPE = 4 AND PORT_NUMBER = 8080"));
         Assert.Equal(new[] { "|CWBC|BPL|501|0|1|Ports|" }, Messages);
