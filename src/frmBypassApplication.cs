@@ -1149,15 +1149,15 @@ public class frmBypassApplication : Form
             {
                 alNewList.Add(objItem.SubItems[0].Text);
             }
-            // The child dialog gets the cached name, description and ID, which only
-            // lvwApplication_Click sets, and the focused row's index. The name list holds every
-            // first-column value in the current display order.
+            // The child dialog gets the focused row's name, description, ID and index. The name
+            // list holds every first-column value in the current display order.
+            Objselecteditem = lvwApplication.FocusedItem;
             Config.g_UpdateBypassApplication = new frmUpdateBypassApplication();
             Config.g_UpdateBypassApplication.Owner = this;
-            Config.g_UpdateBypassApplication.g_intByePassExeID = intByPassExeID;
+            Config.g_UpdateBypassApplication.g_intByePassExeID = Convert.ToInt32(Objselecteditem.Tag);
             Config.g_UpdateBypassApplication.g_intLstviewIndex = lvwApplication.FocusedItem.Index;
-            Config.g_UpdateBypassApplication.g_strApplicationName = strByePassExeName;
-            Config.g_UpdateBypassApplication.g_strDescription = strByePassDescName;
+            Config.g_UpdateBypassApplication.g_strApplicationName = Objselecteditem.Text;
+            Config.g_UpdateBypassApplication.g_strDescription = Objselecteditem.SubItems[1].Text;
             Config.g_UpdateBypassApplication.g_alList = alNewList;
             Config.g_UpdateBypassApplication.ShowDialog();
             Objselecteditem = lvwApplication.FocusedItem;

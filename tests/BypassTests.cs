@@ -18,13 +18,22 @@ public class BypassTests
         };
     }
 
-    // A mouse click on the row: lvwApplication_Click finds the row under the cursor.
-    static void ClickRow(Form f, string strApp)
+    // A keyboard move to the row: it alone is selected, and focused, with no click.
+    static ListView FocusRow(Form f, string strApp)
     {
         ListView lvw = Get<ListView>(f, "lvwApplication");
+        lvw.SelectedItems.Clear();
         ListViewItem item = lvw.Items.Cast<ListViewItem>().Single(i => i.Text == strApp);
         item.Selected = true;
         item.Focused = true;
+        return lvw;
+    }
+
+    // A mouse click on the row: lvwApplication_Click finds the row under the cursor.
+    static void ClickRow(Form f, string strApp)
+    {
+        ListView lvw = FocusRow(f, strApp);
+        ListViewItem item = lvw.FocusedItem;
         Cursor.Position = lvw.PointToScreen(new Point(item.Bounds.X + 5, item.Bounds.Y + item.Bounds.Height / 2));
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
     }
@@ -56,7 +65,8 @@ public class BypassTests
         Run("BypassApplication", f =>
         {
             Assert.Equal(2, Get<ListView>(f, "lvwApplication").Items.Count);
-            ClickRow(f, "notepad.exe");
+            ClickRow(f, "VeldeRel.Tests.dll");
+            FocusRow(f, "notepad.exe");
             Click(f, "btnEdit");
             Click(f, "btnApply");
             ClickRow(f, "VeldeRel.Tests.dll");
@@ -64,6 +74,7 @@ public class BypassTests
             Click(f, "btnOk");
         }, d =>
         {
+            Assert.Equal("notepad.exe Editor", Get<TextBox>(d, "txtApp").Text + " " + Get<TextBox>(d, "txtDesc").Text);
             Get<TextBox>(d, "txtApp").Text = "notepad2.exe";
             Get<TextBox>(d, "txtDesc").Text = "Text editor";
             Click(d, "btnUpdate");
