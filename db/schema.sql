@@ -1,7 +1,8 @@
 /* The add-in's database: tables, stored procedures and the plainest seed data its screens need.
-   Procedures that give rows end with SUSPEND; cwDB reads them with SELECT and runs the others,
-   and those that give one value, with EXECUTE PROCEDURE. Inputs stand in the order in which the
-   callers insert them. */
+   cwDB reads rows with SELECT from the procedures that end each row with SUSPEND, and runs the
+   others with EXECUTE PROCEDURE, taking the first output of those that give one value. Three of
+   these, SETTINGS_GET_MODE_BC, QUOTA_GET_ENABLE_BC and QUOTA_GET_TEMP_QUOTA_BC, end with SUSPEND
+   too. Inputs stand in the order in which the callers insert them. */
 
 /* ---- Settings (Mode) ---- */
 CREATE TABLE SETTINGS (
@@ -34,8 +35,7 @@ SET TERM ; ^
    and each schedule's custom list. */
 CREATE TABLE GROUPS (
     GROUP_ID INTEGER NOT NULL PRIMARY KEY,
-    GROUP_NAME VARCHAR(100) NOT NULL,
-    GROUP_TYPE SMALLINT DEFAULT 1 NOT NULL
+    GROUP_NAME VARCHAR(100) NOT NULL
 );
 
 CREATE TABLE OPERATORS (
@@ -71,11 +71,11 @@ CREATE TABLE CUSTOM_URL_LIST (
     PRIMARY KEY (GROUP_SCHEDULER_ID, URL)
 );
 
-INSERT INTO GROUPS VALUES (1, 'Sales', 1);
-INSERT INTO GROUPS VALUES (2, 'Accounts', 1);
-INSERT INTO GROUPS VALUES (3, 'Support', 1);
-INSERT INTO GROUPS VALUES (4, 'Students', 1);
-INSERT INTO GROUPS VALUES (5, 'Staff', 1);
+INSERT INTO GROUPS VALUES (1, 'Sales');
+INSERT INTO GROUPS VALUES (2, 'Accounts');
+INSERT INTO GROUPS VALUES (3, 'Support');
+INSERT INTO GROUPS VALUES (4, 'Students');
+INSERT INTO GROUPS VALUES (5, 'Staff');
 
 INSERT INTO OPERATORS VALUES (1, '111111111111');
 INSERT INTO OPERATORS VALUES (2, '111111111110');
@@ -88,11 +88,11 @@ INSERT INTO URL_CATEGORY VALUES (4, 'Social Networking');
 SET TERM ^ ;
 
 CREATE PROCEDURE GROUPS_GET_BC
-RETURNS (GROUP_ID INTEGER, GROUP_NAME VARCHAR(100), GROUP_TYPE SMALLINT)
+RETURNS (GROUP_ID INTEGER, GROUP_NAME VARCHAR(100))
 AS
 BEGIN
-    FOR SELECT GROUP_ID, GROUP_NAME, GROUP_TYPE FROM GROUPS ORDER BY GROUP_NAME
-        INTO :GROUP_ID, :GROUP_NAME, :GROUP_TYPE DO
+    FOR SELECT GROUP_ID, GROUP_NAME FROM GROUPS ORDER BY GROUP_NAME
+        INTO :GROUP_ID, :GROUP_NAME DO
         SUSPEND;
 END^
 
@@ -931,7 +931,7 @@ BEGIN
     DELETE FROM INTERNET_TIMER WHERE GROUP_ID = :GROUP_ID AND OBJECT_ID = :OBJECT_ID AND OBJECT_ID <> 0;
 END^
 
-/* The group's settings hold for its computers. */
+/* The group's computers take the group's Internet setting; no other setting is copied. */
 CREATE PROCEDURE GROUP_TABLE_SET_SETTINGS (GROUP_ID INTEGER)
 AS
 BEGIN
@@ -1003,7 +1003,8 @@ SET TERM ; ^
 
 SET TERM ^ ;
 
-/* Copies one kind of group setting from SOURCE to DESTINATION; 1 when copied. The kinds, as
+/* Copies one kind of group setting from SOURCE to DESTINATION, whose own is dropped even when
+   SOURCE has none; 1 for any of the kinds below, 0 for another number. The kinds, as
    frmCopy numbers them: 1 URL filter, 2 Internet quota, 3 Internet timer, 4 blocked ports,
    5 bypass applications, 6 download filter, 7 warning messages, 8 client settings, 9 App Blocker. */
 CREATE PROCEDURE COPY_SET_SETTING_BC (SETTING INTEGER, SOURCE INTEGER, DESTINATION INTEGER, GROUP_TYPE SMALLINT)
@@ -1011,8 +1012,6 @@ RETURNS (RESULT INTEGER)
 AS
 BEGIN
     RESULT = 0;
-    IF (SOURCE = DESTINATION) THEN
-        EXIT;
     IF (SETTING = 1) THEN
     BEGIN
         DELETE FROM GROUP_URL_LIST WHERE GROUP_ID = :DESTINATION;

@@ -322,8 +322,8 @@ public class UrlFilterTests
     [Fact]
     public void CopyCopiesTheUrlFilterToTheChosenGroups()
     {
-        Query("INSERT INTO GROUPS VALUES (307, 'Copy from', 1)");
-        Query("INSERT INTO GROUPS VALUES (308, 'Copy to', 1)");
+        Query("INSERT INTO GROUPS VALUES (@P0, @P1)", 307, "Copy from");
+        Query("INSERT INTO GROUPS VALUES (@P0, @P1)", 308, "Copy to");
         Url("c307a.test", 1, 307, 0);
         Url("c307b.test", 1, 307, 1);
         Url("old308.test", 1, 308, 0);
