@@ -26,9 +26,9 @@ public class AppBlockerTests
         d.Width++;
     }
 
-    static int Count(string strSql)
+    static int Count(string strSql, params object[] values)
     {
-        return System.Convert.ToInt32(Query(strSql));
+        return System.Convert.ToInt32(Query(strSql, values));
     }
 
     [Fact]
@@ -45,7 +45,7 @@ public class AppBlockerTests
             Click(f, "btnOk");
         });
         Assert.Equal(new[] { "|CWBC|ABL|801|0|1|Sales|" }, Messages);
-        Assert.Equal(1, Count("SELECT ENABLE_APP_BLOCKER FROM GROUP_APP_BLOCKER WHERE GROUP_ID = 801"));
+        Assert.Equal(1, Count("SELECT ENABLE_APP_BLOCKER FROM GROUP_APP_BLOCKER WHERE GROUP_ID = @P0", 801));
         Run("AppBlocker", f =>
         {
             Get<ComboBox>(f, "cmbCategory").Text = "Games";
@@ -60,8 +60,8 @@ public class AppBlockerTests
             Assert.False(Get<Button>(f, "btnApply").Enabled);
             Click(f, "btnCancel");
         });
-        Assert.Equal(0, Count("SELECT COUNT(*) FROM GROUP_EXE WHERE GROUP_ID = 801"));
-        Assert.Equal(0, Count("SELECT ENABLE_APP_BLOCKER FROM GROUP_APP_BLOCKER WHERE GROUP_ID = 801"));
+        Assert.Equal(0, Count("SELECT COUNT(*) FROM GROUP_EXE WHERE GROUP_ID = @P0", 801));
+        Assert.Equal(0, Count("SELECT ENABLE_APP_BLOCKER FROM GROUP_APP_BLOCKER WHERE GROUP_ID = @P0", 801));
     }
 
     [Fact]
@@ -100,16 +100,16 @@ public class AppBlockerTests
         Assert.StartsWith("Original File name contains characters", Boxes[1]);
         Assert.StartsWith("Description contains characters", Boxes[2]);
         Assert.Equal("The application already exists.", Boxes[3]);
-        Assert.Equal("Chat", Query("SELECT C.CATEGORY_NAME FROM EXE_TABLE E JOIN EXE_CATEGORY C ON C.EXE_CATEGORY_ID = E.EXE_CATEGORY_ID WHERE E.EXE_NAME = 'typed.exe'"));
-        Assert.Equal("Typed one", Query("SELECT EXE_DESC FROM EXE_TABLE WHERE EXE_NAME = 'typed.exe'"));
-        Assert.Equal(0, Count("SELECT COUNT(*) FROM EXE_TABLE WHERE EXE_NAME = 'VeldeRel.Tests.dll'"));
+        Assert.Equal("Chat", Query("SELECT C.CATEGORY_NAME FROM EXE_TABLE E JOIN EXE_CATEGORY C ON C.EXE_CATEGORY_ID = E.EXE_CATEGORY_ID WHERE E.EXE_NAME = @P0", "typed.exe"));
+        Assert.Equal("Typed one", Query("SELECT EXE_DESC FROM EXE_TABLE WHERE EXE_NAME = @P0", "typed.exe"));
+        Assert.Equal(0, Count("SELECT COUNT(*) FROM EXE_TABLE WHERE EXE_NAME = @P0", "VeldeRel.Tests.dll"));
     }
 
     [Fact]
     public void WarningMessageIsStoredWithItsCodesAndLeavesTheUrlMessage()
     {
         Group(803);
-        Query("EXECUTE PROCEDURE GROUP_SET_MESSAGES_BC(803, 'URL text', 4, 'http://x.example')");
+        Query("EXECUTE PROCEDURE GROUP_SET_MESSAGES_BC(@P0, @P1, @P2, @P3)", 803, "URL text", 4, "http://x.example");
         Run("AppBlocker", f => Click(f, "btnWarning"),
             w =>
             {
@@ -123,9 +123,9 @@ public class AppBlockerTests
                 Click(f, "btnOk");
             });
         Assert.Equal(new[] { "|CWBC|ABL|803|0|1|Group|" }, Messages);
-        Assert.Equal(0, Count("SELECT ENABLE_APP_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = 803"));
-        Assert.Equal(4, Count("SELECT ENABLE_URL_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = 803"));
-        Assert.Equal("URL text", Query("SELECT URL_FILTER_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = 803"));
+        Assert.Equal(0, Count("SELECT ENABLE_APP_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 803));
+        Assert.Equal(4, Count("SELECT ENABLE_URL_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 803));
+        Assert.Equal("URL text", Query("SELECT URL_FILTER_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 803));
         Run("AppBlocker", f => Click(f, "btnWarning"),
             w =>
             {
@@ -141,7 +141,7 @@ public class AppBlockerTests
                 Answer(w, "Cancel");
             },
             f => Click(f, "btnCancel"));
-        Assert.Equal(1, Count("SELECT ENABLE_APP_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = 803"));
+        Assert.Equal(1, Count("SELECT ENABLE_APP_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 803));
     }
 
     [Fact]
@@ -163,9 +163,11 @@ public class AppBlockerTests
     public void BlockingMoreThan200InACategoryStoresTheFirst200AndSaysSo()
     {
         Group(804);
-        Query("INSERT INTO EXE_CATEGORY (EXE_CATEGORY_ID, CATEGORY_NAME) VALUES (899, 'Limit')");
-        Query("EXECUTE BLOCK AS DECLARE I INTEGER = 0; BEGIN WHILE (I < 201) DO BEGIN " +
-              "INSERT INTO EXE_TABLE (EXE_CATEGORY_ID, EXE_NAME) VALUES (899, 'limit' || :I || '.exe'); I = I + 1; END END");
+        Query("INSERT INTO EXE_CATEGORY (EXE_CATEGORY_ID, CATEGORY_NAME) VALUES (@P0, @P1)", 899, "Limit");
+        for (int i = 0; i < 201; i++)
+        {
+            Query("INSERT INTO EXE_TABLE (EXE_CATEGORY_ID, EXE_NAME) VALUES (@P0, @P1)", 899, "limit" + i + ".exe");
+        }
         Run("AppBlocker",
             f =>
             {
@@ -180,6 +182,6 @@ public class AppBlockerTests
                 Click(f, "btnCancel");
             });
         Assert.Equal(new[] { "Maximum no. of applications which can be blocked in a category is 200" }, Boxes);
-        Assert.Equal(200, Count("SELECT COUNT(*) FROM GROUP_EXE WHERE GROUP_ID = 804"));
+        Assert.Equal(200, Count("SELECT COUNT(*) FROM GROUP_EXE WHERE GROUP_ID = @P0", 804));
     }
 }

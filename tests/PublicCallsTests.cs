@@ -78,11 +78,11 @@ public class PublicCallsTests
         Assert.Equal("1 2", $"{objSch.getSchedule(0, 0, 910)} {objSch.getInternetStatus(0, 0, 910)}");
 
         // The group's computer takes the group's setting, and drops its own.
-        Query("INSERT INTO INTERNET_TIMER (GROUP_ID, OBJECT_ID, OBJECT_TYPE, TIMER_TYPE, TIMER_PERIOD) VALUES (910, 911, 1, 1, '01:00')");
+        Query("INSERT INTO INTERNET_TIMER (GROUP_ID, OBJECT_ID, OBJECT_TYPE, TIMER_TYPE, TIMER_PERIOD) VALUES (@P0, @P1, @P2, @P3, @P4)", 910, 911, 1, 1, "01:00");
         Assert.True(objSch.InternetOnOff(911, 1, 1));
         Assert.Equal(1, objSch.getInternetStatus(911, 1, 910));
         objSch.setInternetSettingsToChilds(910, 1);
-        Assert.Equal("2 0 0", Query("SELECT SCHEDULE_TYPE || ' ' || INTERNET_ON || ' ' || TIMER_TYPE FROM INTERNET_TIMER WHERE OBJECT_ID = 911"));
+        Assert.Equal("2 0 0", Query("SELECT SCHEDULE_TYPE || ' ' || INTERNET_ON || ' ' || TIMER_TYPE FROM INTERNET_TIMER WHERE OBJECT_ID = @P0", 911));
         objSch.InternetOnOff(911, 1, 1);
         objSch.UpdateGroupSettings("910");
         Assert.Equal(2, objSch.getInternetStatus(911, 1, 910));
@@ -95,13 +95,14 @@ public class PublicCallsTests
     {
         Group(920);
         schSettings objSch = new schSettings();
-        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA_ON) VALUES (920, 0, 0, 1)");
+        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA_ON) VALUES (@P0, @P1, @P2, @P3)", 920, 0, 0, 1);
         Assert.Equal(1, objSch.getQuotaStatus(0, 0, 920));
         Assert.Equal(0, objSch.getAppSchedulerState(920));
         objSch.UpdateAppScheduler(920, 1);
         Assert.Equal(1, objSch.getAppSchedulerState(920));
 
-        Query("INSERT INTO GROUP_CATEGORY (GROUP_ID, CATEGORY_ID, FILTER_STATUS) SELECT 920, CATEGORY_ID, 1 FROM FILE_CATEGORY WHERE CATEGORY_NAME = 'Archives'");
+        Query("INSERT INTO GROUP_CATEGORY (GROUP_ID, CATEGORY_ID, FILTER_STATUS) VALUES (@P0, (SELECT CATEGORY_ID FROM FILE_CATEGORY WHERE CATEGORY_NAME = @P1), @P2)",
+            920, "Archives", 1);
         Assert.Equal("Archives 1", Row(objSch.getGroupFilterCategory(920), "CATEGORY_NAME", "FILTER_STATUS"));
         Assert.Equal(1, objSch.GetCategoryCount("920"));
         Assert.Equal(Convert.ToInt32(Query("SELECT COUNT(*) FROM FILE_CATEGORY")), objSch.getCategory().Tables[0].Rows.Count);
@@ -141,7 +142,7 @@ public class PublicCallsTests
     public void AGroupsBlockedApplicationsAreCounted()
     {
         Group(940);
-        Query("INSERT INTO GROUP_EXE (GROUP_ID, EXE_ID) SELECT 940, EXE_ID FROM EXE_TABLE WHERE EXE_NAME = 'chess.exe'");
+        Query("INSERT INTO GROUP_EXE (GROUP_ID, EXE_ID) VALUES (@P0, (SELECT EXE_ID FROM EXE_TABLE WHERE EXE_NAME = @P1))", 940, "chess.exe");
         Assert.Equal(1, new appBlocker().getEXEcount(940));
     }
 

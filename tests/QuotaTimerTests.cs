@@ -22,9 +22,9 @@ public class QuotaTimerTests
         Get<ComboBox>(form, "cmbMinQuota").SelectedValue = strMinute;
     }
 
-    static string QuotaRow(string strKey)
+    static string QuotaRow(string strKey, params object[] values)
     {
-        return (string)Query("SELECT QUOTA || ' ' || QUOTA_ON || ' ' || TEMP_QUOTA || ' ' || TEMP_QUOTA_DATE FROM QUOTA WHERE " + strKey);
+        return (string)Query("SELECT QUOTA || ' ' || QUOTA_ON || ' ' || TEMP_QUOTA || ' ' || TEMP_QUOTA_DATE FROM QUOTA WHERE " + strKey, values);
     }
 
     [Fact]
@@ -41,7 +41,7 @@ public class QuotaTimerTests
             Click(f, "btnEnable");
         }, Yes);
         Assert.Equal(new[] { "Please select a valid time for quota limit.", "Are you sure you want to enable the quota limit?" }, Boxes);
-        Assert.Equal("9000 1 0 0001-01-01", QuotaRow("GROUP_ID = 401 AND OBJECT_ID = 0 AND OBJECT_TYPE = 0"));
+        Assert.Equal("9000 1 0 0001-01-01", QuotaRow("GROUP_ID = @P0 AND OBJECT_ID = @P1 AND OBJECT_TYPE = @P2", 401, 0, 0));
         Assert.Equal(new[] { "|CWBC|ISH|401|0|1|0|Sales401|0|" }, Messages);
         Run("Quota", f =>
         {
@@ -56,9 +56,9 @@ public class QuotaTimerTests
     public void DisablingClearsTheGroupsQuota()
     {
         Group(402, "Sales402");
-        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA, QUOTA_ON, QUOTA_MESSAGE) VALUES (402, 0, 0, 3600, 1, 'Bye')");
+        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA, QUOTA_ON, QUOTA_MESSAGE) VALUES (@P0, @P1, @P2, @P3, @P4, @P5)", 402, 0, 0, 3600, 1, "Bye");
         Run("Quota", f => Click(f, "btnDisable"), Yes);
-        Assert.Equal(0, Convert.ToInt32(Query("SELECT COUNT(*) FROM QUOTA WHERE GROUP_ID = 402")));
+        Assert.Equal(0, Convert.ToInt32(Query("SELECT COUNT(*) FROM QUOTA WHERE GROUP_ID = @P0", 402)));
         Assert.Equal(new[] { "|CWBC|ISH|402|0|1|0|Sales402|0|" }, Messages);
     }
 
@@ -66,20 +66,20 @@ public class QuotaTimerTests
     public void ExtraTimeForTodayOnAComputerIsAddedShownAndCleared()
     {
         Computer(410, 411, "PC411", 0);
-        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA, QUOTA_ON) VALUES (0, 411, 1, 7200, 1)");
+        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA, QUOTA_ON) VALUES (@P0, @P1, @P2, @P3, @P4)", 0, 411, 1, 7200, 1);
         Run("Quota", f =>
         {
             SetQuota(f, "3600", "0");
             Click(f, "btnEnable");
         }, f => Click(f, "btnAddAdditional"), Yes);
-        Assert.Equal("7200 1 3600 " + DateTime.Today.ToString("yyyy-MM-dd"), QuotaRow("OBJECT_ID = 411"));
+        Assert.Equal("7200 1 3600 " + DateTime.Today.ToString("yyyy-MM-dd"), QuotaRow("OBJECT_ID = @P0", 411));
         Assert.Equal(new[] { "|CWBC|ISH|0|411|0|1||0|" }, Messages);
         Run("Quota", f =>
         {
             Assert.Equal("Temporary quota limit for the day: 01 hr(s) 00 min(s) ", Get<Label>(f, "lblNotificationMessage").Text);
             ClickLink(f, "lnkClear");
         }, Yes, f => Click(f, "btnCancel"));
-        Assert.Equal("7200 1 0 " + DateTime.Today.ToString("yyyy-MM-dd"), QuotaRow("OBJECT_ID = 411"));
+        Assert.Equal("7200 1 0 " + DateTime.Today.ToString("yyyy-MM-dd"), QuotaRow("OBJECT_ID = @P0", 411));
         Assert.Equal(new[] { "|CWBC|ISH|0|411|0|1||0|" }, Messages);
     }
 
@@ -87,21 +87,21 @@ public class QuotaTimerTests
     public void OnAComputerADayOver24HoursIsRefusedCancelKeepsTheQuotaAndOverwriteReplacesIt()
     {
         Computer(410, 412, "PC412", 1);
-        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA, QUOTA_ON, TEMP_QUOTA, TEMP_QUOTA_DATE) VALUES (0, 412, 2, 57300, 1, 600, CURRENT_DATE)");
+        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA, QUOTA_ON, TEMP_QUOTA, TEMP_QUOTA_DATE) VALUES (@P0, @P1, @P2, @P3, @P4, @P5, CURRENT_DATE)", 0, 412, 2, 57300, 1, 600);
         Run("Quota", f =>
         {
             SetQuota(f, "54000", "0");
             Click(f, "btnEnable");
         }, f => Click(f, "btnAddAdditional"), CloseBox, f => Click(f, "btnCancel"), f => Click(f, "btnCancel"));
         Assert.Equal(new[] { "The quota limit exceeds 24 hr(s). Please apply a valid time." }, Boxes);
-        Assert.Equal("57300 1 600 " + DateTime.Today.ToString("yyyy-MM-dd"), QuotaRow("OBJECT_ID = 412"));
+        Assert.Equal("57300 1 600 " + DateTime.Today.ToString("yyyy-MM-dd"), QuotaRow("OBJECT_ID = @P0", 412));
         Assert.Empty(Messages);
         Run("Quota", f =>
         {
             SetQuota(f, "14400", "0");
             Click(f, "btnEnable");
         }, f => Click(f, "btnOverride"), Yes);
-        Assert.Equal("14400 1 0 0001-01-01", QuotaRow("OBJECT_ID = 412"));
+        Assert.Equal("14400 1 0 0001-01-01", QuotaRow("OBJECT_ID = @P0", 412));
         Assert.Equal(new[] { "|CWBC|ISH|0|412|1|2|PC412|1|" }, Messages);
     }
 
@@ -130,7 +130,7 @@ public class QuotaTimerTests
             f.Close();
         }, f => Click(f, "btnOk"), f => Click(f, "btnCancel"));
         Assert.Equal(new[] { "Default session period should be less than the quota limit." }, Boxes);
-        Assert.Equal("Time is up 240 1 600 0", Query("SELECT QUOTA_MESSAGE || ' ' || QUOTA_SESSION || ' ' || USER_NOTIFICATION || ' ' || NOTIFY_TIME || ' ' || QUOTA_ON FROM QUOTA WHERE GROUP_ID = 405 AND OBJECT_ID = 0"));
+        Assert.Equal("Time is up 240 1 600 0", Query("SELECT QUOTA_MESSAGE || ' ' || QUOTA_SESSION || ' ' || USER_NOTIFICATION || ' ' || NOTIFY_TIME || ' ' || QUOTA_ON FROM QUOTA WHERE GROUP_ID = @P0 AND OBJECT_ID = @P1", 405, 0));
         Assert.Equal(new[] { "|CWBC|AQO|405|0|1|0|Sales405|" }, Messages);
         Run("Quota", f =>
         {
@@ -162,7 +162,7 @@ public class QuotaTimerTests
             Click(f, "btnOK");
         });
         Assert.Equal(new[] { "Enter a valid timer period!" }, Boxes);
-        Assert.Equal("3 0 01:30", Query("SELECT SCHEDULE_TYPE || ' ' || TIMER_TYPE || ' ' || TIMER_PERIOD FROM INTERNET_TIMER WHERE GROUP_ID = 420 AND OBJECT_ID = 0 AND OBJECT_TYPE = 0"));
+        Assert.Equal("3 0 01:30", Query("SELECT SCHEDULE_TYPE || ' ' || TIMER_TYPE || ' ' || TIMER_PERIOD FROM INTERNET_TIMER WHERE GROUP_ID = @P0 AND OBJECT_ID = @P1 AND OBJECT_TYPE = @P2", 420, 0, 0));
         Assert.Equal(new[] { "|CWBC|ISH|420|0|1|0|Sales420|0|" }, Messages);
         Run("Timer", f =>
         {
@@ -183,7 +183,7 @@ public class QuotaTimerTests
             Get<DateTimePicker>(f, "DTPTimer").Value = DateTime.Today.AddHours(2);
             Click(f, "btnOK");
         });
-        Assert.Equal("3 1 02:00", Query("SELECT SCHEDULE_TYPE || ' ' || TIMER_TYPE || ' ' || TIMER_PERIOD FROM INTERNET_TIMER WHERE GROUP_ID = 421 AND OBJECT_ID = 422 AND OBJECT_TYPE = 1"));
+        Assert.Equal("3 1 02:00", Query("SELECT SCHEDULE_TYPE || ' ' || TIMER_TYPE || ' ' || TIMER_PERIOD FROM INTERNET_TIMER WHERE GROUP_ID = @P0 AND OBJECT_ID = @P1 AND OBJECT_TYPE = @P2", 421, 422, 1));
         Assert.Equal(new[] { "|CWBC|ISH|421|422|0|1||0|" }, Messages);
     }
 
@@ -191,8 +191,9 @@ public class QuotaTimerTests
     public void AGroupWhoseScheduleIsOnNowIsOfferedOnlyAnOffTimer()
     {
         Group(423);
-        Query("INSERT INTO INTERNET_TIMER (GROUP_ID, OBJECT_ID, OBJECT_TYPE, SCHEDULE_TYPE) VALUES (423, 0, 0, 2)");
-        Query("INSERT INTO GROUP_SCHEDULER (GROUP_ID, SCH_TYPE, DAILY_WEEKLY_MONTHLY, MONTHS, START_TIME, STOP_TIME) VALUES (423, 1, 3, 4095, '2000-01-01 00:00', '2000-01-01 23:59')");
+        Query("INSERT INTO INTERNET_TIMER (GROUP_ID, OBJECT_ID, OBJECT_TYPE, SCHEDULE_TYPE) VALUES (@P0, @P1, @P2, @P3)", 423, 0, 0, 2);
+        Query("INSERT INTO GROUP_SCHEDULER (GROUP_ID, SCH_TYPE, DAILY_WEEKLY_MONTHLY, MONTHS, START_TIME, STOP_TIME) VALUES (@P0, @P1, @P2, @P3, @P4, @P5)",
+            423, 1, 3, 4095, new DateTime(2000, 1, 1, 0, 0, 0), new DateTime(2000, 1, 1, 23, 59, 0));
         Run("Timer", f =>
         {
             Assert.True(Get<RadioButton>(f, "rboOFF").Checked);

@@ -179,7 +179,7 @@ public class UrlFilterTests
             f => f.Close());
         Assert.Equal(new[] { "Please type in URL that you want to add to the list.", "Please enter a valid URL.", "Please enter a valid URL.",
             "URL length should be less than 100.", "This URL already exists." }, Boxes);
-        Assert.Equal(1, Count("SELECT URL_CATEGORY_ID FROM URL_TABLE WHERE URL = 'www.add301.test'"));
+        Assert.Equal(1, Count("SELECT URL_CATEGORY_ID FROM URL_TABLE WHERE URL = @P0", "www.add301.test"));
     }
 
     [Fact]
@@ -199,8 +199,8 @@ public class UrlFilterTests
             Assert.DoesNotContain("d302.test", Items(f, "lvwURL"));
             f.Close();
         });
-        Assert.Equal(0, Count("SELECT COUNT(*) FROM URL_TABLE WHERE URL = 'd302.test'"));
-        Assert.Equal(0, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE URL = 'd302.test'"));
+        Assert.Equal(0, Count("SELECT COUNT(*) FROM URL_TABLE WHERE URL = @P0", "d302.test"));
+        Assert.Equal(0, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE URL = @P0", "d302.test"));
     }
 
     [Fact]
@@ -232,8 +232,8 @@ public class UrlFilterTests
             Assert.Contains("m303b.test", Items(f, "lvwURL"));
             Click(f, "btnOk");
         });
-        Assert.Equal(2, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 303 AND BLOCKED = 0"));
-        Assert.Equal(0, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 303 AND BLOCKED = 1"));
+        Assert.Equal(2, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 303, 0));
+        Assert.Equal(0, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 303, 1));
         Assert.Equal(new[] { "|CWBC|URL|1|303|0|Group|", "|CWBC|URL|1|303|0|Group|" }, Messages);
     }
 
@@ -270,9 +270,9 @@ public class UrlFilterTests
             });
         Directory.Delete(strDir, true);
         Assert.Equal(new[] { "Successfully imported Allowed List.", "Successfully imported Blocked list." }, Boxes);
-        Assert.Equal(5, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 304 AND BLOCKED = 0"));
-        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 304 AND URL = 'i304c.test'"));
-        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 304 AND BLOCKED = 1"));
+        Assert.Equal(5, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 0));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND URL = @P1", 304, "i304c.test"));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 1));
     }
 
     [Fact]
@@ -286,7 +286,7 @@ public class UrlFilterTests
             Raise(Get<CheckBox>(f, "chkEnable"), "OnClick", EventArgs.Empty);
         }, Yes, f =>
         {
-            Assert.Equal(1, Count("SELECT ENABLE_URL_FILTER FROM GROUP_URL_FILTER WHERE GROUP_ID = 305"));
+            Assert.Equal(1, Count("SELECT ENABLE_URL_FILTER FROM GROUP_URL_FILTER WHERE GROUP_ID = @P0", 305));
             Click(f, "btnApply");
             Raise(Get<CheckBox>(f, "chkEnable"), "OnClick", EventArgs.Empty);
         }, box => { box.DialogResult = DialogResult.No; CloseBox(box); }, f =>
@@ -295,7 +295,7 @@ public class UrlFilterTests
             f.Close();
         });
         Assert.Equal(new[] { "Are you sure you want to enable the URL filter?", "Are you sure you want to disable the URL filter?" }, Boxes);
-        Assert.Equal(1, Count("SELECT ENABLE_URL_FILTER FROM GROUP_URL_FILTER WHERE GROUP_ID = 305"));
+        Assert.Equal(1, Count("SELECT ENABLE_URL_FILTER FROM GROUP_URL_FILTER WHERE GROUP_ID = @P0", 305));
         Assert.Equal(new[] { "|CWBC|URL|1|305|0|Group|" }, Messages);
     }
 
@@ -316,7 +316,7 @@ public class UrlFilterTests
             f.Close();
         });
         File.Delete(strFile);
-        Assert.InRange(Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 306"), 1, 999);
+        Assert.InRange(Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0", 306), 1, 999);
     }
 
     [Fact]
@@ -330,15 +330,15 @@ public class UrlFilterTests
         Query("EXECUTE PROCEDURE URL_FILTER_SET_BC(@P0, @P1)", 307, 1);
         // One row of each other kind of setting for the source group.
         string[] tables = { "QUOTA", "INTERNET_TIMER", "GROUP_PORTS", "GROUP_BYPASS_EXES", "GROUP_CATEGORY", "GROUP_MESSAGES", "GROUP_CLIENT_SETTINGS", "GROUP_APP_BLOCKER", "GROUP_EXE" };
-        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA) VALUES (307, 0, 0, 3600)");
-        Query("INSERT INTO INTERNET_TIMER (GROUP_ID, OBJECT_ID, OBJECT_TYPE, TIMER_PERIOD) VALUES (307, 0, 0, '01:00')");
-        Query("INSERT INTO GROUP_PORTS VALUES (307, 21, 'FTP', 4)");
-        Query("INSERT INTO GROUP_BYPASS_EXES (GROUP_ID, EXE_NAME) VALUES (307, 'a.exe')");
-        Query("INSERT INTO GROUP_CATEGORY VALUES (307, 1, 1)");
-        Query("INSERT INTO GROUP_MESSAGES (GROUP_ID, URL_FILTER_MESSAGE) VALUES (307, 'No')");
-        Query("INSERT INTO GROUP_CLIENT_SETTINGS (GROUP_ID, INTERNET_STATUS, APP_BLOCKER_STATUS) VALUES (307, 2, 1)");
-        Query("INSERT INTO GROUP_APP_BLOCKER VALUES (307, 1)");
-        Query("INSERT INTO GROUP_EXE (GROUP_ID, EXE_ID) VALUES (307, 1)");
+        Query("INSERT INTO QUOTA (GROUP_ID, OBJECT_ID, OBJECT_TYPE, QUOTA) VALUES (@P0, @P1, @P2, @P3)", 307, 0, 0, 3600);
+        Query("INSERT INTO INTERNET_TIMER (GROUP_ID, OBJECT_ID, OBJECT_TYPE, TIMER_PERIOD) VALUES (@P0, @P1, @P2, @P3)", 307, 0, 0, "01:00");
+        Query("INSERT INTO GROUP_PORTS VALUES (@P0, @P1, @P2, @P3)", 307, 21, "FTP", 4);
+        Query("INSERT INTO GROUP_BYPASS_EXES (GROUP_ID, EXE_NAME) VALUES (@P0, @P1)", 307, "a.exe");
+        Query("INSERT INTO GROUP_CATEGORY VALUES (@P0, @P1, @P2)", 307, 1, 1);
+        Query("INSERT INTO GROUP_MESSAGES (GROUP_ID, URL_FILTER_MESSAGE) VALUES (@P0, @P1)", 307, "No");
+        Query("INSERT INTO GROUP_CLIENT_SETTINGS (GROUP_ID, INTERNET_STATUS, APP_BLOCKER_STATUS) VALUES (@P0, @P1, @P2)", 307, 2, 1);
+        Query("INSERT INTO GROUP_APP_BLOCKER VALUES (@P0, @P1)", 307, 1);
+        Query("INSERT INTO GROUP_EXE (GROUP_ID, EXE_ID) VALUES (@P0, @P1)", 307, 1);
         Group(307);
         Run("URLFilter", f => { Loaded(f, "lvwWhite", "c307a.test"); Click(f, "btnCopy"); }, c =>
         {
@@ -353,11 +353,11 @@ public class UrlFilterTests
             Click(c, "btnCopy");
         }, CloseBox, c => Click(c, "btnClose"), f => f.Close());
         Assert.Equal(new[] { "The selected settings have been copied." }, Boxes);
-        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 308 AND URL = 'c307a.test' AND BLOCKED = 0"));
-        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 308 AND URL = 'c307b.test' AND BLOCKED = 1"));
-        Assert.Equal(2, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = 308"));
-        Assert.Equal(1, Count("SELECT ENABLE_URL_FILTER FROM GROUP_URL_FILTER WHERE GROUP_ID = 308"));
-        Assert.All(tables, t => Assert.Equal(1, Count("SELECT COUNT(*) FROM " + t + " WHERE GROUP_ID = 308")));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND URL = @P1 AND BLOCKED = @P2", 308, "c307a.test", 0));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND URL = @P1 AND BLOCKED = @P2", 308, "c307b.test", 1));
+        Assert.Equal(2, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0", 308));
+        Assert.Equal(1, Count("SELECT ENABLE_URL_FILTER FROM GROUP_URL_FILTER WHERE GROUP_ID = @P0", 308));
+        Assert.All(tables, t => Assert.Equal(1, Count("SELECT COUNT(*) FROM " + t + " WHERE GROUP_ID = @P0", 308)));
     }
 
     [Fact]
@@ -365,7 +365,7 @@ public class UrlFilterTests
     {
         Url("c310.test");
         Url("cw310.test");
-        Query("INSERT INTO CUSTOM_URL_LIST VALUES (310, 'cw310.test')");
+        Query("INSERT INTO CUSTOM_URL_LIST VALUES (@P0, @P1)", 310, "cw310.test");
         Group(310);
         BCAddin.intConsoleScheduleId = 310;
         Run("CustomAllowedList", f =>
@@ -383,13 +383,13 @@ public class UrlFilterTests
             Assert.Same(f, Config.g_frmHelpform.Owner);
             Assert.Contains("Custom Allowed List is 50", Get<Label>(Config.g_frmHelpform, "lblHelp").Text);
         }, h => h.Close(), f => f.Close());
-        Assert.Equal(2, Count("SELECT COUNT(*) FROM CUSTOM_URL_LIST WHERE GROUP_SCHEDULER_ID = 310"));
+        Assert.Equal(2, Count("SELECT COUNT(*) FROM CUSTOM_URL_LIST WHERE GROUP_SCHEDULER_ID = @P0", 310));
 
         // A custom list takes at most 50 URLs.
         Url("f311.test");
         for (int i = 0; i < 50; i++)
         {
-            Query("INSERT INTO CUSTOM_URL_LIST VALUES (311, @P0)", "cb311-" + i + ".test");
+            Query("INSERT INTO CUSTOM_URL_LIST VALUES (@P0, @P1)", 311, "cb311-" + i + ".test");
         }
         BCAddin.intConsoleScheduleId = 311;
         Run("CustomBlockedList", f =>
@@ -404,7 +404,7 @@ public class UrlFilterTests
             f.Close();
         });
         Assert.Equal(new[] { "Maximum no. of URLs can be added to the Custom Blocked List is 50." }, Boxes);
-        Assert.Equal(50, Count("SELECT COUNT(*) FROM CUSTOM_URL_LIST WHERE GROUP_SCHEDULER_ID = 311"));
+        Assert.Equal(50, Count("SELECT COUNT(*) FROM CUSTOM_URL_LIST WHERE GROUP_SCHEDULER_ID = @P0", 311));
     }
 
     [Fact]
