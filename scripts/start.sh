@@ -7,7 +7,6 @@ cd "$(dirname "$0")/.." || exit 1
 source scripts/setup.sh
 source scripts/db.sh velderel
 dotnet build -v q -nologo stubs/ConsoleStandIn/ConsoleStandIn.csproj >/dev/null || dotnet build -nologo stubs/ConsoleStandIn/ConsoleStandIn.csproj || exit 1
-export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
     exec mono stubs/ConsoleStandIn/bin/Debug/net48/ConsoleStandIn.exe "$@"
 fi
