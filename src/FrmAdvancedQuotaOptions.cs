@@ -359,8 +359,8 @@ namespace VeldeRel
             try
             {
                 quotaObj = new Quota();
-                // Apply is switched off before validating. After a rejected value it stays off
-                // until the next edit turns it back on.
+                // Apply is switched off before validating. A rejected value or a failed save
+                // turns it back on, so OK keeps the dialog open.
                 btnApply.Enabled = false;
 
                 if (BCAddin.intConsoleImageIndex == 3 || BCAddin.intConsoleImageIndex == 4)
@@ -393,6 +393,7 @@ namespace VeldeRel
                 if (intUserSession >= m_intNewQuotaValue)
                 {
                     MessageBox.Show("Default session period should be less than the quota limit.", Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    btnApply.Enabled = true;
                     cmbDefaultSession.SelectAll();
                     cmbDefaultSession.Focus();
                     return;
@@ -409,12 +410,13 @@ namespace VeldeRel
                 // intUserNotification is what switches reminders off.
                 quotaObj.SetAdvancedQuotaDetails(intGroup, intSystem, intType, BCAddin.intConsoleGroupType, txtQuotaMessage.Text.Trim(), Convert.ToInt32(cmbDefaultSession.SelectedValue), intUserNotification, Convert.ToInt32(cmbNotifyTime.SelectedValue));
                 // The console is told only after SetAdvancedQuotaDetails returns. If the save
-                // throws, no message is sent and the error is only logged.
+                // throws, no message is sent and the error is logged.
                 BCAddin.SendMessageToConsole(BCDataProcess.getAdvancedQuotaData(intGroup.ToString(), intSystemId.ToString(), BCAddin.intConsoleGroupType, intType, BCAddin.strConsoleObjectName.ToString()));
             }
             catch (Exception err)
             {
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(err) + ": " + err.Message + Environment.NewLine + err.StackTrace, 0, true);
+                btnApply.Enabled = true;
             }
             finally
             {
@@ -436,7 +438,6 @@ namespace VeldeRel
                 {
                     Close();
                 }
-                Close();
 
             }
             catch (Exception err)

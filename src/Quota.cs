@@ -19,7 +19,7 @@ namespace VeldeRel
             //declare
             cwDB objcwDB = null;
             // Writes the main quota row through QUOTA_SET_ALL_BC. Failures are logged and
-            // swallowed, so the caller gets no sign that the write did not happen.
+            // rethrown, so the caller does not go on as if the write had happened.
             cwDataTable objDataTable = null;
             try
             {
@@ -34,9 +34,9 @@ namespace VeldeRel
                 objDataTable.InsertParam("@QUOTA", Convert.ToString(intQuota));
                 objDataTable.InsertParam("@INTERNET_ON", Convert.ToString(intInternetON));
                 objDataTable.InsertParam("@TEMP_QUOTA", Convert.ToString(intTemp_Quota));
-                // Convert.ToString formats the date with the current culture, so the procedure
-                // receives whatever date text that culture produces.
-                objDataTable.InsertParam("@TEMP_QUOTA_DATE", Convert.ToString(dtTemp_Quota_Date));
+                // The invariant culture gives month-first date text, which the database reads
+                // whatever the current culture is.
+                objDataTable.InsertParam("@TEMP_QUOTA_DATE", Convert.ToString(dtTemp_Quota_Date, System.Globalization.CultureInfo.InvariantCulture));
                 objDataTable.InsertParam("@ADDITIONAL_ADD", Convert.ToString(intAdditional));
 
                 objcwDB.ExecuteStoredProcedure("QUOTA_SET_ALL_BC", objDataTable);
@@ -44,6 +44,7 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                throw;
             }
             finally
             {
@@ -58,7 +59,7 @@ namespace VeldeRel
             //declare
             cwDB objcwDB = null;
             // Writes message, session and notification settings through QUOTA_SET_ADVANCED_BC. As
-            // in SetQuotaDetails, errors are only logged.
+            // in SetQuotaDetails, errors are logged and rethrown.
             cwDataTable objDataTable = null;
             try
             {
@@ -82,6 +83,7 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                throw;
             }
             finally
             {
@@ -158,6 +160,7 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                throw;
             }
             finally
             {
@@ -176,7 +179,7 @@ namespace VeldeRel
             //declare
             int intValue = 0;
             // Returns the enabled value from QUOTA_GET_ENABLE_BC. The arguments are ordered
-            // object, type, group. Any exception is logged and leaves the result at 0.
+            // object, type, group. Any exception is logged and rethrown.
             cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try
@@ -189,12 +192,13 @@ namespace VeldeRel
                 objDataTable.InsertParam("@OBJECT_TYPE", Convert.ToString(intObjectType));
                 objDataTable.InsertParam("@GROUP_ID", Convert.ToString(intGroupID));
                 // Convert.ToInt32 accepts a boxed number or numeric text. Any other value throws,
-                // the catch handles it, and the method returns 0.
+                // and the catch logs and rethrows it.
                 intValue = Convert.ToInt32(objcwDB.ExecuteStoredProcedureScalar("QUOTA_GET_ENABLE_BC", objDataTable));
             }
             catch (Exception ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                throw;
             }
             finally
             {
@@ -211,8 +215,8 @@ namespace VeldeRel
         {
             //declare
             int intValue = 0;
-            // Reads the temporary quota from QUOTA_GET_TEMP_QUOTA_BC. The result is 0 both for a
-            // stored 0 and after a logged error, so callers cannot tell the two apart.
+            // Reads the temporary quota from QUOTA_GET_TEMP_QUOTA_BC. An error is logged and
+            // rethrown, so a 0 result is a stored 0.
             cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try
@@ -228,6 +232,7 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                throw;
             }
             finally
             {
@@ -241,8 +246,8 @@ namespace VeldeRel
         #region RemoveTempQuotaDetails
         public void RemoveTempQuotaDetails(int intGroupID, int intObjectID, int intObjectType, int intMode)
         {
-            // Clears the temporary quota through QUOTA_REMOVE_TEMP_QUOTA_BC. A failure is only
-            // logged.
+            // Clears the temporary quota through QUOTA_REMOVE_TEMP_QUOTA_BC. A failure is logged
+            // and rethrown.
             cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try
@@ -259,6 +264,7 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+                throw;
             }
             finally
             {

@@ -647,6 +647,7 @@ namespace VeldeRel
                     // m_intOverrideQuota, m_intAddAdditionalQuota and the static m_intClose after
                     // ShowDialog returns.
                     Config.g_frmQuotaEnable.ShowDialog();
+                    Config.g_frmQuotaEnable.Dispose();
 
                     // Replace: the selected time becomes the whole limit, and the extra time is 0.
                     if (m_intOverrideQuota == 1)
@@ -833,6 +834,7 @@ namespace VeldeRel
                 Config.g_frmAdvancedQuota.Owner = this; // The user interface form is passed as the owner
                 Config.g_frmAdvancedQuota.m_intNewQuotaValue = Convert.ToInt32(cmbHourQuota.SelectedValue) + Convert.ToInt32(cmbMinQuota.SelectedValue);
                 Config.g_frmAdvancedQuota.ShowDialog();
+                Config.g_frmAdvancedQuota.Dispose();
                 }
                 else
                 {

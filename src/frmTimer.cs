@@ -351,10 +351,15 @@ namespace VeldeRel
             }
             catch (Exception ex)
             {
-                // On load, only this HRESULT closes the dialog. Any other error is swallowed and
-                // the dialog stays open with whatever was loaded.
+                // On load, this HRESULT closes the dialog. Any other error is shown first, and
+                // the dialog closes too, so no default can be saved over the stored timer.
                 if (System.Runtime.InteropServices.Marshal.GetHRForException(ex) == -2147467262)
                 {
+                    this.Close();
+                }
+                else
+                {
+                    MessageBox.Show(System.Runtime.InteropServices.Marshal.GetHRForException(ex).ToString() + ": " + ex.Message, Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     this.Close();
                 }
 
@@ -605,7 +610,7 @@ namespace VeldeRel
                     return;
                 }
                 // Apply is disabled before anything is written. FormClosing then no longer
-                // prompts, and OK closes even if an update below throws.
+                // prompts, and OK closes. An update below that throws turns it back on.
                 btnApply.Enabled = false;
 
                 int intPower;
@@ -645,8 +650,8 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 // These two HRESULTs are the ones treated as a removed group or computer. The
-                // dialog closes after the notice. Any other error keeps it open with Apply already
-                // disabled.
+                // dialog closes after the notice. Any other error keeps it open with Apply
+                // enabled again.
                 if (System.Runtime.InteropServices.Marshal.GetHRForException(ex) == -2147467262 | System.Runtime.InteropServices.Marshal.GetHRForException(ex) == -2147024809)
                 {
                     MessageBox.Show("The group/computer you are trying to access is removed. Please refresh the console.", Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
@@ -655,6 +660,7 @@ namespace VeldeRel
                 else
                 {
                     MessageBox.Show(System.Runtime.InteropServices.Marshal.GetHRForException(ex).ToString() + ": " + ex.Message, Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                    btnApply.Enabled = true;
                 }
             }
             finally

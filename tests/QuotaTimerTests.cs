@@ -4,8 +4,20 @@ using VeldeRel;
 using Xunit;
 using static Console;
 
-public class QuotaTimerTests
+public class QuotaTimerTests : IDisposable
 {
+    /// <summary>Points the add-in at a database that isn't there, as when the connection is lost, or back at the test database.</summary>
+    static void Connected(bool blnConnected)
+    {
+        string strDb = Environment.GetEnvironmentVariable("VELDEREL_DB");
+        BCAddin.strConnectionString = blnConnected ? strDb : strDb.Replace(".fdb", ".lost.fdb");
+    }
+
+    public void Dispose()
+    {
+        Connected(true);
+    }
+
     /// <summary>Selects a computer (image index 3) under its group in the console's tree.</summary>
     static void Computer(int intParentId, int intId, string strName, int intGroupType)
     {
@@ -39,8 +51,16 @@ public class QuotaTimerTests
         {
             SetQuota(f, "7200", "1800");
             Click(f, "btnEnable");
+        }, box =>
+        {
+            Connected(false);
+            Yes(box);
+        }, f =>
+        {
+            Connected(true);
+            Click(f, "btnEnable");
         }, Yes);
-        Assert.Equal(new[] { "Please select a valid time for quota limit.", "Are you sure you want to enable the quota limit?" }, Boxes);
+        Assert.Equal(new[] { "Please select a valid time for quota limit.", "Are you sure you want to enable the quota limit?", "Are you sure you want to enable the quota limit?" }, Boxes);
         Assert.Equal("9000 1 0 0001-01-01", QuotaRow("GROUP_ID = @P0 AND OBJECT_ID = @P1 AND OBJECT_TYPE = @P2", 401, 0, 0));
         Assert.Equal(new[] { "|CWBC|ISH|401|0|1|0|Sales401|0|" }, Messages);
         Run("Quota", f =>
@@ -116,7 +136,7 @@ public class QuotaTimerTests
         }, f =>
         {
             Get<ComboBox>(f, "cmbDefaultSession").SelectedValue = "300";
-            Click(f, "btnApply");
+            Click(f, "btnOk");
         }, CloseBox, f =>
         {
             Get<ComboBox>(f, "cmbDefaultSession").SelectedValue = "240";
@@ -128,7 +148,14 @@ public class QuotaTimerTests
         {
             Assert.Equal("Tips for Quota Limit", Get<Label>(f, "lblHelpTitle").Text);
             f.Close();
-        }, f => Click(f, "btnOk"), f => Click(f, "btnCancel"));
+        }, f =>
+        {
+            Connected(false);
+            Click(f, "btnOk");
+            Connected(true);
+            Assert.Empty(Messages);
+            Click(f, "btnOk");
+        }, f => Click(f, "btnCancel"));
         Assert.Equal(new[] { "Default session period should be less than the quota limit." }, Boxes);
         Assert.Equal("Time is up 240 1 600 0", Query("SELECT QUOTA_MESSAGE || ' ' || QUOTA_SESSION || ' ' || USER_NOTIFICATION || ' ' || NOTIFY_TIME || ' ' || QUOTA_ON FROM QUOTA WHERE GROUP_ID = @P0 AND OBJECT_ID = @P1", 405, 0));
         Assert.Equal(new[] { "|CWBC|AQO|405|0|1|0|Sales405|" }, Messages);
@@ -159,9 +186,15 @@ public class QuotaTimerTests
         }, CloseBox, f =>
         {
             Get<DateTimePicker>(f, "DTPTimer").Value = DateTime.Today.AddMinutes(90);
+            Connected(false);
+            Click(f, "btnOK");
+        }, CloseBox, f =>
+        {
+            Connected(true);
             Click(f, "btnOK");
         });
-        Assert.Equal(new[] { "Enter a valid timer period!" }, Boxes);
+        Assert.Equal("Enter a valid timer period!", Boxes[0]);
+        Assert.StartsWith("-2147467259: ", Boxes[1]);
         Assert.Equal("3 0 01:30", Query("SELECT SCHEDULE_TYPE || ' ' || TIMER_TYPE || ' ' || TIMER_PERIOD FROM INTERNET_TIMER WHERE GROUP_ID = @P0 AND OBJECT_ID = @P1 AND OBJECT_TYPE = @P2", 420, 0, 0));
         Assert.Equal(new[] { "|CWBC|ISH|420|0|1|0|Sales420|0|" }, Messages);
         Run("Timer", f =>
@@ -171,6 +204,9 @@ public class QuotaTimerTests
             Assert.Equal("01:30", Get<DateTimePicker>(f, "DTPTimer").Value.ToString("HH:mm"));
             Click(f, "btnCancel");
         });
+        Connected(false);
+        Run("Timer", CloseBox);
+        Assert.StartsWith("-2147467259: ", Boxes[0]);
     }
 
     [Fact]
