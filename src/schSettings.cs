@@ -334,10 +334,8 @@ namespace VeldeRel
 				{
 					while (drReader.Read())
 					{
-						// A database NULL comes back as DBNull, not null, so this check does not
-						// filter it. Convert.ToInt32 on DBNull throws, and the catch then logs and
-						// rethrows.
-						if (drReader["ACTIVE_SCH"] != null)
+						// A database NULL comes back as DBNull, which this check skips.
+						if (!(drReader["ACTIVE_SCH"] is DBNull))
 						{
 							intSCHstatus = Convert.ToInt32(drReader["ACTIVE_SCH"]);
 						}
@@ -350,6 +348,10 @@ namespace VeldeRel
 			}
 			catch (Exception ex)
 			{
+				if ((drReader != null) && !drReader.IsClosed)
+				{
+					drReader.Close();
+				}
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
 				throw ex;
 			}
@@ -398,6 +400,10 @@ namespace VeldeRel
 			}
 			catch (Exception ex)
 			{
+				if ((drReader != null) && !drReader.IsClosed)
+				{
+					drReader.Close();
+				}
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
 				throw ex;
 			}
@@ -590,10 +596,8 @@ namespace VeldeRel
 						// MONTHS is a bit mask in which month n is 1 << (n-1). For example
 						// March|April = 4|8 = 12, so March gives 12 & 4 = 4, which is true.
 						intResult = Convert.ToInt32(drReader["MONTHS"]);
-						// Unlike the daily and weekly branches, the monthly check uses <= against
-						// the stop time. A monthly row is therefore still active during the stop
-						// minute itself.
-						if (Convert.ToBoolean(intResult & getMonthNo(intMonthNo)) & (DateTime.Compare(dtNow, start_time) >= 0) & (DateTime.Compare(dtNow, stop_time) <= 0))
+						// The window is half-open, as in the daily and weekly branches.
+						if (Convert.ToBoolean(intResult & getMonthNo(intMonthNo)) & (DateTime.Compare(dtNow, start_time) >= 0) & (DateTime.Compare(dtNow, stop_time) < 0))
 						{
 							functionReturnValue = 1;
 							break;

@@ -43,7 +43,7 @@ public class PublicCallsTests
     [InlineData(956, 3, false)]
     public void TheCurrentScheduleIsOnInsideItsWindowOnly(int intGroup, short intKind, bool blnInside)
     {
-        // A daily or weekly window ends before its stop minute, so none holds 23:59.
+        // A window ends before its stop minute, so none holds 23:59.
         while (DateTime.Now.ToString("HH:mm") == "23:59")
         {
             Thread.Sleep(1000);
