@@ -502,12 +502,11 @@ namespace VeldeRel
             //Add
             if (BCADDCAT_PERM == 1)
             {
-              // The button helpers act only through Invoke, and only when InvokeRequired is true.
-              // When this runs on the form's own thread, as it does from Load and the timer tick,
-              // none of the branches below changes a button.
+              // The button helpers act through Invoke, which runs them directly when this runs on
+              // the form's own thread, as it does from Load, the timer tick and Cancel.
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable add button for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
@@ -518,7 +517,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable add button for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "0" });
@@ -532,7 +531,7 @@ namespace VeldeRel
               {
                 if ((Config.g_frmURLFilter) != null)
                 {
-                  if ((Config.g_frmURLFilter).InvokeRequired)
+                  if ((Config.g_frmURLFilter).IsHandleCreated)
                   {
                     //Enable remove button for the admin
                     (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
@@ -543,7 +542,7 @@ namespace VeldeRel
               {
                 if ((Config.g_frmURLFilter) != null)
                 {
-                  if ((Config.g_frmURLFilter).InvokeRequired)
+                  if ((Config.g_frmURLFilter).IsHandleCreated)
                   {
                     //Disable remove button for the admin
                     (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
@@ -555,7 +554,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable remove button for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
@@ -567,7 +566,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable import buttons for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "1" });
@@ -581,7 +580,7 @@ namespace VeldeRel
               // one after the other without one undoing the other.
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable import buttons for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "2" });
@@ -594,7 +593,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable export buttons for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "3" });
@@ -605,7 +604,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable export buttons for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "4" });
@@ -623,7 +622,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable add button
                   (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
@@ -635,7 +634,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable remove button
                   (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
@@ -646,7 +645,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable remove button
                   (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
@@ -657,7 +656,7 @@ namespace VeldeRel
             // import and export together with no permission check.
             if ((Config.g_frmURLFilter) != null)
             {
-              if ((Config.g_frmURLFilter).InvokeRequired)
+              if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable import and export buttons
                 (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "0" });
@@ -672,7 +671,7 @@ namespace VeldeRel
           {
             if ((Config.g_frmURLFilter) != null)
             {
-              if ((Config.g_frmURLFilter).InvokeRequired)
+              if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable add button
                 (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
@@ -684,7 +683,7 @@ namespace VeldeRel
           {
             if ((Config.g_frmURLFilter) != null)
             {
-              if ((Config.g_frmURLFilter).InvokeRequired)
+              if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable remove button
                 (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
@@ -695,7 +694,7 @@ namespace VeldeRel
           {
             if ((Config.g_frmURLFilter) != null)
             {
-              if ((Config.g_frmURLFilter).InvokeRequired)
+              if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Disable remove button
                 (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
@@ -704,7 +703,7 @@ namespace VeldeRel
           }
           if ((Config.g_frmURLFilter) != null)
           {
-            if ((Config.g_frmURLFilter).InvokeRequired)
+            if ((Config.g_frmURLFilter).IsHandleCreated)
             {
               //Enable import and export buttons
               (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "0" });
@@ -3204,8 +3203,7 @@ namespace VeldeRel
                 }
                 threadUser = null;
                 Config.g_frmURLFilter.m_blnURLload = false;
-                // The permission pass changes buttons only through Invoke from another thread.
-                new Thread(new ThreadStart(ProcessUrlFilterPermissions)).Start();
+                ProcessUrlFilterPermissions();
                 txtURL.Focus();
             }
             catch (System.Threading.ThreadAbortException)

@@ -417,13 +417,14 @@ public class UrlFilterTests
         Group(309);
         try
         {
-            // An admin operator (role 1) may add and import, not delete or export, also after an
-            // import.
+            // An admin operator (role 1) may add and import, not delete or export, from the
+            // opening on, before the category loads, and also after an import.
             BCAddin.intBCOperatorId = 1;
             BCAddin.intBCOperatorRole = 1;
             BCAddin.strBCPermissions = "00000001010";
             Run("URLFilter", f =>
             {
+                Assert.Equal(new[] { false, false }, new[] { "btnRemove", "btnExpWhite" }.Select(b => Get<Button>(f, b).Enabled));
                 Loaded(f, "lvwWhite", "w309.test");
                 Assert.Equal(new[] { false, true, false }, new[] { "btnRemove", "btnImpWhite", "btnExpWhite" }.Select(b => Get<Button>(f, b).Enabled));
                 Get<TextBox>(f, "txtURL").Text = "x";
