@@ -3911,6 +3911,13 @@ namespace VeldeRel
             catch (System.Exception f)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(f) + ": " + f.Message + System.Environment.NewLine + f.StackTrace, 0, true);
+                if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
+                {
+                    Config.g_frmURLFilter.Invoke(PanelInLoad);
+                    Config.g_frmURLFilter.Invoke(objEnableCTRL);
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
+                    Config.g_frmURLFilter.Invoke(objDelegate, f.Message);
+                }
             }
             finally
             {
@@ -4177,7 +4184,7 @@ namespace VeldeRel
                 }
 
                 // The UI is restored here whether or not a file name was given. An exception jumps
-                // straight to the catch, which skips this restore.
+                // straight to the catch, which restores it too.
                 if (Config.g_frmURLFilter != null)
                 {
                     if (Config.g_frmURLFilter.InvokeRequired == true)
@@ -4233,10 +4240,17 @@ namespace VeldeRel
             { }
             catch (Exception ex)
             {
-                // Any other failure is only logged. No message box is shown from this worker
-                // thread.
+                // Any other failure, such as a file that can't be read, is logged, the UI is
+                // restored as after an import, and the user is told.
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0,
                                          true);
+                if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired == true)
+                {
+                    Config.g_frmURLFilter.Invoke(inVisPanel, new object[] { });
+                    Config.g_frmURLFilter.Invoke(enbCtrls, new object[] { });
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
+                    Config.g_frmURLFilter.Invoke(showMsgs, new object[] { ex.Message });
+                }
             }
             finally
             {

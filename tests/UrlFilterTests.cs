@@ -266,10 +266,19 @@ public class UrlFilterTests
             f =>
             {
                 Assert.Equal(new[] { "k304.test" }, File.ReadAllLines(strOutBlocked));
+                Pick(f, "btnImpBlack", "OFD", strBlocked);
+            }, d => { Press("Open")(d); File.Delete(strBlocked); }, Finish,
+            f =>
+            {
+                // A file gone once chosen gives the controls back and says why.
+                Done(f);
+                Assert.False(Get<Panel>(f, "PnlLoading").Visible);
+                Assert.True(Get<Button>(f, "btnImpBlack").Enabled);
                 f.Close();
             });
         Directory.Delete(strDir, true);
-        Assert.Equal(new[] { "Successfully imported Allowed List.", "Successfully imported Blocked list." }, Boxes);
+        Assert.Equal(new[] { "Successfully imported Allowed List.", "Successfully imported Blocked list." }, Boxes.Take(2));
+        Assert.Contains(strBlocked, Boxes[2]);
         Assert.Equal(5, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 0));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND URL = @P1", 304, "i304c.test"));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 1));
