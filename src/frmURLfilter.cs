@@ -1521,8 +1521,7 @@ namespace VeldeRel
 
                 // The panel is hidden before the controls are enabled again, which is the reverse
                 // of the order used at the start. If an exception is thrown before this point, the
-                // catch does not run these steps, so the panel stays visible and the controls stay
-                // disabled.
+                // catch runs these steps.
                 if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
                 {
                     Config.g_frmURLFilter.Invoke(ivl);
@@ -1536,6 +1535,12 @@ namespace VeldeRel
                 // Errors are logged and also shown to the user. The list helpers below only log,
                 // and they still return true.
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(exc) + ": " + exc.Message + Environment.NewLine + exc.StackTrace, 0, true);
+                if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
+                {
+                    Config.g_frmURLFilter.Invoke(ivl);
+                    Config.g_frmURLFilter.Invoke(ec);
+                }
+                ProcessUrlFilterPermissions();
                 MessageBox.Show(exc.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
@@ -2608,8 +2613,15 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 // Any other failure is logged with its HRESULT and stack trace instead of being
-                // rethrown. An unhandled exception on a worker thread would end the process.
+                // rethrown, as an unhandled exception on a worker thread would end the process,
+                // and the panel and controls are given back.
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + System.Environment.NewLine + ex.StackTrace, 0, true);
+                if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
+                {
+                    Config.g_frmURLFilter.Invoke(invisLoading);
+                    Config.g_frmURLFilter.Invoke(EnableControlsDelegate);
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
+                }
             }
             finally
             {
@@ -3083,6 +3095,13 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + System.Environment.NewLine + ex.StackTrace, 0, true);
+                // The panel and controls are given back, as at the end of a move.
+                if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
+                {
+                    Config.g_frmURLFilter.Invoke(invisLoading);
+                    Config.g_frmURLFilter.Invoke(EnableControlsDelegate);
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
+                }
             }
             finally
             {
