@@ -3754,12 +3754,6 @@ namespace VeldeRel
                         // any other line is added whole.
                         if (policy.Contains(",") || policy.Trim().Contains(" "))
                         {
-                            // A line longer than 100 characters is cut to its first 99, and this
-                            // happens before it is split into URLs.
-                            if (policy.Length > 100)
-                            {
-                                policy = policy.Substring(0, 99);
-                            }
                             policy = policy.ToLower().Trim();
                             // A line with an apostrophe after index 0 is dropped entirely and the
                             // final message will mention invalid URLs; strulrarray is still null
@@ -4075,11 +4069,6 @@ namespace VeldeRel
                         // are split. Any other line is added whole, as one candidate URL.
                         if (strLine.Contains(",") || strLine.Trim().Contains(" "))
                         {
-                            // Lines over 100 characters are cut to their first 99 characters. For
-                            // example, a 150-character line keeps characters 0 to 98.
-                            if (strLine.Length > 100)
-                                strLine = strLine.Substring(0, 99);
-
                             // Lowercased and trimmed before splitting, so "A.COM, B.COM" yields
                             // "a.com" and " b.com"; each piece is trimmed again when validated.
                             strLine = strLine.ToLower().Trim();

@@ -245,7 +245,8 @@ public class UrlFilterTests
         Directory.CreateDirectory(strDir);
         string strAllowed = Path.Combine(strDir, "allowed.txt"), strBlocked = Path.Combine(strDir, "blocked.txt");
         string strOut = Path.Combine(strDir, "out" + DateTime.Now.Ticks + ".txt"), strOutBlocked = strOut.Replace("out", "outb");
-        File.WriteAllText(strAllowed, "i304a.test, i304b.test\nI304C.test i304d.test\n");
+        // The third line is longer than 100 characters.
+        File.WriteAllText(strAllowed, "i304a.test, i304b.test\nI304C.test i304d.test\n" + string.Join(", ", Enumerable.Range(0, 7).Select(i => "long304-" + i + ".test")) + "\n");
         File.WriteAllText(strBlocked, "k304.test\n");
         Group(304);
         Run("URLFilter", f => { Loaded(f, "lvwWhite", "w304.test"); Pick(f, "btnImpWhite", "OFD", strAllowed); }, Press("Open"), Finish,
@@ -279,8 +280,9 @@ public class UrlFilterTests
         Directory.Delete(strDir, true);
         Assert.Equal(new[] { "Successfully imported Allowed List.", "Successfully imported Blocked list." }, Boxes.Take(2));
         Assert.Contains(strBlocked, Boxes[2]);
-        Assert.Equal(5, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 0));
+        Assert.Equal(12, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 0));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND URL = @P1", 304, "i304c.test"));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND URL = @P1", 304, "long304-6.test"));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 1));
     }
 
