@@ -3259,7 +3259,7 @@ namespace VeldeRel
                     txtURL.Focus();
                     return;
                 }
-                else if (equrl.IndexOf("'") > 0)
+                else if (equrl.IndexOf("'") >= 0)
                 {
                     MessageBox.Show("Please enter a valid URL.", Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                     txtURL.SelectAll();
@@ -3755,10 +3755,10 @@ namespace VeldeRel
                         if (policy.Contains(",") || policy.Trim().Contains(" "))
                         {
                             policy = policy.ToLower().Trim();
-                            // A line with an apostrophe after index 0 is dropped entirely and the
-                            // final message will mention invalid URLs; strulrarray is still null
-                            // here, so nothing is added.
-                            if (policy.IndexOf("'") > 0)
+                            // A line with an apostrophe is dropped entirely and the final message
+                            // will mention invalid URLs; strulrarray is still null here, so nothing
+                            // is added.
+                            if (policy.IndexOf("'") >= 0)
                             {
                                 blnConversionError = true;
                             }
@@ -3797,9 +3797,9 @@ namespace VeldeRel
                             {
                                 if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
                                 {
-                                    // Progress is shown at items 100, 200 and so on, counting
+                                    // Progress is shown from items 100, 200 and so on, counting
                                     // every entry, including invalid ones that were skipped.
-                                    if (dbvarMaxlimit == intVar)
+                                    if (dbvarMaxlimit <= intVar)
                                     {
                                         Config.g_frmURLFilter.lvwWhite.Invoke(dispDelegate, "Importing URLs... " + dbvarMaxlimit.ToString());
                                         dbvarMaxlimit = intVar + 100;
@@ -3942,6 +3942,8 @@ namespace VeldeRel
                 RemoveListItembyThread = null;
                 PanelLoad = null;
                 PanelInLoad = null;
+                if (objreader != null)
+                    objreader.Close();
                 objreader = null;
                 objWhitelistviewitem = null;
                 objDelegate = null;
@@ -4073,10 +4075,9 @@ namespace VeldeRel
                             // "a.com" and " b.com"; each piece is trimmed again when validated.
                             strLine = strLine.ToLower().Trim();
 
-                            // A single quote after the first character marks the line invalid, and
-                            // none of its pieces are added. The flag only changes the wording of
-                            // the final message.
-                            if (strLine.IndexOf("'") > 0)
+                            // A single quote marks the line invalid, and none of its pieces are
+                            // added. The flag only changes the wording of the final message.
+                            if (strLine.IndexOf("'") >= 0)
                             {
                                 blnInvalidUrl = true;
                             }
@@ -4128,7 +4129,7 @@ namespace VeldeRel
                             // thread.
                             if (strURL.Trim() != "" && (Config.g_frmURLFilter.lvwBlack).InvokeRequired)
                             {
-                                if (i == k)
+                                if (i <= k)
                                 {
                                     (Config.g_frmURLFilter.lvwBlack).Invoke(displayItem, new object[] { "Importing URLs... " + i.ToString() });
                                     i = k + 100;
@@ -4262,7 +4263,7 @@ namespace VeldeRel
             }
             finally
             {
-                // Only clears local references. The StreamReader is not closed here.
+                // Closes the file if a failure or abort left it open, and clears local references.
                 arrURL = null;
                 strArr = null;
                 addItem = null;
@@ -4272,6 +4273,8 @@ namespace VeldeRel
                 visPanel = null;
                 inVisPanel = null;
                 showMsgs = null;
+                if (sr != null)
+                    sr.Close();
                 sr = null;
                 myitem = null;
                 disCtrls = null;
