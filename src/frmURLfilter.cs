@@ -337,9 +337,8 @@ namespace VeldeRel
                     // from zero.
                     m_intTotalURLcount = 0;
                     Config.g_frmURLFilter.m_blnURLload = true;
-                    // The URL text box is cleared only through Invoke, when the call comes from
-                    // another thread.
-                    if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
+                    // The URL text box is cleared through Invoke, which runs it directly here.
+                    if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.IsHandleCreated)
                         Config.g_frmURLFilter.Invoke(ddd);
 
                     
@@ -356,7 +355,7 @@ namespace VeldeRel
             catch (Exception Ex)
             {
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(Ex) + ": " + Ex.Message + Environment.NewLine + Ex.StackTrace, (UInt32)BCAddin.LogLevels.LogError, true);
-                m_blnURLload = true;
+                m_blnURLload = false;
                 // These two HRESULTs are treated as the group or computer having been removed, so
                 // the form closes after telling the user. Any other error shows its code and
                 // message.
@@ -3582,9 +3581,8 @@ namespace VeldeRel
                     m_blnURLload = true;
                     if (Config.g_frmURLFilter != null)
                     {
-                        // This runs on the UI thread, so InvokeRequired is false and the URL text
-                        // box is not cleared here.
-                        if (Config.g_frmURLFilter.InvokeRequired)
+                        // This runs on the UI thread, where Invoke clears the URL text box directly.
+                        if (Config.g_frmURLFilter.IsHandleCreated)
                         {
                             Config.g_frmURLFilter.Invoke(objctlText);
                         }
@@ -3604,7 +3602,7 @@ namespace VeldeRel
             catch (System.Exception f)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(f) + ": " + f.Message + System.Environment.NewLine + f.StackTrace, 0, true);
-                this.m_blnURLload = true;
+                this.m_blnURLload = false;
                 if (System.Runtime.InteropServices.Marshal.GetHRForException(f) == -2147467262 || System.Runtime.InteropServices.Marshal.GetHRForException(f) == -2147024809)
                 {
                     System.Windows.Forms.MessageBox.Show("The group/computer you are trying to access is removed. Please refresh the console.", Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
