@@ -4636,7 +4636,7 @@ namespace VeldeRel
                 // active.
                 if (mylistitem == null)
                 {
-                    lvwURL.ContextMenu = null;
+                    lvwURL.ContextMenuStrip = null;
                     if (myListView.FocusedItem != null)
                         myListView.FocusedItem.Focused = false;
                 }
@@ -4646,6 +4646,8 @@ namespace VeldeRel
                     // follow the same permission as the button.
                     if (btnRemove.Enabled == true)
                         lvwURL.ContextMenuStrip = cMnuList;
+                    else
+                        lvwURL.ContextMenuStrip = null;
                 }
             }
             catch (Exception ex)
