@@ -3452,7 +3452,7 @@ namespace VeldeRel
                     operations objOp = new operations();
                     if (!objOp.allowOperation(BCAddin.intBCOperatorId, 11))
                     {
-                        Config.g_frmURLFilter.btnAdd.Enabled = false;
+                        Config.g_frmURLFilter.Invoke(new EnableAddButton(EnableADDButton), new object[] { "0" });
                     }
                     else
                     {
