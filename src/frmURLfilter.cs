@@ -337,9 +337,8 @@ namespace VeldeRel
                     // from zero.
                     m_intTotalURLcount = 0;
                     Config.g_frmURLFilter.m_blnURLload = true;
-                    // The URL text box is cleared only through Invoke, when the call comes from
-                    // another thread.
-                    if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
+                    // The URL text box is cleared through Invoke, which runs it directly here.
+                    if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.IsHandleCreated)
                         Config.g_frmURLFilter.Invoke(ddd);
 
                     
@@ -356,7 +355,7 @@ namespace VeldeRel
             catch (Exception Ex)
             {
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(Ex) + ": " + Ex.Message + Environment.NewLine + Ex.StackTrace, (UInt32)BCAddin.LogLevels.LogError, true);
-                m_blnURLload = true;
+                m_blnURLload = false;
                 // These two HRESULTs are treated as the group or computer having been removed, so
                 // the form closes after telling the user. Any other error shows its code and
                 // message.
@@ -502,12 +501,11 @@ namespace VeldeRel
             //Add
             if (BCADDCAT_PERM == 1)
             {
-              // The button helpers act only through Invoke, and only when InvokeRequired is true.
-              // When this runs on the form's own thread, as it does from Load and the timer tick,
-              // none of the branches below changes a button.
+              // The button helpers act through Invoke, which runs them directly when this runs on
+              // the form's own thread, as it does from Load, the timer tick and Cancel.
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable add button for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
@@ -518,7 +516,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable add button for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "0" });
@@ -532,7 +530,7 @@ namespace VeldeRel
               {
                 if ((Config.g_frmURLFilter) != null)
                 {
-                  if ((Config.g_frmURLFilter).InvokeRequired)
+                  if ((Config.g_frmURLFilter).IsHandleCreated)
                   {
                     //Enable remove button for the admin
                     (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
@@ -543,7 +541,7 @@ namespace VeldeRel
               {
                 if ((Config.g_frmURLFilter) != null)
                 {
-                  if ((Config.g_frmURLFilter).InvokeRequired)
+                  if ((Config.g_frmURLFilter).IsHandleCreated)
                   {
                     //Disable remove button for the admin
                     (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
@@ -555,7 +553,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable remove button for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
@@ -567,7 +565,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable import buttons for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "1" });
@@ -581,7 +579,7 @@ namespace VeldeRel
               // one after the other without one undoing the other.
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable import buttons for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "2" });
@@ -594,7 +592,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable export buttons for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "3" });
@@ -605,7 +603,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable export buttons for the admin
                   (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "4" });
@@ -623,7 +621,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable add button
                   (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
@@ -635,7 +633,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable remove button
                   (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
@@ -646,7 +644,7 @@ namespace VeldeRel
             {
               if ((Config.g_frmURLFilter) != null)
               {
-                if ((Config.g_frmURLFilter).InvokeRequired)
+                if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable remove button
                   (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
@@ -657,7 +655,7 @@ namespace VeldeRel
             // import and export together with no permission check.
             if ((Config.g_frmURLFilter) != null)
             {
-              if ((Config.g_frmURLFilter).InvokeRequired)
+              if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable import and export buttons
                 (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "0" });
@@ -672,7 +670,7 @@ namespace VeldeRel
           {
             if ((Config.g_frmURLFilter) != null)
             {
-              if ((Config.g_frmURLFilter).InvokeRequired)
+              if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable add button
                 (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
@@ -684,7 +682,7 @@ namespace VeldeRel
           {
             if ((Config.g_frmURLFilter) != null)
             {
-              if ((Config.g_frmURLFilter).InvokeRequired)
+              if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable remove button
                 (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
@@ -695,7 +693,7 @@ namespace VeldeRel
           {
             if ((Config.g_frmURLFilter) != null)
             {
-              if ((Config.g_frmURLFilter).InvokeRequired)
+              if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Disable remove button
                 (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
@@ -704,7 +702,7 @@ namespace VeldeRel
           }
           if ((Config.g_frmURLFilter) != null)
           {
-            if ((Config.g_frmURLFilter).InvokeRequired)
+            if ((Config.g_frmURLFilter).IsHandleCreated)
             {
               //Enable import and export buttons
               (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "0" });
@@ -1522,8 +1520,7 @@ namespace VeldeRel
 
                 // The panel is hidden before the controls are enabled again, which is the reverse
                 // of the order used at the start. If an exception is thrown before this point, the
-                // catch does not run these steps, so the panel stays visible and the controls stay
-                // disabled.
+                // catch runs these steps.
                 if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
                 {
                     Config.g_frmURLFilter.Invoke(ivl);
@@ -1537,6 +1534,12 @@ namespace VeldeRel
                 // Errors are logged and also shown to the user. The list helpers below only log,
                 // and they still return true.
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(exc) + ": " + exc.Message + Environment.NewLine + exc.StackTrace, 0, true);
+                if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
+                {
+                    Config.g_frmURLFilter.Invoke(ivl);
+                    Config.g_frmURLFilter.Invoke(ec);
+                }
+                ProcessUrlFilterPermissions();
                 MessageBox.Show(exc.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
@@ -2609,8 +2612,15 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 // Any other failure is logged with its HRESULT and stack trace instead of being
-                // rethrown. An unhandled exception on a worker thread would end the process.
+                // rethrown, as an unhandled exception on a worker thread would end the process,
+                // and the panel and controls are given back.
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + System.Environment.NewLine + ex.StackTrace, 0, true);
+                if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
+                {
+                    Config.g_frmURLFilter.Invoke(invisLoading);
+                    Config.g_frmURLFilter.Invoke(EnableControlsDelegate);
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
+                }
             }
             finally
             {
@@ -3084,6 +3094,13 @@ namespace VeldeRel
             catch (Exception ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + System.Environment.NewLine + ex.StackTrace, 0, true);
+                // The panel and controls are given back, as at the end of a move.
+                if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
+                {
+                    Config.g_frmURLFilter.Invoke(invisLoading);
+                    Config.g_frmURLFilter.Invoke(EnableControlsDelegate);
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
+                }
             }
             finally
             {
@@ -3204,8 +3221,7 @@ namespace VeldeRel
                 }
                 threadUser = null;
                 Config.g_frmURLFilter.m_blnURLload = false;
-                // The permission pass changes buttons only through Invoke from another thread.
-                new Thread(new ThreadStart(ProcessUrlFilterPermissions)).Start();
+                ProcessUrlFilterPermissions();
                 txtURL.Focus();
             }
             catch (System.Threading.ThreadAbortException)
@@ -3242,7 +3258,7 @@ namespace VeldeRel
                     txtURL.Focus();
                     return;
                 }
-                else if (equrl.IndexOf("'") > 0)
+                else if (equrl.IndexOf("'") >= 0)
                 {
                     MessageBox.Show("Please enter a valid URL.", Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                     txtURL.SelectAll();
@@ -3436,7 +3452,7 @@ namespace VeldeRel
                     operations objOp = new operations();
                     if (!objOp.allowOperation(BCAddin.intBCOperatorId, 11))
                     {
-                        Config.g_frmURLFilter.btnAdd.Enabled = false;
+                        Config.g_frmURLFilter.Invoke(new EnableAddButton(EnableADDButton), new object[] { "0" });
                     }
                     else
                     {
@@ -3565,9 +3581,8 @@ namespace VeldeRel
                     m_blnURLload = true;
                     if (Config.g_frmURLFilter != null)
                     {
-                        // This runs on the UI thread, so InvokeRequired is false and the URL text
-                        // box is not cleared here.
-                        if (Config.g_frmURLFilter.InvokeRequired)
+                        // This runs on the UI thread, where Invoke clears the URL text box directly.
+                        if (Config.g_frmURLFilter.IsHandleCreated)
                         {
                             Config.g_frmURLFilter.Invoke(objctlText);
                         }
@@ -3587,7 +3602,7 @@ namespace VeldeRel
             catch (System.Exception f)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(f) + ": " + f.Message + System.Environment.NewLine + f.StackTrace, 0, true);
-                this.m_blnURLload = true;
+                this.m_blnURLload = false;
                 if (System.Runtime.InteropServices.Marshal.GetHRForException(f) == -2147467262 || System.Runtime.InteropServices.Marshal.GetHRForException(f) == -2147024809)
                 {
                     System.Windows.Forms.MessageBox.Show("The group/computer you are trying to access is removed. Please refresh the console.", Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
@@ -3737,17 +3752,11 @@ namespace VeldeRel
                         // any other line is added whole.
                         if (policy.Contains(",") || policy.Trim().Contains(" "))
                         {
-                            // A line longer than 100 characters is cut to its first 99, and this
-                            // happens before it is split into URLs.
-                            if (policy.Length > 100)
-                            {
-                                policy = policy.Substring(0, 99);
-                            }
                             policy = policy.ToLower().Trim();
-                            // A line with an apostrophe after index 0 is dropped entirely and the
-                            // final message will mention invalid URLs; strulrarray is still null
-                            // here, so nothing is added.
-                            if (policy.IndexOf("'") > 0)
+                            // A line with an apostrophe is dropped entirely and the final message
+                            // will mention invalid URLs; strulrarray is still null here, so nothing
+                            // is added.
+                            if (policy.IndexOf("'") >= 0)
                             {
                                 blnConversionError = true;
                             }
@@ -3786,9 +3795,9 @@ namespace VeldeRel
                             {
                                 if (Config.g_frmURLFilter.lvwWhite.InvokeRequired)
                                 {
-                                    // Progress is shown at items 100, 200 and so on, counting
+                                    // Progress is shown from items 100, 200 and so on, counting
                                     // every entry, including invalid ones that were skipped.
-                                    if (dbvarMaxlimit == intVar)
+                                    if (dbvarMaxlimit <= intVar)
                                     {
                                         Config.g_frmURLFilter.lvwWhite.Invoke(dispDelegate, "Importing URLs... " + dbvarMaxlimit.ToString());
                                         dbvarMaxlimit = intVar + 100;
@@ -3913,6 +3922,13 @@ namespace VeldeRel
             catch (System.Exception f)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(f) + ": " + f.Message + System.Environment.NewLine + f.StackTrace, 0, true);
+                if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
+                {
+                    Config.g_frmURLFilter.Invoke(PanelInLoad);
+                    Config.g_frmURLFilter.Invoke(objEnableCTRL);
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
+                    Config.g_frmURLFilter.Invoke(objDelegate, f.Message);
+                }
             }
             finally
             {
@@ -3924,6 +3940,8 @@ namespace VeldeRel
                 RemoveListItembyThread = null;
                 PanelLoad = null;
                 PanelInLoad = null;
+                if (objreader != null)
+                    objreader.Close();
                 objreader = null;
                 objWhitelistviewitem = null;
                 objDelegate = null;
@@ -4051,19 +4069,13 @@ namespace VeldeRel
                         // are split. Any other line is added whole, as one candidate URL.
                         if (strLine.Contains(",") || strLine.Trim().Contains(" "))
                         {
-                            // Lines over 100 characters are cut to their first 99 characters. For
-                            // example, a 150-character line keeps characters 0 to 98.
-                            if (strLine.Length > 100)
-                                strLine = strLine.Substring(0, 99);
-
                             // Lowercased and trimmed before splitting, so "A.COM, B.COM" yields
                             // "a.com" and " b.com"; each piece is trimmed again when validated.
                             strLine = strLine.ToLower().Trim();
 
-                            // A single quote after the first character marks the line invalid, and
-                            // none of its pieces are added. The flag only changes the wording of
-                            // the final message.
-                            if (strLine.IndexOf("'") > 0)
+                            // A single quote marks the line invalid, and none of its pieces are
+                            // added. The flag only changes the wording of the final message.
+                            if (strLine.IndexOf("'") >= 0)
                             {
                                 blnInvalidUrl = true;
                             }
@@ -4115,7 +4127,7 @@ namespace VeldeRel
                             // thread.
                             if (strURL.Trim() != "" && (Config.g_frmURLFilter.lvwBlack).InvokeRequired)
                             {
-                                if (i == k)
+                                if (i <= k)
                                 {
                                     (Config.g_frmURLFilter.lvwBlack).Invoke(displayItem, new object[] { "Importing URLs... " + i.ToString() });
                                     i = k + 100;
@@ -4179,7 +4191,7 @@ namespace VeldeRel
                 }
 
                 // The UI is restored here whether or not a file name was given. An exception jumps
-                // straight to the catch, which skips this restore.
+                // straight to the catch, which restores it too.
                 if (Config.g_frmURLFilter != null)
                 {
                     if (Config.g_frmURLFilter.InvokeRequired == true)
@@ -4235,14 +4247,21 @@ namespace VeldeRel
             { }
             catch (Exception ex)
             {
-                // Any other failure is only logged. No message box is shown from this worker
-                // thread.
+                // Any other failure, such as a file that can't be read, is logged, the UI is
+                // restored as after an import, and the user is told.
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0,
                                          true);
+                if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired == true)
+                {
+                    Config.g_frmURLFilter.Invoke(inVisPanel, new object[] { });
+                    Config.g_frmURLFilter.Invoke(enbCtrls, new object[] { });
+                    Config.g_frmURLFilter.ProcessUrlFilterPermissions();
+                    Config.g_frmURLFilter.Invoke(showMsgs, new object[] { ex.Message });
+                }
             }
             finally
             {
-                // Only clears local references. The StreamReader is not closed here.
+                // Closes the file if a failure or abort left it open, and clears local references.
                 arrURL = null;
                 strArr = null;
                 addItem = null;
@@ -4252,6 +4271,8 @@ namespace VeldeRel
                 visPanel = null;
                 inVisPanel = null;
                 showMsgs = null;
+                if (sr != null)
+                    sr.Close();
                 sr = null;
                 myitem = null;
                 disCtrls = null;
@@ -4615,7 +4636,7 @@ namespace VeldeRel
                 // active.
                 if (mylistitem == null)
                 {
-                    lvwURL.ContextMenu = null;
+                    lvwURL.ContextMenuStrip = null;
                     if (myListView.FocusedItem != null)
                         myListView.FocusedItem.Focused = false;
                 }
@@ -4625,6 +4646,8 @@ namespace VeldeRel
                     // follow the same permission as the button.
                     if (btnRemove.Enabled == true)
                         lvwURL.ContextMenuStrip = cMnuList;
+                    else
+                        lvwURL.ContextMenuStrip = null;
                 }
             }
             catch (Exception ex)

@@ -245,7 +245,8 @@ public class UrlFilterTests
         Directory.CreateDirectory(strDir);
         string strAllowed = Path.Combine(strDir, "allowed.txt"), strBlocked = Path.Combine(strDir, "blocked.txt");
         string strOut = Path.Combine(strDir, "out" + DateTime.Now.Ticks + ".txt"), strOutBlocked = strOut.Replace("out", "outb");
-        File.WriteAllText(strAllowed, "i304a.test, i304b.test\nI304C.test i304d.test\n");
+        // The third line is longer than 100 characters.
+        File.WriteAllText(strAllowed, "i304a.test, i304b.test\nI304C.test i304d.test\n" + string.Join(", ", Enumerable.Range(0, 7).Select(i => "long304-" + i + ".test")) + "\n");
         File.WriteAllText(strBlocked, "k304.test\n");
         Group(304);
         Run("URLFilter", f => { Loaded(f, "lvwWhite", "w304.test"); Pick(f, "btnImpWhite", "OFD", strAllowed); }, Press("Open"), Finish,
@@ -266,12 +267,22 @@ public class UrlFilterTests
             f =>
             {
                 Assert.Equal(new[] { "k304.test" }, File.ReadAllLines(strOutBlocked));
+                Pick(f, "btnImpBlack", "OFD", strBlocked);
+            }, d => { Press("Open")(d); File.Delete(strBlocked); }, Finish,
+            f =>
+            {
+                // A file gone once chosen gives the controls back and says why.
+                Done(f);
+                Assert.False(Get<Panel>(f, "PnlLoading").Visible);
+                Assert.True(Get<Button>(f, "btnImpBlack").Enabled);
                 f.Close();
             });
         Directory.Delete(strDir, true);
-        Assert.Equal(new[] { "Successfully imported Allowed List.", "Successfully imported Blocked list." }, Boxes);
-        Assert.Equal(5, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 0));
+        Assert.Equal(new[] { "Successfully imported Allowed List.", "Successfully imported Blocked list." }, Boxes.Take(2));
+        Assert.Contains(strBlocked, Boxes[2]);
+        Assert.Equal(12, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 0));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND URL = @P1", 304, "i304c.test"));
+        Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND URL = @P1", 304, "long304-6.test"));
         Assert.Equal(1, Count("SELECT COUNT(*) FROM GROUP_URL_LIST WHERE GROUP_ID = @P0 AND BLOCKED = @P1", 304, 1));
     }
 
@@ -417,13 +428,14 @@ public class UrlFilterTests
         Group(309);
         try
         {
-            // An admin operator (role 1) may add and import, not delete or export, also after an
-            // import.
+            // An admin operator (role 1) may add and import, not delete or export, from the
+            // opening on, before the category loads, and also after an import.
             BCAddin.intBCOperatorId = 1;
             BCAddin.intBCOperatorRole = 1;
             BCAddin.strBCPermissions = "00000001010";
             Run("URLFilter", f =>
             {
+                Assert.Equal(new[] { false, false }, new[] { "btnRemove", "btnExpWhite" }.Select(b => Get<Button>(f, b).Enabled));
                 Loaded(f, "lvwWhite", "w309.test");
                 Assert.Equal(new[] { false, true, false }, new[] { "btnRemove", "btnImpWhite", "btnExpWhite" }.Select(b => Get<Button>(f, b).Enabled));
                 Get<TextBox>(f, "txtURL").Text = "x";
