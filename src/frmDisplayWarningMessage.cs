@@ -243,10 +243,6 @@ namespace VeldeRel
 			short intgURLMsg = 1;
 			
 			try {
-				// Cleared before saving, so btnOk_Click sees Apply disabled once this handler has
-				// run.
-				btnApply.Enabled = false;	
-
                 //Set message box settings
 				if (rbNone.Checked) {
 					intgURLMsg = 0;
@@ -262,7 +258,9 @@ namespace VeldeRel
 				m_objSch.UpdateGroupMessages(txtBlockedMessage.Text.Trim(), txtURL.Text.Trim(), intgURLMsg, m_intGroupID);
 				
 				BCAddin.SendMessageToConsole(BCDataProcess.getMessageSettingsData(m_intGroupID.ToString(), "0", BCAddin.intConsoleGroupType, BCAddin.strConsoleObjectName));
-
+				// Cleared only after the save, so a failed save leaves Apply enabled and btnOk_Click
+				// keeps the dialog open.
+				btnApply.Enabled = false;
             } catch (Exception ex) {
 				BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
 				MessageBox.Show(ex.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);

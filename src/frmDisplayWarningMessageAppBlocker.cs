@@ -148,8 +148,9 @@ namespace VeldeRel
         {
             try
             {
-                // btnApply_Click disables Apply before it writes, so the second test closes the
-                // form after it runs. With no pending change the form closes straight away.
+                // btnApply_Click disables Apply only after it writes, so the second test closes the
+                // form after a save and keeps it open after a failed one. With no pending change
+                // the form closes straight away.
                 if (btnApply.Enabled)
                 {
                     btnApply_Click(sender, e);
@@ -217,9 +218,9 @@ namespace VeldeRel
                 {
                     intMsg = 1;
                 }
-                btnApply.Enabled = false;
                 //call the procedure to update the changes in the database
                 m_objSch.UpdateGroupMessagesApp(txtappMessage.Text.Trim(), intMsg, m_intGroupID);
+                btnApply.Enabled = false;
                 // Set only when the update returned without throwing.
                 frmAppBlocker.intUpdateMsg = 1;
             }

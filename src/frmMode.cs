@@ -71,9 +71,9 @@ namespace VeldeRel
 		{
             try
 			{   
-                // btnApply_Click disables Apply before saving. After a normal return, the second
-                // check is therefore true and the dialog closes. If the save throws, the exception
-                // skips Close and is rethrown.
+                // btnApply_Click disables Apply once the mode is saved. After a normal return, the
+                // second check is therefore true and the dialog closes. If the save throws, the
+                // exception skips Close and is rethrown, and Apply stays enabled.
                 if (btnApply.Enabled == true) 
 				{
                     btnApply_Click(sender,e);
@@ -97,9 +97,6 @@ namespace VeldeRel
             short intMode = 0;
             try
             {
-                // Disabled before saving so that OK's follow-up check sees the apply as done.
-                // Nothing re-enables it, even when the save throws.
-                btnApply.Enabled = false;
                 if (rbtnPCMode.Checked == true) 
                 {
                     // 0 means PC and 1 means User. These must match the values that getAppMode
@@ -116,6 +113,9 @@ namespace VeldeRel
                 BCAddin.SendMessageToConsole(Config.g_Chr + "CWRE" + Config.g_Chr + "REF" + Config.g_Chr + "0" + Config.g_Chr + "0" + Config.g_Chr+Config.g_Chr + Convert.ToString(intMode) + Config.g_Chr);
                 // Sent as a separate message after the mode message.
                 BCAddin.SendMessageToConsole("REF");
+                // Disabled once saved, so that OK's follow-up check sees the apply as done; a
+                // save that throws leaves it enabled for another try.
+                btnApply.Enabled = false;
             }
             catch (Exception Exc)
             {

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows.Forms;
+using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -126,14 +127,24 @@ public class AppBlockerTests
         Assert.Equal(0, Count("SELECT ENABLE_APP_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 803));
         Assert.Equal(4, Count("SELECT ENABLE_URL_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 803));
         Assert.Equal("URL text", Query("SELECT URL_FILTER_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 803));
+        // A save that fails, the database being out of reach, keeps the dialog open: OK saves on
+        // the next press.
+        string strDb = BCAddin.strConnectionString;
         Run("AppBlocker", f => Click(f, "btnWarning"),
             w =>
             {
                 Assert.True(Get<RadioButton>(w, "rbAppNone").Checked);
                 Assert.Equal("No games", Get<TextBox>(w, "txtappMessage").Text);
                 Get<RadioButton>(w, "rbAppPrompt").Checked = true;
+                BCAddin.strConnectionString = strDb + ";Port=1";
                 Answer(w, "OK");
             },
+            b =>
+            {
+                BCAddin.strConnectionString = strDb;
+                CloseBox(b);
+            },
+            w => Answer(w, "OK"),
             f => Click(f, "btnWarning"),
             w =>
             {

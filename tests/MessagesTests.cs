@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -27,6 +28,21 @@ public class MessagesTests
             Assert.False(Get<Button>(f, "btnApply").Enabled);
             Click(f, "btnCancel");
         });
+
+        // A save that fails, the database being out of reach, keeps the dialog open with Apply
+        // enabled: OK saves on the next press.
+        string strDb = BCAddin.strConnectionString;
+        Run("DisplayWarningMessage", f =>
+        {
+            Get<RadioButton>(f, "rbNone").Checked = true;
+            BCAddin.strConnectionString = strDb + ";Port=1";
+            Click(f, "btnOk");
+        }, b =>
+        {
+            BCAddin.strConnectionString = strDb;
+            CloseBox(b);
+        }, f => Click(f, "btnOk"));
+        Assert.Equal(0, System.Convert.ToInt32(Query("SELECT ENABLE_URL_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 701)));
     }
 
     [Fact]

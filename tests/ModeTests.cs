@@ -1,4 +1,6 @@
+using System;
 using System.Windows.Forms;
+using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -23,5 +25,24 @@ public class ModeTests
             Assert.True(Get<RadioButton>(f, "rbtnUserMode").Checked);
             Click(f, "btnCancel");
         });
+
+        // A save that fails, the database being out of reach, leaves Apply enabled: OK saves on
+        // the next press.
+        string strDb = BCAddin.strConnectionString;
+        Run("Mode", f =>
+        {
+            Get<RadioButton>(f, "rbtnPCMode").Checked = true;
+            BCAddin.strConnectionString = strDb + ";Port=1";
+            try
+            {
+                Assert.ThrowsAny<Exception>(() => Click(f, "btnOk"));
+            }
+            finally
+            {
+                BCAddin.strConnectionString = strDb;
+            }
+            Click(f, "btnOk");
+        });
+        Assert.Equal(0, System.Convert.ToInt32(Query("SELECT APP_MODE FROM SETTINGS")));
     }
 }
