@@ -67,7 +67,7 @@ namespace VeldeRel {
                 }
                 dr.Close();
             }
-            catch (FormatException ex) {
+            catch (Exception ex) {
                 if (dr != null) { if (!dr.IsClosed) { dr.Close(); } dr = null; }
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
             }

@@ -69,6 +69,18 @@ public class MessagesTests
             Click(f, "btnCancel");
         });
         Assert.Equal(new[] { "|CWBC|OST|702|2|0|0|" }, Messages);
+
+        // With the database out of reach the dialog still opens, and Cancel closes it.
+        string strDb = BCAddin.strConnectionString;
+        BCAddin.strConnectionString = strDb + ";Port=1";
+        try
+        {
+            Run("BCClientSettings", f => Click(f, "btnCancel"));
+        }
+        finally
+        {
+            BCAddin.strConnectionString = strDb;
+        }
     }
 
     [Fact]
