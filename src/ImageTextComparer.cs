@@ -55,7 +55,7 @@ namespace VeldeRel {
                 // Declared with new, so this method hides the base Compare rather than overriding
                 // it. A call through IComparer or a CaseInsensitiveComparer reference skips the
                 // numeric handling.
-                int intFirst, intSecond;
+                decimal decFirst, decSecond;
                 int intResult = 0;
                 try {
                     // Numeric ordering applies only when both values are strings of ASCII digits,
@@ -63,21 +63,20 @@ namespace VeldeRel {
                     // as 0, so "" equals "0".
                     if (x is string && this.IsWholeNumber((string)x) && y is string && this.IsWholeNumber((string)y)) {
                         if (x.ToString() == "") {
-                            intFirst = 0;
+                            decFirst = 0;
                         }
                         else {
-                            // A digit string above Int32.MaxValue, such as "3000000000", throws
-                            // OverflowException. The catch then returns 0, so that pair compares
-                            // as equal.
-                            intFirst = Convert.ToInt32(x);
+                            // Read as decimal, so a digit string above Int32.MaxValue, such as
+                            // "3000000000", still compares as a number.
+                            decFirst = Convert.ToDecimal(x);
                         }
                         if (y.ToString() == "") {
-                            intSecond = 0;
+                            decSecond = 0;
                         }
                         else {
-                            intSecond = Convert.ToInt32(y);
+                            decSecond = Convert.ToDecimal(y);
                         }
-                        intResult = base.Compare(intFirst, intSecond);
+                        intResult = base.Compare(decFirst, decSecond);
                     }
                     else {
                         // Mixed or non-numeric values use the base case-insensitive comparison, so

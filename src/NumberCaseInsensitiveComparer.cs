@@ -10,26 +10,27 @@ namespace VeldeRel {
         public new int Compare(object x, object y) {
             // Same logic as ImageTextComparer.NumberCaseInsensitiveComparer. Because of new, only
             // calls through this type reach it.
-            int intFirst, intSecond;
+            decimal decFirst, decSecond;
             int intResult = 0;
             try {
                 // Two all-digit strings compare as integers, so "9" comes before "10". "" counts
                 // as 0.
                 if (x is string && this.IsWholeNumber((string)x) && y is string && this.IsWholeNumber((string)y)) {
                     if (x.ToString() == "") {
-                        intFirst = 0;
+                        decFirst = 0;
                     }
                     else {
-                        // Values above Int32.MaxValue throw, and the pair then compares as 0.
-                        intFirst = Convert.ToInt32(x);
+                        // Read as decimal, so digit strings above Int32.MaxValue, such as
+                        // "3000000000", still compare as numbers.
+                        decFirst = Convert.ToDecimal(x);
                     }
                     if (y.ToString() == "") {
-                        intSecond = 0;
+                        decSecond = 0;
                     }
                     else {
-                        intSecond = Convert.ToInt32(y);
+                        decSecond = Convert.ToDecimal(y);
                     }
-                    intResult = base.Compare(intFirst, intSecond);
+                    intResult = base.Compare(decFirst, decSecond);
                 }
                 else {
                     // Anything else falls back to the case-insensitive comparison.

@@ -116,4 +116,19 @@ public class BypassTests
             "Maximum no. of Exes can be bypassed is 100",
             "Application already exists." }, Boxes);
     }
+
+    [Fact]
+    public void DescriptionsSortAsNumbersBeyondTheIntegerRange()
+    {
+        Group(512);
+        Run("BypassApplication", Add("a.exe", "3000000000"), Add("b.exe", "20"), f =>
+        {
+            ListView lvw = Get<ListView>(f, "lvwApplication");
+            typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { new ColumnClickEventArgs(1) });
+        }, f =>
+        {
+            Assert.Equal(new[] { "b.exe", "a.exe" }, Get<ListView>(f, "lvwApplication").Items.Cast<ListViewItem>().Select(i => i.Text));
+            Click(f, "btnCancel");
+        });
+    }
 }
