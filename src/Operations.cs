@@ -88,7 +88,7 @@ namespace VeldeRel
             catch (Exception Ex)
             {
                 BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(Ex).ToString() + ": " + Ex.Message + System.Environment.NewLine + Ex.StackTrace, 0, true);
-                boolExists = false;
+                throw Ex;
             }
             finally
             {
@@ -112,7 +112,7 @@ namespace VeldeRel
                 objActionParams.InsertParam("@OPERATOR_ID", Convert.ToString(UserId));
                 //Execute stored query and get the scalar result
                 strOperations = Convert.ToString(objCWDB.ExecuteStoredProcedureScalar("OPERATIONS_GET_BC", objActionParams));
-                if (strOperations != null)
+                if (strOperations != null && strOperations != "")
                 {
                     if (strOperations[intOperationValue].ToString() == "1")
                     {

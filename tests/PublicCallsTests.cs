@@ -136,6 +136,9 @@ public class PublicCallsTests
         bool blnAllowed = objOp.allowedOperation(ref strNone, 0);
         BCAddin.intBCOperatorId = 0;
         Assert.False(blnAllowed);
+        // The same for one operation asked of an operator who is there with none.
+        Query("INSERT INTO OPERATORS (OPERATOR_ID, OPERATIONS) VALUES (@P0, @P1)", 936, "");
+        Assert.False(objOp.allowOperation(936, 11));
     }
 
     [Fact]
