@@ -51,6 +51,7 @@ namespace VeldeRel
             }
             catch (Exception ex)
             {
+                BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + System.Environment.NewLine + ex.StackTrace);
                 // Only a failed call reaches here. It returns null rather than a half-used reader.
                 if (myDataReader != null)
                 {
