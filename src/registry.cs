@@ -79,6 +79,10 @@ namespace VeldeRel
             }
             finally
             {
+                if (key != null)
+                {
+                    key.Close();
+                }
                 key = null;
             }
             return blnRefreshFlag;
@@ -117,6 +121,10 @@ namespace VeldeRel
                 }
                 finally
                 {
+                    if (key != null)
+                    {
+                        key.Close();
+                    }
                     key = null;
                 }
                 return strVal;
@@ -137,8 +145,9 @@ namespace VeldeRel
                     if (strVal == null)
                     {
                         strVal = strServerPort;
-                        // If writing the default fails, the result is "" rather than "8990".
-                        setRegistryEntry("Port", strServerPort);
+                        // If writing the default fails, setRegistryEntry logs it and "8990" is
+                        // still returned.
+                        try { setRegistryEntry("Port", strServerPort); } catch (Exception) { }
                     }
                 }
                 catch (Exception)
@@ -147,6 +156,10 @@ namespace VeldeRel
                 }
                 finally
                 {
+                    if (key != null)
+                    {
+                        key.Close();
+                    }
                     key = null;
                 }
                 return strVal;
@@ -177,6 +190,10 @@ namespace VeldeRel
                 }
                 finally
                 {
+                    if (key != null)
+                    {
+                        key.Close();
+                    }
                     key = null;
                 }
                 return str;
