@@ -145,9 +145,8 @@ namespace VeldeRel
                     if (strVal == null)
                     {
                         strVal = strServerPort;
-                        // If writing the default fails, setRegistryEntry logs it and "8990" is
-                        // still returned.
-                        try { setRegistryEntry("Port", strServerPort); } catch (Exception) { }
+                        // If writing the default fails, the result is "" rather than "8990".
+                        setRegistryEntry("Port", strServerPort);
                     }
                 }
                 catch (Exception)
