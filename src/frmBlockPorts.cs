@@ -682,8 +682,8 @@ namespace VeldeRel
 			{
 				btnApply_Click(sender, e);
 			}
-			// btnApply_Click disables Apply before it saves, so after it returns this check is
-			// true and the form closes whether or not the save succeeded.
+			// btnApply_Click disables Apply before it saves and enables it again when the save
+			// fails, so the form closes only after a successful save.
 			if(this.btnApply.Enabled==false)
 			{
 				this.Close();
@@ -721,6 +721,9 @@ namespace VeldeRel
                 else
                 {
                     System.Windows.Forms.MessageBox.Show(Marshal.GetHRForException(ex) + ": " + ex.Message, Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                    // The changes are still unsaved: Apply stays on, so they can be saved again
+                    // and OK does not close the form.
+                    this.btnApply.Enabled = true;
                 }
             }
 			finally

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -20,6 +21,24 @@ public class BlockPortsTests
     static void ClickColumn(ListView lv, int intColumn)
     {
         typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lv, new object[] { new ColumnClickEventArgs(intColumn) });
+    }
+
+    /// <summary>Runs the step while the database can't be reached.</summary>
+    static Action<Form> Offline(Action<Form> step)
+    {
+        return f =>
+        {
+            string strDb = BCAddin.strConnectionString;
+            BCAddin.strConnectionString = strDb.Replace("Database=", "Database=/nowhere");
+            try
+            {
+                step(f);
+            }
+            finally
+            {
+                BCAddin.strConnectionString = strDb;
+            }
+        };
     }
 
     [Fact]
@@ -52,8 +71,9 @@ public class BlockPortsTests
                 lvwPorts.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
             lvwPorts.Items[0].Selected = true;
             Click(f, "btnDelete");
-            Click(f, "btnOk");
-        }, Yes);
+        }, Yes, Offline(f => Click(f, "btnOk")), CloseBox, f => Click(f, "btnOk"));
+        // A failed save is shown and keeps the form open, so OK saves the removal again.
+        Assert.StartsWith("-2147467259: ", Boxes.Last());
         Assert.Equal(1, Convert.ToInt32(Query("SELECT COUNT(*) FROM GROUP_PORTS WHERE GROUP_ID = 501")));
         Assert.Equal(new[] { "|CWBC|BPL|501|0|1|Ports|" }, Messages);
     }
