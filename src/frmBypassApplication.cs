@@ -851,8 +851,8 @@ public class frmBypassApplication : Form
             {
                 btnApply_Click(sender, e);
             }
-            // Apply leaves its button disabled even when saving throws, so OK closes the dialog in
-            // that case too. With nothing pending, OK just closes.
+            // Apply turns its button on again when saving throws, so OK then leaves the dialog
+            // open. With nothing pending, OK just closes.
             if (!btnApply.Enabled)
             {
                 this.Close();
@@ -879,6 +879,10 @@ public class frmBypassApplication : Form
         catch (Exception ex)
         {
             BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+            MessageBox.Show(Marshal.GetHRForException(ex) + ": " + ex.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            // The changes are still unsaved: Apply stays on, so they can be saved again and OK
+            // does not close the dialog.
+            btnApply.Enabled = true;
         }
     }
 

@@ -162,14 +162,15 @@ namespace VeldeRel
                         }
                     }
                 }
-                // Reached only when nothing threw. After an exception the error is logged and the
-                // dialog stays open.
+                // Reached only when nothing threw. After an exception the error is logged and
+                // shown, and the dialog stays open with the edit.
                 Close();
 
             }
             catch (Exception Exce)
             {
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(Exce) + ": " + Exce.Message + Environment.NewLine + Exce.StackTrace, (UInt32)BCAddin.LogLevels.LogError, true);
+                MessageBox.Show(Marshal.GetHRForException(Exce) + ": " + Exce.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

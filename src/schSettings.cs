@@ -1044,7 +1044,7 @@ namespace VeldeRel
 		}
 
 		/// <summary>
-		/// Failures are logged and swallowed rather than rethrown.
+		/// Failures are logged and rethrown, so the caller can keep the edit and show the error.
 		/// </summary>
 		public void UpdateByPassApplication(int intByPassExeID, string strApplicationName, string strDescription)
 		{
@@ -1062,6 +1062,7 @@ namespace VeldeRel
 			catch (Exception ex)
 			{
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+				throw ex;
 			}
 			finally
 			{

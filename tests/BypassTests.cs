@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -38,6 +39,24 @@ public class BypassTests
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
     }
 
+    /// <summary>Runs the step while the database can't be reached.</summary>
+    static Action<Form> Offline(Action<Form> step)
+    {
+        return f =>
+        {
+            string strDb = BCAddin.strConnectionString;
+            BCAddin.strConnectionString = strDb.Replace("Database=", "Database=/nowhere");
+            try
+            {
+                step(f);
+            }
+            finally
+            {
+                BCAddin.strConnectionString = strDb;
+            }
+        };
+    }
+
     static object Desc(string strApp)
     {
         return Query("SELECT EXE_DESC FROM GROUP_BYPASS_EXES WHERE GROUP_ID = 510 AND EXE_NAME = @P0", strApp);
@@ -71,14 +90,15 @@ public class BypassTests
             Click(f, "btnApply");
             ClickRow(f, "VeldeRel.Tests.dll");
             Click(f, "btnDelete");
-            Click(f, "btnOk");
         }, d =>
         {
             Assert.Equal("notepad.exe Editor", Get<TextBox>(d, "txtApp").Text + " " + Get<TextBox>(d, "txtDesc").Text);
             Get<TextBox>(d, "txtApp").Text = "notepad2.exe";
             Get<TextBox>(d, "txtDesc").Text = "Text editor";
-            Click(d, "btnUpdate");
-        }, Yes);
+            Offline(g => Click(g, "btnUpdate"))(d);
+        }, CloseBox, d => Click(d, "btnUpdate"), Yes, Offline(f => Click(f, "btnOk")), CloseBox, f => Click(f, "btnOk"));
+        // A failed update, and a failed save, are shown and keep the dialog open with the changes.
+        Assert.Equal(2, Boxes.Count(b => b.StartsWith("-2147467259: ")));
         Assert.Equal("Text editor", Desc("notepad2.exe"));
         Assert.Equal(1, Convert.ToInt32(Query("SELECT COUNT(*) FROM GROUP_BYPASS_EXES WHERE GROUP_ID = 510")));
         Assert.Equal(new[] { "|CWBC|BYE|510|0|1|Bypass|", "|CWBC|BYE|510|0|1|Bypass|" }, Messages);
