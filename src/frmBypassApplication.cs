@@ -1151,10 +1151,14 @@ public class frmBypassApplication : Form
             alNewList = new ArrayList();
             foreach (ListViewItem objItem in this.lvwApplication.Items)
             {
-                alNewList.Add(objItem.SubItems[0].Text);
+                if (objItem != lvwApplication.FocusedItem)
+                {
+                    alNewList.Add(objItem.SubItems[0].Text);
+                }
             }
             // The child dialog gets the focused row's name, description, ID and index. The name
-            // list holds every first-column value in the current display order.
+            // list holds every other row's first-column value in the current display order, so
+            // the row's own name is no duplicate.
             Objselecteditem = lvwApplication.FocusedItem;
             Config.g_UpdateBypassApplication = new frmUpdateBypassApplication();
             Config.g_UpdateBypassApplication.Owner = this;

@@ -104,7 +104,8 @@ namespace VeldeRel
                 {
                     objBypassApplication = Owner as frmBypassApplication;
                     // The duplicate check runs only when the name was edited. On a duplicate,
-                    // Update stays disabled until the next edit re-enables it.
+                    // Update stays disabled until the next edit re-enables it, and that edit is
+                    // checked again.
                     if (blnUpdate)
                     {
                         if (!CheckApplication(txtApp.Text.Trim()))
@@ -163,7 +164,9 @@ namespace VeldeRel
                     }
                 }
                 // Reached only when nothing threw. After an exception the error is logged and
-                // shown, and the dialog stays open with the edit.
+                // shown, and the dialog stays open with the edit. A click that stops before this
+                // point leaves the name marked as edited, so the next click checks it again.
+                blnUpdate = false;
                 Close();
 
             }
@@ -175,9 +178,6 @@ namespace VeldeRel
             finally
             {
                 objGrp = null;
-                // This is cleared after every click, including validation failures. The next click
-                // checks for duplicates only if the name is edited again.
-                blnUpdate = false;
             }
         }
 

@@ -126,6 +126,19 @@ public class BypassTests
             d =>
             {
                 Get<TextBox>(d, "txtApp").Text = "x1.exe";
+                Get<TextBox>(d, "txtDesc").Text = "a_b";
+                Click(d, "btnUpdate");
+            }, CloseBox,
+            // A name refused once is checked again: after a fix of the description alone, and after
+            // an edit that gives the same name.
+            d =>
+            {
+                Get<TextBox>(d, "txtDesc").Text = "ab";
+                Click(d, "btnUpdate");
+            }, CloseBox,
+            d =>
+            {
+                Get<TextBox>(d, "txtApp").Text = "x1.exe ";
                 Click(d, "btnUpdate");
             }, CloseBox, d => Click(d, "btnCancel"));
         Assert.Equal(new[] {
@@ -134,6 +147,8 @@ public class BypassTests
             "Description contains characters which are not allowed. Characters which are not allowed include `~!@#$%^&*()=+[]©{}®\\|;:'<>/?,_\"",
             "The application is already bypassed.",
             "Maximum no. of Exes can be bypassed is 100",
+            "Description contains characters which are not allowed. Characters which are not allowed include `~!@#$%^&*()=+[]©{}®\\|;:'<>/?,_\"",
+            "Application already exists.",
             "Application already exists." }, Boxes);
     }
 }
