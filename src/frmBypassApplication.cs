@@ -904,12 +904,13 @@ public class frmBypassApplication : Form
                 // turns that null Tag into 0.
                 intByPassExeID = Convert.ToInt32(objItem.Tag);
             }
-            // Delete and Edit are enabled whenever the list has rows, even with nothing selected.
-            // btnDelete_Click reports an empty selection itself.
+            // Delete is enabled whenever the list has rows, even with nothing selected.
+            // btnDelete_Click reports an empty selection itself. Edit is enabled only for a click
+            // on a row, because a click on blank space leaves no focused row for btnEdit_Click.
             if (lvwApplication.Items.Count > 0)
             {
                 btnDelete.Enabled = true;
-                btnEdit.Enabled = true;
+                btnEdit.Enabled = (objItem != null);
             }
             else
             {

@@ -39,6 +39,16 @@ public class BypassTests
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
     }
 
+    // A mouse click on blank space below the rows, raised as a row's click is: Click, then MouseUp.
+    static void ClickBlank(Form f)
+    {
+        ListView lvw = Get<ListView>(f, "lvwApplication");
+        Point pt = new Point(5, lvw.ClientSize.Height - 5);
+        Cursor.Position = lvw.PointToScreen(pt);
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
+        typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
+    }
+
     /// <summary>Runs the step while the database can't be reached.</summary>
     static Action<Form> Offline(Action<Form> step)
     {
@@ -84,6 +94,10 @@ public class BypassTests
         Run("BypassApplication", f =>
         {
             Assert.Equal(2, Get<ListView>(f, "lvwApplication").Items.Count);
+            ClickRow(f, "VeldeRel.Tests.dll");
+            // A click on blank space leaves no row to edit.
+            ClickBlank(f);
+            Assert.False(Get<Button>(f, "btnEdit").Enabled);
             ClickRow(f, "VeldeRel.Tests.dll");
             FocusRow(f, "notepad.exe");
             Click(f, "btnEdit");
