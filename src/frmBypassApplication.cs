@@ -1159,8 +1159,12 @@ public class frmBypassApplication : Form
             }
             // The child dialog gets the focused row's name, description, ID and index. The name
             // list holds every other row's first-column value in the current display order, so
-            // the row's own name is no duplicate.
+            // the row's own name is no duplicate. The results start as "nothing changed", which
+            // is what stays when the dialog is closed without Update or Cancel.
             Objselecteditem = lvwApplication.FocusedItem;
+            m_strApplication = "";
+            m_strDescription = "";
+            intUpdate = 0;
             Config.g_UpdateBypassApplication = new frmUpdateBypassApplication();
             Config.g_UpdateBypassApplication.Owner = this;
             Config.g_UpdateBypassApplication.g_intByePassExeID = Convert.ToInt32(Objselecteditem.Tag);
@@ -1178,8 +1182,7 @@ public class frmBypassApplication : Form
 
             // When intUpdate is 1, the description is written back even if it is empty, which
             // clears the column. Any other value keeps the old text unless the new one is
-            // non-empty. Nothing here resets these fields, so values left from an earlier edit
-            // carry into the next one.
+            // non-empty.
             if (intUpdate == 1)
             {
                 Objselecteditem.SubItems[1].Text = m_strDescription;
