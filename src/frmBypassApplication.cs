@@ -565,6 +565,7 @@ public class frmBypassApplication : Form
                 dtrExe = null;
             }
             BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+            throw ex;
         }
         finally
         {
@@ -630,9 +631,9 @@ public class frmBypassApplication : Form
                         }
                         if ((strChkSum == null) || strChkSum.Trim() == "")
                         {
-                            // This receives the bare file name left by the step above, not the
-                            // selected path.
-                            strChkSum = getCheckSum(strOriginalFilename);
+                            // The checksum is taken of the selected path, not of the bare file
+                            // name left by the step above.
+                            strChkSum = getCheckSum(strFile);
                         }
                         if ((strChkSum == null) || strChkSum.Trim() == "")
                         {
