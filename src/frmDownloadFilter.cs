@@ -566,9 +566,22 @@ namespace VeldeRel
                     // A result that is not positive is taken to mean the name already exists.
                     if ((intvalue > 0))
                     {
-                        // Rebuilding the whole grid keeps FillCategory's empty-grid rule.
+                        // Rebuilding the whole grid keeps FillCategory's empty-grid rule. The
+                        // permissions shown before, applied or not, are put back by category id.
+                        Dictionary<object, object> dicPermission = new Dictionary<object, object>();
+                        foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
+                        {
+                            dicPermission[dgvRow.Cells[0].Tag] = dgvRow.Cells[Permission.Name].Value;
+                        }
                         dgvDownloadFilter.Rows.Clear();
                         FillCategory();
+                        foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
+                        {
+                            if (dicPermission.ContainsKey(dgvRow.Cells[0].Tag))
+                            {
+                                dgvRow.Cells[Permission.Name].Value = dicPermission[dgvRow.Cells[0].Tag];
+                            }
+                        }
 
                     }
                     else
@@ -750,10 +763,23 @@ namespace VeldeRel
                     if ((intResult == System.Windows.Forms.DialogResult.Yes))
                     {
                         // Reads the id from the current cell's Tag, so it works from either the
-                        // category or the file-type column.
+                        // category or the file-type column. As in btnAdd_Click, the permissions
+                        // shown before are put back on the categories that remain.
+                        Dictionary<object, object> dicPermission = new Dictionary<object, object>();
+                        foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
+                        {
+                            dicPermission[dgvRow.Cells[0].Tag] = dgvRow.Cells[Permission.Name].Value;
+                        }
                         m_objSch.RemoveCategory(Convert.ToInt32(dgvDownloadFilter.CurrentCell.Tag));
                         dgvDownloadFilter.Rows.Clear();
                         FillCategory();
+                        foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
+                        {
+                            if (dicPermission.ContainsKey(dgvRow.Cells[0].Tag))
+                            {
+                                dgvRow.Cells[Permission.Name].Value = dicPermission[dgvRow.Cells[0].Tag];
+                            }
+                        }
 
                     }
                     txtCategoryName.Focus();

@@ -43,15 +43,19 @@ public class DownloadFilterTests
         Group(601);
         Run("DownloadFilter", f =>
         {
+            DataGridView g = Get<DataGridView>(f, "dgvDownloadFilter");
+            // A permission not yet applied stays through the Add and the Remove.
+            g[2, Row(g, "Programs")].Value = 3;
             Type(f, "txtCategoryName", "btnAdd", "Fonts");
             Assert.Equal(1, Convert.ToInt32(Query("SELECT COUNT(*) FROM FILE_CATEGORY WHERE CATEGORY_NAME = 'Fonts'")));
-            DataGridView g = Get<DataGridView>(f, "dgvDownloadFilter");
+            Assert.Equal("Blocked", g[2, Row(g, "Programs")].FormattedValue);
             g.CurrentCell = g[0, Row(g, "Fonts")];
             Click(f, "btnRemove");
         }, Yes, f =>
         {
             DataGridView g = Get<DataGridView>(f, "dgvDownloadFilter");
             Assert.DoesNotContain(g.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells[0].Value == "Fonts");
+            Assert.Equal("Blocked", g[2, Row(g, "Programs")].FormattedValue);
             Click(f, "btnCancel");
         });
         Assert.Empty(Messages);
