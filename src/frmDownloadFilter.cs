@@ -857,6 +857,10 @@ namespace VeldeRel
             }
             finally
             {
+                if (frmfilter != null)
+                {
+                    frmfilter.Dispose();
+                }
                 frmfilter = null;
             }
         }
