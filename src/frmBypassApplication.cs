@@ -565,6 +565,7 @@ public class frmBypassApplication : Form
                 dtrExe = null;
             }
             BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+            throw ex;
         }
         finally
         {
@@ -630,9 +631,9 @@ public class frmBypassApplication : Form
                         }
                         if ((strChkSum == null) || strChkSum.Trim() == "")
                         {
-                            // This receives the bare file name left by the step above, not the
-                            // selected path.
-                            strChkSum = getCheckSum(strOriginalFilename);
+                            // The checksum is taken of the selected path, not of the bare file
+                            // name left by the step above.
+                            strChkSum = getCheckSum(strFile);
                         }
                         if ((strChkSum == null) || strChkSum.Trim() == "")
                         {
@@ -851,8 +852,8 @@ public class frmBypassApplication : Form
             {
                 btnApply_Click(sender, e);
             }
-            // Apply leaves its button disabled even when saving throws, so OK closes the dialog in
-            // that case too. With nothing pending, OK just closes.
+            // Apply turns its button on again when saving throws, so OK then leaves the dialog
+            // open. With nothing pending, OK just closes.
             if (!btnApply.Enabled)
             {
                 this.Close();
@@ -879,6 +880,10 @@ public class frmBypassApplication : Form
         catch (Exception ex)
         {
             BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
+            MessageBox.Show(Marshal.GetHRForException(ex) + ": " + ex.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            // The changes are still unsaved: Apply stays on, so they can be saved again and OK
+            // does not close the dialog.
+            btnApply.Enabled = true;
         }
     }
 
@@ -900,12 +905,13 @@ public class frmBypassApplication : Form
                 // turns that null Tag into 0.
                 intByPassExeID = Convert.ToInt32(objItem.Tag);
             }
-            // Delete and Edit are enabled whenever the list has rows, even with nothing selected.
-            // btnDelete_Click reports an empty selection itself.
+            // Delete is enabled whenever the list has rows, even with nothing selected.
+            // btnDelete_Click reports an empty selection itself. Edit is enabled only for a click
+            // on a row, because a click on blank space leaves no focused row for btnEdit_Click.
             if (lvwApplication.Items.Count > 0)
             {
                 btnDelete.Enabled = true;
-                btnEdit.Enabled = true;
+                btnEdit.Enabled = (objItem != null);
             }
             else
             {
@@ -1147,11 +1153,19 @@ public class frmBypassApplication : Form
             alNewList = new ArrayList();
             foreach (ListViewItem objItem in this.lvwApplication.Items)
             {
-                alNewList.Add(objItem.SubItems[0].Text);
+                if (objItem != lvwApplication.FocusedItem)
+                {
+                    alNewList.Add(objItem.SubItems[0].Text);
+                }
             }
             // The child dialog gets the focused row's name, description, ID and index. The name
-            // list holds every first-column value in the current display order.
+            // list holds every other row's first-column value in the current display order, so
+            // the row's own name is no duplicate. The results start as "nothing changed", which
+            // is what stays when the dialog is closed without Update or Cancel.
             Objselecteditem = lvwApplication.FocusedItem;
+            m_strApplication = "";
+            m_strDescription = "";
+            intUpdate = 0;
             Config.g_UpdateBypassApplication = new frmUpdateBypassApplication();
             Config.g_UpdateBypassApplication.Owner = this;
             Config.g_UpdateBypassApplication.g_intByePassExeID = Convert.ToInt32(Objselecteditem.Tag);
@@ -1169,8 +1183,7 @@ public class frmBypassApplication : Form
 
             // When intUpdate is 1, the description is written back even if it is empty, which
             // clears the column. Any other value keeps the old text unless the new one is
-            // non-empty. Nothing here resets these fields, so values left from an earlier edit
-            // carry into the next one.
+            // non-empty.
             if (intUpdate == 1)
             {
                 Objselecteditem.SubItems[1].Text = m_strDescription;

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -38,6 +39,34 @@ public class BypassTests
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
     }
 
+    // A mouse click on blank space below the rows, raised as a row's click is: Click, then MouseUp.
+    static void ClickBlank(Form f)
+    {
+        ListView lvw = Get<ListView>(f, "lvwApplication");
+        Point pt = new Point(5, lvw.ClientSize.Height - 5);
+        Cursor.Position = lvw.PointToScreen(pt);
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
+        typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
+    }
+
+    /// <summary>Runs the step while the database can't be reached.</summary>
+    static Action<Form> Offline(Action<Form> step)
+    {
+        return f =>
+        {
+            string strDb = BCAddin.strConnectionString;
+            BCAddin.strConnectionString = strDb.Replace("Database=", "Database=/nowhere");
+            try
+            {
+                step(f);
+            }
+            finally
+            {
+                BCAddin.strConnectionString = strDb;
+            }
+        };
+    }
+
     static object Desc(string strApp)
     {
         return Query("SELECT EXE_DESC FROM GROUP_BYPASS_EXES WHERE GROUP_ID = 510 AND EXE_NAME = @P0", strApp);
@@ -66,19 +95,24 @@ public class BypassTests
         {
             Assert.Equal(2, Get<ListView>(f, "lvwApplication").Items.Count);
             ClickRow(f, "VeldeRel.Tests.dll");
+            // A click on blank space leaves no row to edit.
+            ClickBlank(f);
+            Assert.False(Get<Button>(f, "btnEdit").Enabled);
+            ClickRow(f, "VeldeRel.Tests.dll");
             FocusRow(f, "notepad.exe");
             Click(f, "btnEdit");
             Click(f, "btnApply");
             ClickRow(f, "VeldeRel.Tests.dll");
             Click(f, "btnDelete");
-            Click(f, "btnOk");
         }, d =>
         {
             Assert.Equal("notepad.exe Editor", Get<TextBox>(d, "txtApp").Text + " " + Get<TextBox>(d, "txtDesc").Text);
             Get<TextBox>(d, "txtApp").Text = "notepad2.exe";
             Get<TextBox>(d, "txtDesc").Text = "Text editor";
-            Click(d, "btnUpdate");
-        }, Yes);
+            Offline(g => Click(g, "btnUpdate"))(d);
+        }, CloseBox, d => Click(d, "btnUpdate"), Yes, Offline(f => Click(f, "btnOk")), CloseBox, f => Click(f, "btnOk"));
+        // A failed update, and a failed save, are shown and keep the dialog open with the changes.
+        Assert.Equal(2, Boxes.Count(b => b.StartsWith("-2147467259: ")));
         Assert.Equal("Text editor", Desc("notepad2.exe"));
         Assert.Equal(1, Convert.ToInt32(Query("SELECT COUNT(*) FROM GROUP_BYPASS_EXES WHERE GROUP_ID = 510")));
         Assert.Equal(new[] { "|CWBC|BYE|510|0|1|Bypass|", "|CWBC|BYE|510|0|1|Bypass|" }, Messages);
@@ -106,6 +140,19 @@ public class BypassTests
             d =>
             {
                 Get<TextBox>(d, "txtApp").Text = "x1.exe";
+                Get<TextBox>(d, "txtDesc").Text = "a_b";
+                Click(d, "btnUpdate");
+            }, CloseBox,
+            // A name refused once is checked again: after a fix of the description alone, and after
+            // an edit that gives the same name.
+            d =>
+            {
+                Get<TextBox>(d, "txtDesc").Text = "ab";
+                Click(d, "btnUpdate");
+            }, CloseBox,
+            d =>
+            {
+                Get<TextBox>(d, "txtApp").Text = "x1.exe ";
                 Click(d, "btnUpdate");
             }, CloseBox, d => Click(d, "btnCancel"));
         Assert.Equal(new[] {
@@ -114,6 +161,8 @@ public class BypassTests
             "Description contains characters which are not allowed. Characters which are not allowed include `~!@#$%^&*()=+[]©{}®\\|;:'<>/?,_\"",
             "The application is already bypassed.",
             "Maximum no. of Exes can be bypassed is 100",
+            "Description contains characters which are not allowed. Characters which are not allowed include `~!@#$%^&*()=+[]©{}®\\|;:'<>/?,_\"",
+            "Application already exists.",
             "Application already exists." }, Boxes);
     }
 
