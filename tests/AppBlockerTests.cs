@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -129,21 +128,15 @@ public class AppBlockerTests
         Assert.Equal("URL text", Query("SELECT URL_FILTER_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 803));
         // A save that fails, the database being out of reach, keeps the dialog open: OK saves on
         // the next press.
-        string strDb = BCAddin.strConnectionString;
         Run("AppBlocker", f => Click(f, "btnWarning"),
             w =>
             {
                 Assert.True(Get<RadioButton>(w, "rbAppNone").Checked);
                 Assert.Equal("No games", Get<TextBox>(w, "txtappMessage").Text);
                 Get<RadioButton>(w, "rbAppPrompt").Checked = true;
-                BCAddin.strConnectionString = strDb + ";Port=1";
-                Answer(w, "OK");
+                Offline(x => Answer(x, "OK"))(w);
             },
-            b =>
-            {
-                BCAddin.strConnectionString = strDb;
-                CloseBox(b);
-            },
+            CloseBox,
             w => Answer(w, "OK"),
             f => Click(f, "btnWarning"),
             w =>

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -21,24 +20,6 @@ public class BlockPortsTests
     static void ClickColumn(ListView lv, int intColumn)
     {
         typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lv, new object[] { new ColumnClickEventArgs(intColumn) });
-    }
-
-    /// <summary>Runs the step while the database can't be reached.</summary>
-    static Action<Form> Offline(Action<Form> step)
-    {
-        return f =>
-        {
-            string strDb = BCAddin.strConnectionString;
-            BCAddin.strConnectionString = strDb.Replace("Database=", "Database=/nowhere");
-            try
-            {
-                step(f);
-            }
-            finally
-            {
-                BCAddin.strConnectionString = strDb;
-            }
-        };
     }
 
     [Fact]

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -47,24 +46,6 @@ public class BypassTests
         Cursor.Position = lvw.PointToScreen(pt);
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { EventArgs.Empty });
         typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { new MouseEventArgs(MouseButtons.Left, 1, pt.X, pt.Y, 0) });
-    }
-
-    /// <summary>Runs the step while the database can't be reached.</summary>
-    static Action<Form> Offline(Action<Form> step)
-    {
-        return f =>
-        {
-            string strDb = BCAddin.strConnectionString;
-            BCAddin.strConnectionString = strDb.Replace("Database=", "Database=/nowhere");
-            try
-            {
-                step(f);
-            }
-            finally
-            {
-                BCAddin.strConnectionString = strDb;
-            }
-        };
     }
 
     static object Desc(string strApp)

@@ -89,12 +89,40 @@ public static class Console
         finally
         {
             Application.Idle -= idle;
+            Connected(true);
         }
         if (failure != null)
         {
             throw new Exception("A step failed", failure);
         }
         Assert.Empty(queue);
+    }
+
+    /// <summary>
+    /// Points the add-in at a database that can't be reached, as when the connection is lost, or
+    /// back at the test database. Run points it back when it ends.
+    /// </summary>
+    public static void Connected(bool blnConnected)
+    {
+        string strDb = Environment.GetEnvironmentVariable("VELDEREL_DB");
+        BCAddin.strConnectionString = blnConnected ? strDb : strDb.Replace(".fdb", ".lost.fdb");
+    }
+
+    /// <summary>Runs the step while the database can't be reached.</summary>
+    public static Action<Form> Offline(Action<Form> step)
+    {
+        return f =>
+        {
+            Connected(false);
+            try
+            {
+                step(f);
+            }
+            finally
+            {
+                Connected(true);
+            }
+        };
     }
 
     public static T Get<T>(Form form, string strName) where T : Control

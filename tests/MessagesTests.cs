@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -31,17 +30,11 @@ public class MessagesTests
 
         // A save that fails, the database being out of reach, keeps the dialog open with Apply
         // enabled: OK saves on the next press.
-        string strDb = BCAddin.strConnectionString;
         Run("DisplayWarningMessage", f =>
         {
             Get<RadioButton>(f, "rbNone").Checked = true;
-            BCAddin.strConnectionString = strDb + ";Port=1";
-            Click(f, "btnOk");
-        }, b =>
-        {
-            BCAddin.strConnectionString = strDb;
-            CloseBox(b);
-        }, f => Click(f, "btnOk"));
+            Offline(x => Click(x, "btnOk"))(f);
+        }, CloseBox, f => Click(f, "btnOk"));
         Assert.Equal(0, System.Convert.ToInt32(Query("SELECT ENABLE_URL_MESSAGE FROM GROUP_MESSAGES WHERE GROUP_ID = @P0", 701)));
     }
 
@@ -71,16 +64,8 @@ public class MessagesTests
         Assert.Equal(new[] { "|CWBC|OST|702|2|0|0|" }, Messages);
 
         // With the database out of reach the dialog still opens, and Cancel closes it.
-        string strDb = BCAddin.strConnectionString;
-        BCAddin.strConnectionString = strDb + ";Port=1";
-        try
-        {
-            Run("BCClientSettings", f => Click(f, "btnCancel"));
-        }
-        finally
-        {
-            BCAddin.strConnectionString = strDb;
-        }
+        Connected(false);
+        Run("BCClientSettings", f => Click(f, "btnCancel"));
     }
 
     [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using VeldeRel;
 using Xunit;
 using static Console;
 
@@ -28,19 +27,10 @@ public class ModeTests
 
         // A save that fails, the database being out of reach, leaves Apply enabled: OK saves on
         // the next press.
-        string strDb = BCAddin.strConnectionString;
         Run("Mode", f =>
         {
             Get<RadioButton>(f, "rbtnPCMode").Checked = true;
-            BCAddin.strConnectionString = strDb + ";Port=1";
-            try
-            {
-                Assert.ThrowsAny<Exception>(() => Click(f, "btnOk"));
-            }
-            finally
-            {
-                BCAddin.strConnectionString = strDb;
-            }
+            Assert.ThrowsAny<Exception>(() => Offline(x => Click(x, "btnOk"))(f));
             Click(f, "btnOk");
         });
         Assert.Equal(0, System.Convert.ToInt32(Query("SELECT APP_MODE FROM SETTINGS")));

@@ -4,20 +4,8 @@ using VeldeRel;
 using Xunit;
 using static Console;
 
-public class QuotaTimerTests : IDisposable
+public class QuotaTimerTests
 {
-    /// <summary>Points the add-in at a database that isn't there, as when the connection is lost, or back at the test database.</summary>
-    static void Connected(bool blnConnected)
-    {
-        string strDb = Environment.GetEnvironmentVariable("VELDEREL_DB");
-        BCAddin.strConnectionString = blnConnected ? strDb : strDb.Replace(".fdb", ".lost.fdb");
-    }
-
-    public void Dispose()
-    {
-        Connected(true);
-    }
-
     /// <summary>Selects a computer (image index 3) under its group in the console's tree.</summary>
     static void Computer(int intParentId, int intId, string strName, int intGroupType)
     {
