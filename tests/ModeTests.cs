@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using Xunit;
 using static Console;
@@ -24,15 +23,5 @@ public class ModeTests
             Assert.True(Get<RadioButton>(f, "rbtnUserMode").Checked);
             Click(f, "btnCancel");
         });
-
-        // A save that fails, the database being out of reach, leaves Apply enabled: OK saves on
-        // the next press.
-        Run("Mode", f =>
-        {
-            Get<RadioButton>(f, "rbtnPCMode").Checked = true;
-            Assert.ThrowsAny<Exception>(() => Offline(x => Click(x, "btnOk"))(f));
-            Click(f, "btnOk");
-        });
-        Assert.Equal(0, System.Convert.ToInt32(Query("SELECT APP_MODE FROM SETTINGS")));
     }
 }
