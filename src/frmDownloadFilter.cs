@@ -454,6 +454,28 @@ namespace VeldeRel
         }
 
         /// <summary>
+        /// Fills the grid again from storage. The permissions shown before, applied or not, are
+        /// put back by category id.
+        /// </summary>
+        private void RefillCategory()
+        {
+            Dictionary<object, object> dicPermission = new Dictionary<object, object>();
+            foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
+            {
+                dicPermission[dgvRow.Cells[0].Tag] = dgvRow.Cells[Permission.Name].Value;
+            }
+            dgvDownloadFilter.Rows.Clear();
+            FillCategory();
+            foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
+            {
+                if (dicPermission.ContainsKey(dgvRow.Cells[0].Tag))
+                {
+                    dgvRow.Cells[Permission.Name].Value = dicPermission[dgvRow.Cells[0].Tag];
+                }
+            }
+        }
+
+        /// <summary>
         /// Adds one grid row per category for this group. It writes through Rows[i], so the grid
         /// must be empty on entry; every caller clears it first.
         /// </summary>
@@ -566,22 +588,8 @@ namespace VeldeRel
                     // A result that is not positive is taken to mean the name already exists.
                     if ((intvalue > 0))
                     {
-                        // Rebuilding the whole grid keeps FillCategory's empty-grid rule. The
-                        // permissions shown before, applied or not, are put back by category id.
-                        Dictionary<object, object> dicPermission = new Dictionary<object, object>();
-                        foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
-                        {
-                            dicPermission[dgvRow.Cells[0].Tag] = dgvRow.Cells[Permission.Name].Value;
-                        }
-                        dgvDownloadFilter.Rows.Clear();
-                        FillCategory();
-                        foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
-                        {
-                            if (dicPermission.ContainsKey(dgvRow.Cells[0].Tag))
-                            {
-                                dgvRow.Cells[Permission.Name].Value = dicPermission[dgvRow.Cells[0].Tag];
-                            }
-                        }
+                        // Rebuilding the whole grid keeps FillCategory's empty-grid rule.
+                        RefillCategory();
 
                     }
                     else
@@ -763,23 +771,9 @@ namespace VeldeRel
                     if ((intResult == System.Windows.Forms.DialogResult.Yes))
                     {
                         // Reads the id from the current cell's Tag, so it works from either the
-                        // category or the file-type column. As in btnAdd_Click, the permissions
-                        // shown before are put back on the categories that remain.
-                        Dictionary<object, object> dicPermission = new Dictionary<object, object>();
-                        foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
-                        {
-                            dicPermission[dgvRow.Cells[0].Tag] = dgvRow.Cells[Permission.Name].Value;
-                        }
+                        // category or the file-type column.
                         m_objSch.RemoveCategory(Convert.ToInt32(dgvDownloadFilter.CurrentCell.Tag));
-                        dgvDownloadFilter.Rows.Clear();
-                        FillCategory();
-                        foreach (DataGridViewRow dgvRow in dgvDownloadFilter.Rows)
-                        {
-                            if (dicPermission.ContainsKey(dgvRow.Cells[0].Tag))
-                            {
-                                dgvRow.Cells[Permission.Name].Value = dicPermission[dgvRow.Cells[0].Tag];
-                            }
-                        }
+                        RefillCategory();
 
                     }
                     txtCategoryName.Focus();

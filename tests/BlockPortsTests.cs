@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static Console;
@@ -15,11 +14,6 @@ public class BlockPortsTests
             Get<TextBox>(f, "txtPortNo").Text = strPort;
             Click(f, "btnAdd");
         };
-    }
-
-    static void ClickColumn(ListView lv, int intColumn)
-    {
-        typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lv, new object[] { new ColumnClickEventArgs(intColumn) });
     }
 
     [Fact]

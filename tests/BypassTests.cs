@@ -153,8 +153,7 @@ public class BypassTests
         Group(512);
         Run("BypassApplication", Add("a.exe", "3000000000"), Add("b.exe", "20"), f =>
         {
-            ListView lvw = Get<ListView>(f, "lvwApplication");
-            typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lvw, new object[] { new ColumnClickEventArgs(1) });
+            ClickColumn(Get<ListView>(f, "lvwApplication"), 1);
         }, f =>
         {
             Assert.Equal(new[] { "b.exe", "a.exe" }, Get<ListView>(f, "lvwApplication").Items.Cast<ListViewItem>().Select(i => i.Text));

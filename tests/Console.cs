@@ -135,6 +135,11 @@ public static class Console
         Get<Button>(form, strButton).PerformClick();
     }
 
+    public static void ClickColumn(ListView lv, int intColumn)
+    {
+        typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lv, new object[] { new ColumnClickEventArgs(intColumn) });
+    }
+
     public static void ClickLink(Form form, string strLink)
     {
         LinkLabel link = Get<LinkLabel>(form, strLink);
