@@ -85,8 +85,8 @@ namespace VeldeRel
                 myTable = new cwDataTable();
 
                 // setup params
-                myTable.InsertParam("@GROUP_SCHEDULER_ID", Convert.ToString(strGroupSCHIdval));
-                myTable.InsertParam("@URL", Convert.ToString(strURLval));
+                myTable.InsertParam("@GROUP_SCHEDULER_ID", strGroupSCHIdval);
+                myTable.InsertParam("@URL", strURLval);
 
                 // The scalar from the procedure decides success. Zero, or a value Convert.ToInt32
                 // rejects, gives false.
@@ -127,8 +127,8 @@ namespace VeldeRel
                 myTable = new cwDataTable();
 
                 // set up params
-                myTable.InsertParam("@GROUP_ID",Convert.ToString(strGroupIdval));
-                myTable.InsertParam("@URL",Convert.ToString(strURLval));
+                myTable.InsertParam("@GROUP_ID",strGroupIdval);
+                myTable.InsertParam("@URL",strURLval);
 
                 // execute store proc
                 int ret = Convert.ToInt32(myDB.ExecuteStoredProcedureScalar("GROUP_PUT_WHITELIST_BC", myTable));
@@ -171,8 +171,8 @@ namespace VeldeRel
                 myTable = new cwDataTable();
 
                 // set up params
-                myTable.InsertParam("@GROUP_ID", Convert.ToString(strGroupIdval));
-                myTable.InsertParam("@URL", Convert.ToString(strURLval));
+                myTable.InsertParam("@GROUP_ID", strGroupIdval);
+                myTable.InsertParam("@URL", strURLval);
 
                 // execute store proc
                 ret = Convert.ToInt32(myDB.ExecuteStoredProcedureScalar("GROUP_PUT_BLACKLIST_BC", myTable));
@@ -268,7 +268,7 @@ namespace VeldeRel
         public bool getBlacklist(ref Button btnCancel, ref bool blnContinueFlag, ref Label lblURLStatus, ref int intURLcount, ref ListViewSorter.MyListView lvwURLbox, int intGroupTag, int intCategory)
         {
 
-            bool cancelledFlag = true;
+            bool blnCompleted = true;
             FirebirdSql.Data.FirebirdClient.FbDataReader myDataReader=null;
 
             cwDB myDB;
@@ -309,7 +309,7 @@ namespace VeldeRel
                     //  check for cancelled button
                     if ((checkInput() == true) && (blnContinueFlag == false))
                     {
-                        cancelledFlag = false;
+                        blnCompleted = false;
                         break;
                     }
                 }
@@ -348,7 +348,7 @@ namespace VeldeRel
                 myTable = null;
             }
 
-            return cancelledFlag;
+            return blnCompleted;
         }
 
         /// <summary>
@@ -356,7 +356,7 @@ namespace VeldeRel
         /// </summary>
         public bool getWhiteList(ref Button btnCancel, ref bool blnContinueFlag, ref Label lblURLStatus, ref int intURLcount, ref ListViewSorter.MyListView lvwURLbox, int intGroupTag, int intCategory)
         {
-            bool cancelledFlag = true;
+            bool blnCompleted = true;
             FirebirdSql.Data.FirebirdClient.FbDataReader myDataReader = null;
 
             cwDB myDB;
@@ -389,7 +389,7 @@ namespace VeldeRel
                     //  check for cancelled button
                     if ((checkInput() == true) && (blnContinueFlag == false))
                     {
-                        cancelledFlag = false;
+                        blnCompleted = false;
                         break;
                     }
                 }
@@ -430,7 +430,7 @@ namespace VeldeRel
                 myTable = null;
 
             }
-            return cancelledFlag;
+            return blnCompleted;
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace VeldeRel
         /// </summary>
         public bool getURLs(ref Button btnCancel, ref bool blnContinueFlag, ref Label lblURLStatus, ref int intURLcount, ref ListViewSorter.MyListView lvwURLbox, int intGroupTag, int intCategory)
         {
-            bool cancelledFlag = true;
+            bool blnCompleted = true;
 
             cwDB myDB;
 
@@ -471,7 +471,7 @@ namespace VeldeRel
                     //  check for cancelled button
                     if ((checkInput() == true) && (blnContinueFlag == false))
                     {
-                        cancelledFlag = false;
+                        blnCompleted = false;
                         break;
                     }
                 }
@@ -509,7 +509,7 @@ namespace VeldeRel
                 myTable = null;
             }
 
-            return cancelledFlag;
+            return blnCompleted;
         }
 
         /// <summary>
@@ -518,7 +518,7 @@ namespace VeldeRel
         /// </summary>
         public bool getCustomAllowedList(ref Button btnCancel, ref bool blnContinueFlag, ref Label lblURLStatus, ref int intURLcount, ref ListViewSorter.MyListView lvwURLbox, int intSCHId)
         {
-            bool cancelledFlag = true;
+            bool blnCompleted = true;
 
             cwDB myDB;
 
@@ -553,7 +553,7 @@ namespace VeldeRel
                     //  check for cancelled button
                     if ((checkInput() == true) && (blnContinueFlag == false))
                     {
-                        cancelledFlag = false;
+                        blnCompleted = false;
                         break;
                     }
                 }
@@ -587,7 +587,7 @@ namespace VeldeRel
                 myTable = null;
             }
 
-            return cancelledFlag;
+            return blnCompleted;
         }
 
         // insert URL into DB (call with URL val, category ID)
@@ -604,7 +604,7 @@ namespace VeldeRel
                 myTable = new cwDataTable();
 
                 // set url param
-                myTable.InsertParam("@URL" , Convert.ToString(strURLval));
+                myTable.InsertParam("@URL" , strURLval);
                 myTable.InsertParam("@CATEGORY_ID" , Convert.ToString(intCategory));
 
                 // Convert.ToString turns a null scalar into null and DBNull into an empty string,
@@ -629,7 +629,7 @@ namespace VeldeRel
         }
 
         // update the URL filtering state (call with int)
-        public object UpdateURLfilterState(int intGroupTag, int intSchedulerType)
+        public object UpdateURLfilterState(int intGroupTag, int intEnableState)
         {
             cwDB myDB;
             cwDataTable myTable;
@@ -641,7 +641,7 @@ namespace VeldeRel
 
                 // setup params
                 myTable.InsertParam("@GROUP_ID",Convert.ToString(intGroupTag));
-                myTable.InsertParam("@ENABLE_URL_FILTER",Convert.ToString(intSchedulerType));
+                myTable.InsertParam("@ENABLE_URL_FILTER",Convert.ToString(intEnableState));
 
                 // execute store proc
                 myDB.ExecuteStoredProcedure("URL_FILTER_SET_BC", myTable);
@@ -674,7 +674,7 @@ namespace VeldeRel
                 myTable = new cwDataTable();
 
                 // set url param  
-                myTable.InsertParam("@URL",Convert.ToString(strURLval));
+                myTable.InsertParam("@URL",strURLval);
 
                 // exec and check return value
                 int ret = Convert.ToInt32(myDB.ExecuteStoredProcedureScalar("URL_TABLE_REMOVE_BC", myTable));
@@ -706,7 +706,7 @@ namespace VeldeRel
         // populate the list with custom URLs (call with group scheduler id, use URL column)
         public bool getCustomURLlist(ref Button btnCancel, ref bool blnContinueFlag, ref Label lblURLStatus, ref int intURLcount, ref ListViewSorter.MyListView lvwURLbox, int intSchid)
         {
-            bool cancelledFlag = true;
+            bool blnCompleted = true;
 
             cwDB myDB;
 
@@ -740,7 +740,7 @@ namespace VeldeRel
                     //  check for cancelled button
                     if ((checkInput() == true) && (blnContinueFlag == false))
                     {
-                        cancelledFlag = false;
+                        blnCompleted = false;
                         break;
                     }
                 }
@@ -775,7 +775,7 @@ namespace VeldeRel
                 myTable = null;
             }
 
-            return cancelledFlag;
+            return blnCompleted;
         }
 
 
@@ -793,8 +793,8 @@ namespace VeldeRel
                 myTable = new cwDataTable();
 
                 // setup params
-                myTable.InsertParam("@GROUP_ID",Convert.ToString(strGroupVal));
-                myTable.InsertParam("@URL",Convert.ToString(strURLval));
+                myTable.InsertParam("@GROUP_ID",strGroupVal);
+                myTable.InsertParam("@URL",strURLval);
 
                 int ret;
 

@@ -288,7 +288,7 @@ namespace VeldeRel
         {
             try
             {
-                func.showCopy(Convert.ToInt32(m_intURLGroup));
+                func.showCopy(m_intURLGroup);
             }
             catch (Exception Ex)
             {
@@ -324,10 +324,10 @@ namespace VeldeRel
         /// </summary>
         private void btnImpWhite_Click(object sender, EventArgs e)
         {
-            ClearURLText ddd = null;
+            ClearURLText dlgClearURLTextBox = null;
             try
             {
-                ddd = new ClearURLText(ClearURLTextBox);
+                dlgClearURLTextBox = new ClearURLText(ClearURLTextBox);
             
                 OFD.Filter = "Text Files|*.txt";
                 OFD.Title = "Select a Text File";
@@ -339,11 +339,11 @@ namespace VeldeRel
                     Config.g_frmURLFilter.m_blnURLload = true;
                     // The URL text box is cleared through Invoke, which runs it directly here.
                     if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.IsHandleCreated)
-                        Config.g_frmURLFilter.Invoke(ddd);
+                        Config.g_frmURLFilter.Invoke(dlgClearURLTextBox);
 
                     
                     threadUser = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(getImportAllowedURLs));
-                    threadUser.Start(OFD.FileName.ToString());
+                    threadUser.Start(OFD.FileName);
                 }
             }
             catch (System.Threading.ThreadAbortException)
@@ -376,7 +376,7 @@ namespace VeldeRel
                 TabBW.Enabled = true;
                 tabUrl.Enabled = true;
                 btnCopy.Enabled = true;
-                ddd = null;
+                dlgClearURLTextBox = null;
             }
         }
 
@@ -471,14 +471,14 @@ namespace VeldeRel
       int BCURLEXP_PERM = 0;
       // These delegates let the global form instance marshal the button changes onto its UI
       // thread. They are cleared in finally, and a new set is built on each call.
-      EnableAddButton m_objEnableAddButton = null;
-      EnableRemoveButton m_objEnableRemoveButtons = null;
-      EnableImportButton m_objEnableImportButtons = null;
+      EnableAddButton objEnableAddButton = null;
+      EnableRemoveButton objEnableRemoveButtons = null;
+      EnableImportButton objEnableImportButtons = null;
       try
       {
-        m_objEnableAddButton = new EnableAddButton(EnableADDButton);
-        m_objEnableRemoveButtons = new EnableRemoveButton(EnableRemoveButtons);
-        m_objEnableImportButtons = new EnableImportButton(EnableImportButtons);
+        objEnableAddButton = new EnableAddButton(EnableADDButton);
+        objEnableRemoveButtons = new EnableRemoveButton(EnableRemoveButtons);
+        objEnableImportButtons = new EnableImportButton(EnableImportButtons);
         //Enable/Disable features depending upon the Operator Permissions
         if (BCAddin.strBCPermissions.Length > 0)
         {
@@ -508,7 +508,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable add button for the admin
-                  (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
+                  (Config.g_frmURLFilter).Invoke(objEnableAddButton, new object[] { "1" });
                 }
               }
             }
@@ -519,7 +519,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable add button for the admin
-                  (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "0" });
+                  (Config.g_frmURLFilter).Invoke(objEnableAddButton, new object[] { "0" });
                 }
               }
             }
@@ -533,7 +533,7 @@ namespace VeldeRel
                   if ((Config.g_frmURLFilter).IsHandleCreated)
                   {
                     //Enable remove button for the admin
-                    (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
+                    (Config.g_frmURLFilter).Invoke(objEnableRemoveButtons, new object[] { "1" });
                   }
                 }
               }
@@ -544,7 +544,7 @@ namespace VeldeRel
                   if ((Config.g_frmURLFilter).IsHandleCreated)
                   {
                     //Disable remove button for the admin
-                    (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
+                    (Config.g_frmURLFilter).Invoke(objEnableRemoveButtons, new object[] { "0" });
                   }
                 }
               }
@@ -556,7 +556,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable remove button for the admin
-                  (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
+                  (Config.g_frmURLFilter).Invoke(objEnableRemoveButtons, new object[] { "0" });
                 }
               }
             }
@@ -568,7 +568,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable import buttons for the admin
-                  (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "1" });
+                  (Config.g_frmURLFilter).Invoke(objEnableImportButtons, new object[] { "1" });
                 }
               }
             }
@@ -582,7 +582,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable import buttons for the admin
-                  (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "2" });
+                  (Config.g_frmURLFilter).Invoke(objEnableImportButtons, new object[] { "2" });
                 }
               }
             }
@@ -595,7 +595,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable export buttons for the admin
-                  (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "3" });
+                  (Config.g_frmURLFilter).Invoke(objEnableImportButtons, new object[] { "3" });
                 }
               }
             }
@@ -606,7 +606,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable export buttons for the admin
-                  (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "4" });
+                  (Config.g_frmURLFilter).Invoke(objEnableImportButtons, new object[] { "4" });
                 }
               }
             }
@@ -624,7 +624,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable add button
-                  (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
+                  (Config.g_frmURLFilter).Invoke(objEnableAddButton, new object[] { "1" });
                 }
               }
             }
@@ -636,7 +636,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Enable remove button
-                  (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
+                  (Config.g_frmURLFilter).Invoke(objEnableRemoveButtons, new object[] { "1" });
                 }
               }
             }
@@ -647,7 +647,7 @@ namespace VeldeRel
                 if ((Config.g_frmURLFilter).IsHandleCreated)
                 {
                   //Disable remove button
-                  (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
+                  (Config.g_frmURLFilter).Invoke(objEnableRemoveButtons, new object[] { "0" });
                 }
               }
             }
@@ -658,7 +658,7 @@ namespace VeldeRel
               if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable import and export buttons
-                (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "0" });
+                (Config.g_frmURLFilter).Invoke(objEnableImportButtons, new object[] { "0" });
               }
             }
           }
@@ -673,7 +673,7 @@ namespace VeldeRel
               if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable add button
-                (Config.g_frmURLFilter).Invoke(m_objEnableAddButton, new object[] { "1" });
+                (Config.g_frmURLFilter).Invoke(objEnableAddButton, new object[] { "1" });
               }
             }
           }
@@ -685,7 +685,7 @@ namespace VeldeRel
               if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Enable remove button
-                (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "1" });
+                (Config.g_frmURLFilter).Invoke(objEnableRemoveButtons, new object[] { "1" });
               }
             }
           }
@@ -696,7 +696,7 @@ namespace VeldeRel
               if ((Config.g_frmURLFilter).IsHandleCreated)
               {
                 //Disable remove button
-                (Config.g_frmURLFilter).Invoke(m_objEnableRemoveButtons, new object[] { "0" });
+                (Config.g_frmURLFilter).Invoke(objEnableRemoveButtons, new object[] { "0" });
               }
             }
           }
@@ -705,7 +705,7 @@ namespace VeldeRel
             if ((Config.g_frmURLFilter).IsHandleCreated)
             {
               //Enable import and export buttons
-              (Config.g_frmURLFilter).Invoke(m_objEnableImportButtons, new object[] { "0" });
+              (Config.g_frmURLFilter).Invoke(objEnableImportButtons, new object[] { "0" });
             }
           }
         }
@@ -718,9 +718,9 @@ namespace VeldeRel
       }
       finally
       {
-        m_objEnableAddButton = null;
-        m_objEnableRemoveButtons = null;
-        m_objEnableImportButtons = null;
+        objEnableAddButton = null;
+        objEnableRemoveButtons = null;
+        objEnableImportButtons = null;
       }
     }
     /// <summary>
@@ -1019,16 +1019,16 @@ namespace VeldeRel
     {
       try
       {
-        // Above 15 items the width is 266, otherwise 283. The same values are kept in the width
-        // fields.
+        // Above 15 items the width is the adjusted width, otherwise the normal width. Both
+        // come from the width fields.
         if (Config.g_frmURLFilter.lvwURL.Items.Count > 15)
         {
 
-          Config.g_frmURLFilter.lvwURL.Columns[0].Width = 266;
+          Config.g_frmURLFilter.lvwURL.Columns[0].Width = Config.g_frmURLFilter.m_cINTADJUSTEDCOLUMNWIDTH;
         }
         else
         {
-          Config.g_frmURLFilter.lvwURL.Columns[0].Width = 283;
+          Config.g_frmURLFilter.lvwURL.Columns[0].Width = Config.g_frmURLFilter.m_cINTNORMALCOLUMNWIDTH;
         }
       }
       catch (Exception ex)
@@ -1047,11 +1047,11 @@ namespace VeldeRel
         if (Config.g_frmURLFilter.lvwWhite.Items.Count > 15)
         {
 
-          Config.g_frmURLFilter.lvwWhite.Columns[0].Width = 266;
+          Config.g_frmURLFilter.lvwWhite.Columns[0].Width = Config.g_frmURLFilter.m_cINTADJUSTEDCOLUMNWIDTH;
         }
         else
         {
-          Config.g_frmURLFilter.lvwWhite.Columns[0].Width = 283;
+          Config.g_frmURLFilter.lvwWhite.Columns[0].Width = Config.g_frmURLFilter.m_cINTNORMALCOLUMNWIDTH;
         }
       }
       catch (Exception ex)
@@ -1069,11 +1069,11 @@ namespace VeldeRel
         if (Config.g_frmURLFilter.lvwBlack.Items.Count > 15)
         {
 
-          Config.g_frmURLFilter.lvwBlack.Columns[0].Width = 266;
+          Config.g_frmURLFilter.lvwBlack.Columns[0].Width = Config.g_frmURLFilter.m_cINTADJUSTEDCOLUMNWIDTH;
         }
         else
         {
-          Config.g_frmURLFilter.lvwBlack.Columns[0].Width = 283;
+          Config.g_frmURLFilter.lvwBlack.Columns[0].Width = Config.g_frmURLFilter.m_cINTNORMALCOLUMNWIDTH;
         }
       }
       catch (Exception ex)
@@ -2238,8 +2238,6 @@ namespace VeldeRel
             try
             {
 
-                ClearURLText dlgClearURLTextBox = new ClearURLText(ClearURLTextBox);
-
                 // The shared counter is reset so progress for this move starts from zero.
                 m_intTotalURLcount = 0;
                 Config.g_frmURLFilter.m_blnURLload = true;
@@ -2285,7 +2283,7 @@ namespace VeldeRel
             }
         }
         //********************************************************************************************
-        #region SOME WORK 
+        #region GetSelectedWhiteURLs and GetSelectedBlackURLs
         
         private static ArrayList GetSelectedWhiteURLs()
         {
@@ -2332,7 +2330,7 @@ namespace VeldeRel
             }
             return arrURLs;
         }
-        #endregion SOME WORK
+        #endregion GetSelectedWhiteURLs and GetSelectedBlackURLs
         #region MoveBackURLs
         /// <summary>
         /// Runs on a worker thread and moves the selected URLs on the active tab back into the URL
@@ -2356,7 +2354,7 @@ namespace VeldeRel
             int tabint = 0;
             RemListItem remitem = null;
             lvwURLsCollection coltemp = null;
-            bool blnCustom = false;
+            bool blnCountProgress = false;
             bool blnRemove = false;
             bool blnDBRemove = false;
             string strURL="";
@@ -2383,7 +2381,7 @@ namespace VeldeRel
                 tabint = (int)Config.g_frmURLFilter.TabBW.Invoke(seltab, new object[] { });
                 if (tabint == 0)  // White List
                 {
-                    blnCustom = true;
+                    blnCountProgress = true;
 
                     // The selection is gathered on the UI thread into a plain ArrayList. The loop
                     // below then walks a snapshot and never reads the live ListView collection
@@ -2454,9 +2452,9 @@ namespace VeldeRel
                                 blnRemove = true;
                             }                              
                             #endregion
-                            // blnCustom was set to true above, so this counter advances for every
-                            // non-empty item, whatever the database result.
-                            if (blnCustom)
+                            // blnCountProgress was set to true above, so this counter advances for
+                            // every non-empty item, whatever the database result.
+                            if (blnCountProgress)
                             {
                                 Config.g_frmURLFilter.m_intTotalURLcount = Config.g_frmURLFilter.m_intTotalURLcount + 1;
                                 #region Check for Thread Invoke
@@ -2502,7 +2500,7 @@ namespace VeldeRel
                 {
                     // This mirrors the allowed-list branch. Here the form's blnBlocked chooses
                     // custom over general, and false is passed to select the blocked side.
-                    blnCustom = true;
+                    blnCountProgress = true;
                     coltemp = new lvwURLsCollection(GetSelectedBlackURLs);
                     remitem = new RemListItem(RemoveBlackListItem);
                     arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(coltemp, new object[] { });
@@ -2550,7 +2548,7 @@ namespace VeldeRel
                                 }  
                             }
                             #endregion
-                            if (blnCustom)
+                            if (blnCountProgress)
                             {
                                 Config.g_frmURLFilter.m_intTotalURLcount = Config.g_frmURLFilter.m_intTotalURLcount + 1;
                                 #region Check for Thread Invoke
@@ -2768,14 +2766,14 @@ namespace VeldeRel
             RemListItem remitem = new RemListItem(RemoveListItem);
             ShowMessages showmessages = new ShowMessages(ShowMessage);
             SelectedCount count = new SelectedCount(GetURLSelectedCount);
-            int inttotalcount = 0;
+            int intSelectedCount = 0;
             ClearURLText ClearURLText = new ClearURLText(ClearURLTextBox);
             SelectedTab seltab = new SelectedTab(GetURLSelectedTab);
             int tabint = 0;
             lvwURLsCollection coltemp;
             bool blnSuccess = false;
-            bool blnCustSuccess = false;
-            bool blnCustom = false;
+            bool blnBlockedSuccess = false;
+            bool blnCountProgress = false;
             System.Windows.Forms.ListViewItem lvwItem=null;
             string strURL;
             int i;
@@ -2792,12 +2790,11 @@ namespace VeldeRel
             {
                 // If the count is zero, the whole move is skipped and only the final UI reset
                 // runs. The selection is still gathered first.
-                inttotalcount = (int)Config.g_frmURLFilter.lvwURL.Invoke(count, new object[] { });
+                intSelectedCount = (int)Config.g_frmURLFilter.lvwURL.Invoke(count, new object[] { });
                 tabint = (int)Config.g_frmURLFilter.TabBW.Invoke(seltab, new object[] { });
-                arrSelectedURLs = new ArrayList();
                 coltemp = new lvwURLsCollection(GetSelectedURLs);
                 arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(coltemp, new object[] { });
-                if (inttotalcount != 0)
+                if (intSelectedCount != 0)
                 {
                     if (tabint == 0) //white List
                     {
@@ -2823,7 +2820,7 @@ namespace VeldeRel
                     // A selection larger than m_cINTURLMOVELIMIT is refused outright when the
                     // target is a custom list. The user is shown the custom maximum, and the form
                     // is reset before returning. General lists go on and count progress from zero.
-                    if (inttotalcount > Config.g_frmURLFilter.m_cINTURLMOVELIMIT)
+                    if (intSelectedCount > Config.g_frmURLFilter.m_cINTURLMOVELIMIT)
                     {
                         #region Check for Thread Invoke
                         if (Config.g_frmURLFilter.blnCustom)
@@ -2853,7 +2850,7 @@ namespace VeldeRel
                             return;
                         }
                         #endregion
-                        blnCustom = true;
+                        blnCountProgress = true;
                         Config.g_frmURLFilter.m_intTotalURLcount = 0;                        
                     }
                     else
@@ -2865,16 +2862,16 @@ namespace VeldeRel
                                 if (tabint == 0) //white List
                                 {
                                     // At or below the move limit, a custom target that already
-                                    // holds more than 50 entries is refused with a message, and
-                                    // the UI is reset.
-                                    if (Config.g_frmURLFilter.lvwWhite.Items.Count > 50)
+                                    // holds more than intCustomURLcount entries is refused with a
+                                    // message, and the UI is reset.
+                                    if (Config.g_frmURLFilter.lvwWhite.Items.Count > Config.g_frmURLFilter.intCustomURLcount)
                                     {
                                         Config.g_frmURLFilter.Invoke(showmessages, new object[] { "Maximum no. of URLs can be added to the Custom Allowed List is " + Config.g_frmURLFilter.intCustomURLcount + "." });
                                     }
                                 }
                                 else
                                 {
-                                    if (Config.g_frmURLFilter.lvwBlack.Items.Count > 50)
+                                    if (Config.g_frmURLFilter.lvwBlack.Items.Count > Config.g_frmURLFilter.intCustomURLcount)
                                     {
                                         Config.g_frmURLFilter.Invoke(showmessages, new object[] { "Maximum no. of URLs can be added to the Custom Blocked List is " + Config.g_frmURLFilter.intCustomURLcount + "." });
                                     }
@@ -2883,7 +2880,7 @@ namespace VeldeRel
                             #region Check for Thread Invoke
                             if (tabint == 0) //white List
                             {
-                                if (Config.g_frmURLFilter.lvwWhite.Items.Count > 50)
+                                if (Config.g_frmURLFilter.lvwWhite.Items.Count > Config.g_frmURLFilter.intCustomURLcount)
                                 {
                                     if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
                                     {
@@ -2898,7 +2895,7 @@ namespace VeldeRel
                             }
                             else
                             {
-                                if (Config.g_frmURLFilter.lvwBlack.Items.Count > 50)
+                                if (Config.g_frmURLFilter.lvwBlack.Items.Count > Config.g_frmURLFilter.intCustomURLcount)
                                 {
                                     if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
                                     {
@@ -2917,7 +2914,7 @@ namespace VeldeRel
                         }
                         // Progress counting is enabled and restarted for every move that passes
                         // the checks above.
-                        blnCustom = true;
+                        blnCountProgress = true;
                         Config.g_frmURLFilter.m_intTotalURLcount = 0;                        
                     }
                     #region Check for Thread Invoke
@@ -2982,7 +2979,7 @@ namespace VeldeRel
                                         Config.g_frmURLFilter.lvwWhite.Invoke(lvwAdd, new object[] { arrSelectedURLs[i].ToString(), 0 });
                                     }
                                     lvwItem.Selected = true;
-                                    if (blnCustom)
+                                    if (blnCountProgress)
                                     {
                                         Config.g_frmURLFilter.m_intTotalURLcount = Config.g_frmURLFilter.m_intTotalURLcount + 1;
                                         // Progress is reported every m_cINTURLLIMIT successful
@@ -3011,7 +3008,7 @@ namespace VeldeRel
                                 {
                                     if (Config.g_frmURLFilter.lvwBlack.Items.Count < Config.g_frmURLFilter.intCustomURLcount)
                                     {
-                                        blnCustSuccess = Config.g_frmURLFilter.m_objURL.insertCustomAllowedList(strURL, Config.g_frmURLFilter.m_intCustomSCHid.ToString());
+                                        blnBlockedSuccess = Config.g_frmURLFilter.m_objURL.insertCustomAllowedList(strURL, Config.g_frmURLFilter.m_intCustomSCHid.ToString());
                                     }
                                     else
                                     {
@@ -3024,9 +3021,9 @@ namespace VeldeRel
                                 }
                                 else
                                 {
-                                    blnCustSuccess = Config.g_frmURLFilter.m_objURL.insertBlackList(strURL, Config.g_frmURLFilter.m_intURLGroup.ToString());
+                                    blnBlockedSuccess = Config.g_frmURLFilter.m_objURL.insertBlackList(strURL, Config.g_frmURLFilter.m_intURLGroup.ToString());
                                 }
-                                if (blnCustSuccess)
+                                if (blnBlockedSuccess)
                                 {
                                     if (Config.g_frmURLFilter.lvwBlack.InvokeRequired)
                                     {
@@ -3038,7 +3035,7 @@ namespace VeldeRel
                                         Config.g_frmURLFilter.lvwBlack.Invoke(lvwAdd, new object[] { arrSelectedURLs[i].ToString(), 1 });
                                     }
                                     lvwItem.Selected = true;
-                                    if (blnCustom)
+                                    if (blnCountProgress)
                                     {
                                         Config.g_frmURLFilter.m_intTotalURLcount = Config.g_frmURLFilter.m_intTotalURLcount + 1;
                                         if (Config.g_frmURLFilter.m_intTotalURLcount % Config.g_frmURLFilter.m_cINTURLLIMIT == 0)
@@ -3072,7 +3069,7 @@ namespace VeldeRel
                             Config.g_frmURLFilter.Invoke(EnableApplyDelegate);
                         }
                     }
-                } //end of check inttotalcount != 0
+                } //end of check intSelectedCount != 0
                 /* Check Invoke, If required */
                 if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
                 {
@@ -3343,7 +3340,7 @@ namespace VeldeRel
             {
                 objDB = new cwDB();
                 objParams = new cwDataTable();
-                objParams.InsertParam("@URL", Convert.ToString(strURLval));
+                objParams.InsertParam("@URL", strURLval);
                 // The stored procedure returns a count; anything below 1, and any exception, makes
                 // this method return false.
                 intResult = Convert.ToInt32(objDB.ExecuteStoredProcedureScalar("URL_TABLE_REMOVE_BC", objParams));
@@ -3366,8 +3363,8 @@ namespace VeldeRel
         {
             SetColumsWidthURlList objsetColumnWidth = null;
             DisplayDelegate objDispDelegate = null;
-            ArrayList allListItems;
-            lvwURLsCollection getAllItems = null;
+            ArrayList arrSelectedURLs;
+            lvwURLsCollection getSelectedItems = null;
             RemListItem RemoveListItembyThread = null;
             VisLoading PanelLoad = null;
             inVisLoading PanelInLoad = null;
@@ -3378,11 +3375,11 @@ namespace VeldeRel
             {
                 objsetColumnWidth = new SetColumsWidthURlList(SetColumnWidth_URLList);
                 RemoveListItembyThread = new RemListItem(RemoveListItem);
-                getAllItems = new lvwURLsCollection(GetSelectedURLs);
+                getSelectedItems = new lvwURLsCollection(GetSelectedURLs);
                 // The selected URLs are copied through Invoke into a list first, because the
                 // ListView can only be read on the UI thread and rows are removed from it while
                 // the loop runs.
-                allListItems = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(getAllItems);
+                arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(getSelectedItems);
                 Config.g_frmURLFilter.m_intTotalURLcount = 0;
                 PanelLoad = new VisLoading(makePanelVisible);
                 PanelInLoad = new inVisLoading(makePanelInVisible);
@@ -3402,17 +3399,17 @@ namespace VeldeRel
                 // Runs off the UI thread; each URL is removed from the database first, and its
                 // list row is dropped only if removeURL reports at least one row affected, so rows
                 // that failed to delete stay visible.
-                for (int intVar = 0; intVar <= allListItems.Count - 1; intVar++)
+                for (int intVar = 0; intVar <= arrSelectedURLs.Count - 1; intVar++)
                 {
                     // An empty entry is skipped without being counted, so it does not move the
                     // progress count forward.
-                    if (Config.g_frmURLFilter.m_blnURLload && allListItems[intVar].ToString()!="")
+                    if (Config.g_frmURLFilter.m_blnURLload && arrSelectedURLs[intVar].ToString()!="")
                     {
                     
-                        bcURL = allListItems[intVar].ToString();
+                        bcURL = arrSelectedURLs[intVar].ToString();
                         if (Config.g_frmURLFilter.removeURL(bcURL) && (Config.g_frmURLFilter.lvwURL.InvokeRequired))
                         {
-                            Config.g_frmURLFilter.lvwURL.Invoke(RemoveListItembyThread, allListItems[intVar].ToString());
+                            Config.g_frmURLFilter.lvwURL.Invoke(RemoveListItembyThread, arrSelectedURLs[intVar].ToString());
                         }
                         Config.g_frmURLFilter.m_intTotalURLcount++;
                         // Progress text is updated only every m_cINTURLLIMIT URLs, to limit
@@ -3483,8 +3480,8 @@ namespace VeldeRel
                 objDisableCTRL = null;
                 objEnableCTRL = null;
                 objsetColumnWidth = null;
-                allListItems = null;
-                getAllItems = null;
+                arrSelectedURLs = null;
+                getSelectedItems = null;
                 RemoveListItembyThread = null;
             }
         }
@@ -3564,7 +3561,7 @@ namespace VeldeRel
         }
         #region "Import"
         /// <summary>
-        /// Despite the name, this starts getImportBlockedURLs on threadUser with the chosen file
+        /// This starts getImportBlockedURLs on threadUser with the chosen file
         /// path; m_blnURLload must be true before the thread starts, or nothing gets imported.
         /// </summary>
         private void btnImpBlack_Click(object sender, EventArgs e)
@@ -3588,7 +3585,7 @@ namespace VeldeRel
                         }
                     }
                     threadUser = new Thread(new ParameterizedThreadStart(getImportBlockedURLs));
-                    threadUser.Start(OFD.FileName.ToString());
+                    threadUser.Start(OFD.FileName);
                 }
             }
             catch (System.Threading.ThreadAbortException)
@@ -3705,16 +3702,16 @@ namespace VeldeRel
             EnableControls objEnableCTRL = null;
             System.IO.StreamReader objreader = null;
             System.Windows.Forms.ListViewItem objWhitelistviewitem = null;
-            bool blnConversionError = false;
-            bool blnInvalid = false;
+            bool blnInvalidUrl = false;
+            bool blnLimitReached = false;
             bool blnSucceed = false;
-            bool blnSucceedfirst = false;
-            int dbvarMaxlimit = 100;
+            bool blnURLadded = false;
+            int intNextProgress = 100;
             string strFile = "";
-            string policy = null;
+            string strLine = null;
             int count = 0;
             string strmsg;
-            string strden = null;
+            string strChkCat = null;
             EnableApplyToClients objEnabelApply = null;
             lvwSortDel objSortText = null;
             SetColumsWidthWhiteList objsetColumnWidth = null;
@@ -3746,29 +3743,29 @@ namespace VeldeRel
                 {
                     objreader = new System.IO.StreamReader(strFile.Trim());
 
-                    while ((policy = objreader.ReadLine()) != null)
+                    while ((strLine = objreader.ReadLine()) != null)
                     {
                         // Lines holding a comma, or a space inside the trimmed line, are split;
                         // any other line is added whole.
-                        if (policy.Contains(",") || policy.Trim().Contains(" "))
+                        if (strLine.Contains(",") || strLine.Trim().Contains(" "))
                         {
-                            policy = policy.ToLower().Trim();
+                            strLine = strLine.ToLower().Trim();
                             // A line with an apostrophe is dropped entirely and the final message
                             // will mention invalid URLs; strulrarray is still null here, so nothing
                             // is added.
-                            if (policy.IndexOf("'") >= 0)
+                            if (strLine.IndexOf("'") >= 0)
                             {
-                                blnConversionError = true;
+                                blnInvalidUrl = true;
                             }
                             //Retrieve Value into Array with spliting  by ,
-                            else if (policy.Contains(","))
-                                strulrarray = policy.Split(',');
-                            else if (policy.Contains(" "))
-                                strulrarray = policy.Split(' ');
+                            else if (strLine.Contains(","))
+                                strulrarray = strLine.Split(',');
+                            else if (strLine.Contains(" "))
+                                strulrarray = strLine.Split(' ');
 
                             if (strulrarray != null)
                             {
-                                for (int intArraycount = 0; intArraycount <= Convert.ToInt32(strulrarray.Length) - 1; intArraycount++)
+                                for (int intArraycount = 0; intArraycount <= strulrarray.Length - 1; intArraycount++)
                                 {
                                     arrListurls.Add(strulrarray[intArraycount]);
                                 }
@@ -3780,7 +3777,7 @@ namespace VeldeRel
                         }
                         else
                         {
-                            arrListurls.Add(policy);
+                            arrListurls.Add(strLine);
 
                         }
                         count++;
@@ -3797,18 +3794,18 @@ namespace VeldeRel
                                 {
                                     // Progress is shown from items 100, 200 and so on, counting
                                     // every entry, including invalid ones that were skipped.
-                                    if (dbvarMaxlimit <= intVar)
+                                    if (intNextProgress <= intVar)
                                     {
-                                        Config.g_frmURLFilter.lvwWhite.Invoke(dispDelegate, "Importing URLs... " + dbvarMaxlimit.ToString());
-                                        dbvarMaxlimit = intVar + 100;
+                                        Config.g_frmURLFilter.lvwWhite.Invoke(dispDelegate, "Importing URLs... " + intNextProgress.ToString());
+                                        intNextProgress = intVar + 100;
                                     }
                                     if (Config.g_frmURLFilter.m_blnURLload == true)
                                     {
-                                        strden = Config.g_frmURLFilter.m_objURL.insertURL(strURL.Trim(), ((ComboItem)Config.g_frmURLFilter.cmbCategory.SelectedItem).Value);
+                                        strChkCat = Config.g_frmURLFilter.m_objURL.insertURL(strURL.Trim(), ((ComboItem)Config.g_frmURLFilter.cmbCategory.SelectedItem).Value);
                                         // A return value equal to the selected category's text is
                                         // also accepted, so a URL already in that category can
                                         // still be put on the allowed list.
-                                        if (strden == "" || strden == Config.g_frmURLFilter.cmbCategory.SelectedItem.ToString())
+                                        if (strChkCat == "" || strChkCat == Config.g_frmURLFilter.cmbCategory.SelectedItem.ToString())
                                         {
                                             if (Config.g_frmURLFilter.blnCustom == true)
                                             {
@@ -3821,7 +3818,7 @@ namespace VeldeRel
                                                 }
                                                 else
                                                 {
-                                                    blnInvalid = true;
+                                                    blnLimitReached = true;
                                                     break;
                                                 }
 
@@ -3843,21 +3840,21 @@ namespace VeldeRel
                                                 objWhitelistviewitem = (System.Windows.Forms.ListViewItem)(Config.g_frmURLFilter.lvwWhite.Invoke(TestListItem, strURL.Trim()));
                                                 if (objWhitelistviewitem != null)
                                                 {
-                                                    Config.g_frmURLFilter.lvwWhite.Invoke(RemoveListItembyThread, objWhitelistviewitem.Text.ToString());
+                                                    Config.g_frmURLFilter.lvwWhite.Invoke(RemoveListItembyThread, objWhitelistviewitem.Text);
                                                     objWhitelistviewitem.ImageIndex = 0;
-                                                    Config.g_frmURLFilter.lvwWhite.Invoke(addItemDelegate, objWhitelistviewitem.Text.ToString(), 0);
+                                                    Config.g_frmURLFilter.lvwWhite.Invoke(addItemDelegate, objWhitelistviewitem.Text, 0);
                                                     objWhitelistviewitem.Selected = true;
                                                 }
                                                 else
                                                 {
                                                     Config.g_frmURLFilter.lvwWhite.Invoke(addItemDelegate, strURL.Trim(), 0);
                                                 }
-                                                blnSucceedfirst = true;
+                                                blnURLadded = true;
                                             }
                                         }
                                         else
                                         {
-                                            blnConversionError = true;
+                                            blnInvalidUrl = true;
                                         }
 
                                     }
@@ -3880,7 +3877,7 @@ namespace VeldeRel
                     }
                 }
                 strmsg = "Successfully imported Allowed List";
-                if (blnConversionError)
+                if (blnInvalidUrl)
                 {
                     strmsg += ", avoiding invalid URLs.";
                 }
@@ -3888,13 +3885,13 @@ namespace VeldeRel
                 {
                     strmsg += ".";
                 }
-                if (blnInvalid)
+                if (blnLimitReached)
                 {
                     strmsg += "\nMaximum no. of URLs can be added to the Custom Allowed List is " + Config.g_frmURLFilter.intCustomURLcount + ".";
                 }
                 // Apply, the push flag and the summary message happen only if at least one URL was
                 // added; an import where every URL fails ends with no message.
-                if (blnSucceedfirst)
+                if (blnURLadded)
                 {
                     Config.g_frmURLFilter.m_blnRemove = true;
                     if ((Config.g_frmURLFilter != null) && (Config.g_frmURLFilter.InvokeRequired))
@@ -4012,7 +4009,7 @@ namespace VeldeRel
             System.IO.StreamReader sr = null;
             ListViewItem myitem = null;
             bool blnInvalidUrl = false;
-            bool blnURLExported = false;
+            bool blnURLInserted = false;
             bool blnURLadded = false;
             // Next item index at which the status text is refreshed. It starts at 100 and moves up
             // by 100 each time, so the message shows 100, 200, 300 and so on.
@@ -4092,7 +4089,7 @@ namespace VeldeRel
 
                             if (strArr != null)
                             {
-                                for (int j = 0; j <= Convert.ToInt32(strArr.Length) - 1; j++)
+                                for (int j = 0; j <= strArr.Length - 1; j++)
                                 {
                                     arrURL.Add(strArr[j]);
                                 }
@@ -4148,29 +4145,30 @@ namespace VeldeRel
                                         if (Config.g_frmURLFilter.lvwBlack.Items.Count >= Config.g_frmURLFilter.intCustomURLcount)
                                             break;
 
-                                        blnURLExported = Config.g_frmURLFilter.m_objURL.insertCustomAllowedList(strURL.Trim(), Config.g_frmURLFilter.m_intCustomSCHid.ToString());
+                                        blnURLInserted = Config.g_frmURLFilter.m_objURL.insertCustomAllowedList(strURL.Trim(), Config.g_frmURLFilter.m_intCustomSCHid.ToString());
                                     }
                                     else
                                     {
-                                        blnURLExported = Config.g_frmURLFilter.m_objURL.insertBlackList(strURL.Trim(), Config.g_frmURLFilter.m_intURLGroup.ToString());
+                                        blnURLInserted = Config.g_frmURLFilter.m_objURL.insertBlackList(strURL.Trim(), Config.g_frmURLFilter.m_intURLGroup.ToString());
                                     }
 
                                     // The list view changes only after the database insert reports
                                     // success. A failed insert leaves the view untouched and is
                                     // not counted as invalid.
-                                    if (blnURLExported == true)
+                                    if (blnURLInserted == true)
                                     {
-                                        // If the URL is already shown, its row is removed and a
-                                        // new row with image 1 is added. This keeps one row per
-                                        // URL instead of a duplicate.
+                                        // UrlListItemCheck searches lvwURL, not lvwBlack, so the
+                                        // item it finds comes from the URL list; it is removed
+                                        // there and its text is added to the blocked list with
+                                        // image 1.
                                         myitem = (ListViewItem)(Config.g_frmURLFilter.lvwBlack).Invoke(chkItem, new object[] { strURL.Trim() });
 
                                         if (myitem != null)
                                         {
-                                            (Config.g_frmURLFilter.lvwBlack).Invoke(removeItem, new object[] { myitem.Text.ToString() });
+                                            (Config.g_frmURLFilter.lvwBlack).Invoke(removeItem, new object[] { myitem.Text });
                                             myitem.ImageIndex = 0;
 
-                                            (Config.g_frmURLFilter.lvwBlack).Invoke(addItem, new object[] { myitem.Text.ToString(), 1 });
+                                            (Config.g_frmURLFilter.lvwBlack).Invoke(addItem, new object[] { myitem.Text, 1 });
                                             myitem.Selected = true;
                                         }
                                         else
@@ -4285,7 +4283,7 @@ namespace VeldeRel
 
         private void btnExpBlack_Click(object sender, EventArgs e)
         {
-            System.IO.StreamWriter f = null;
+            System.IO.StreamWriter objWrite = null;
             try
             {
                 SFD.Filter = "Text Files|*.txt";
@@ -4294,16 +4292,16 @@ namespace VeldeRel
                 // A cancelled dialog or an empty file name writes nothing.
                 if (SFD.ShowDialog() == DialogResult.OK && SFD.FileName != "")
                 {
-                    f = new System.IO.StreamWriter(SFD.FileName);
+                    objWrite = new System.IO.StreamWriter(SFD.FileName);
 
                     // Writes one URL text per line with no other columns. The import reads this
                     // format back, since a line without a comma is taken whole.
                     foreach (ListViewItem itm in lvwBlack.Items)
                     {
-                        f.WriteLine(itm.Text);
+                        objWrite.WriteLine(itm.Text);
                     }
 
-                    f.Close();
+                    objWrite.Close();
                 }
             }
             catch (Exception ex)
@@ -4314,20 +4312,19 @@ namespace VeldeRel
             }
             finally
             {
-                f = null;
+                objWrite = null;
             }
         }
 
         private void txtURL_KeyPress(object sender, KeyPressEventArgs e)
         {
-            EventArgs ex = null;
-            int itmintary = 0;
+            EventArgs ee = null;
+            int intAddPerm = 0;
             try
             {
-                // 13 is the Enter key. Handled stops the default beep, and Enter then follows the
-                // same permission rule that enables btnAdd in txtURL_TextChanged. Keep the two in
-                // step.
-                if (e.KeyChar == (char)13)
+                // Handled stops the default beep, and Enter then follows the same permission rule
+                // that enables btnAdd in txtURL_TextChanged. Keep the two in step.
+                if (e.KeyChar == (char)Keys.Enter)
                 {
                     e.Handled = true;
                     // The character at index 7 of the permission string is the add right for
@@ -4335,7 +4332,7 @@ namespace VeldeRel
                     // and both are logged and shown. An empty string leaves the right at 0.
                     if (BCAddin.strBCPermissions.Length > 0)
                     {
-                        itmintary = Convert.ToInt32(BCAddin.strBCPermissions[7].ToString());
+                        intAddPerm = Convert.ToInt32(BCAddin.strBCPermissions[7].ToString());
                     }
 
                     // Operator id 0, and every role other than 1, may always add. Only role 1
@@ -4344,19 +4341,19 @@ namespace VeldeRel
                     {
                         if (BCAddin.intBCOperatorRole == 1)
                         {
-                            if (itmintary == 1)
+                            if (intAddPerm == 1)
                             {
-                                btnAdd_Click(sender, ex);
+                                btnAdd_Click(sender, ee);
                             }
                         }
                         else
                         {
-                            btnAdd_Click(sender, ex);
+                            btnAdd_Click(sender, ee);
                         }
                     }
                     else
                     {
-                        btnAdd_Click(sender, ex);
+                        btnAdd_Click(sender, ee);
                     }
                 }
                 else if (e.KeyChar.ToString() == "'")
@@ -4364,15 +4361,15 @@ namespace VeldeRel
                     e.Handled = true;
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                BCAddin.SendLogToConsole(Marshal.GetHRForException(ex1) + ": " + ex1.Message + Environment.NewLine + ex1.StackTrace, 0,
+                BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0,
                                          true);
-                MessageBox.Show(ex1.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(ex.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             finally
             {
-                ex = null;
+                ee = null;
             }
         }
 
@@ -4429,7 +4426,7 @@ namespace VeldeRel
 
         private void txtURL_TextChanged(object sender, EventArgs e)
         {
-            int itmintary = 0;
+            int intAddPerm = 0;
             try
             {
                 // An empty box always disables Add. Otherwise the rule is the same as Enter in
@@ -4438,14 +4435,14 @@ namespace VeldeRel
                 {
                     if (BCAddin.strBCPermissions.Length > 0)
                     {
-                        itmintary = Convert.ToInt32(BCAddin.strBCPermissions[7].ToString());
+                        intAddPerm = Convert.ToInt32(BCAddin.strBCPermissions[7].ToString());
                     }
 
                     if (BCAddin.intBCOperatorId != 0)
                     {
                         if (BCAddin.intBCOperatorRole == 1)
                         {
-                            if (itmintary == 1)
+                            if (intAddPerm == 1)
                             {
                                 btnAdd.Enabled = true;
                             }
@@ -4525,26 +4522,26 @@ namespace VeldeRel
 
         private void lvwURL_KeyPress(object sender, KeyPressEventArgs e)
         {
-            EventArgs ex = null;
+            EventArgs ee = null;
             try
             {
-                if (e.KeyChar == (char)13)
+                if (e.KeyChar == (char)Keys.Enter)
                 {
                     e.Handled = true;
                     // Passes null EventArgs, so btnMoveTo_Click must not read e. Enter in this
                     // list does the same as a double-click.
-                    btnMoveTo_Click(sender, ex);
+                    btnMoveTo_Click(sender, ee);
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                BCAddin.SendLogToConsole(Marshal.GetHRForException(ex1) + ": " + ex1.Message + Environment.NewLine + ex1.StackTrace, 0,
+                BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0,
                                          true);
-                MessageBox.Show(ex1.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(ex.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             finally
             {
-                ex = null;
+                ee = null;
             }
         }
 
@@ -4890,25 +4887,25 @@ namespace VeldeRel
 
         private void lvwBlack_KeyPress(object sender, KeyPressEventArgs e)
         {
-            EventArgs ex = null;
+            EventArgs ee = null;
             try
             {
-                if (e.KeyChar == (char)13)
+                if (e.KeyChar == (char)Keys.Enter)
                 {
                     e.Handled = true;
                     // Passes null EventArgs, so btnMoveBack_Click must not read e. Unlike the
                     // other lists, a failure here is only logged.
-                    btnMoveBack_Click(sender, ex);
+                    btnMoveBack_Click(sender, ee);
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                BCAddin.SendLogToConsole(Marshal.GetHRForException(ex1) + ": " + ex1.Message + Environment.NewLine + ex1.StackTrace, 0,
+                BCAddin.SendLogToConsole(Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0,
                                          true);
             }
             finally
             {
-                ex = null;
+                ee = null;
             }
         }
     }
