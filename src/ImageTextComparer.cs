@@ -7,13 +7,10 @@ namespace VeldeRel {
     /// image 1, and with equal images "2" comes before "10".
     /// </summary>
     public class ImageTextComparer : IComparer {
-        // Fields
         private NumberCaseInsensitiveComparer m_ObjectCompare;
-        // Constructors
         public ImageTextComparer() {
             m_ObjectCompare = new NumberCaseInsensitiveComparer();
         }
-        // Methods
         public int Compare(object x, object y) {
             int intImage1, intImage2;
             int intResult = 0;
@@ -45,12 +42,9 @@ namespace VeldeRel {
             }
             return intResult;
         }
-        // Nested Types
         public class NumberCaseInsensitiveComparer : CaseInsensitiveComparer {
-            // Constructors
             public NumberCaseInsensitiveComparer() {
             }
-            // Methods
             public new int Compare(object x, object y) {
                 // Declared with new, so this method hides the base Compare rather than overriding
                 // it. A call through IComparer or a CaseInsensitiveComparer reference skips the

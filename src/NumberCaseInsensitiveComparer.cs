@@ -3,10 +3,8 @@ using System.Collections;
 
 namespace VeldeRel {
     public class NumberCaseInsensitiveComparer : CaseInsensitiveComparer {
-        // Constructors
         public NumberCaseInsensitiveComparer() {
         }
-        // Methods
         public new int Compare(object x, object y) {
             // Same logic as ImageTextComparer.NumberCaseInsensitiveComparer. Because of new, only
             // calls through this type reach it.
