@@ -741,12 +741,12 @@ namespace VeldeRel
 					System.Windows.Forms.MessageBox.Show("Select the port to be removed.", Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 					return;
 				}
-                DialogResult d = System.Windows.Forms.MessageBox.Show("Are you sure you want to remove the Port(s)?",
+                DialogResult dlgResult = System.Windows.Forms.MessageBox.Show("Are you sure you want to remove the Port(s)?",
 					Config.g_cSTRMSGTITLE, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question);
 				// Focus goes back to the list after the confirmation box so that the selection
 				// stays visible.
 				lvwPorts.Focus();
-                if (d == System.Windows.Forms.DialogResult.Yes)
+                if (dlgResult == System.Windows.Forms.DialogResult.Yes)
 				{
 					foreach (System.Windows.Forms.ListViewItem li in lvwPorts.SelectedItems)
 					{

@@ -603,7 +603,7 @@ public class frmBypassApplication : Form
         System.Diagnostics.FileVersionInfo objFV = null;
         string strDescription = null;
         string strChkSum = null;
-        string strOriginalFilename = null;
+        string strFileName = null;
         ListViewItem objItem = null;
         try
         {
@@ -624,10 +624,10 @@ public class frmBypassApplication : Form
                         // file's own name. The description is FileDescription, else the file name.
                         objFV = System.Diagnostics.FileVersionInfo.GetVersionInfo(strFile);
                         strChkSum = objFV.OriginalFilename;
-                        strOriginalFilename = objFV.FileName;
-                        if ((strOriginalFilename != null) && strOriginalFilename.Trim() != "" && strOriginalFilename.Contains("\\"))
+                        strFileName = objFV.FileName;
+                        if ((strFileName != null) && strFileName.Trim() != "" && strFileName.Contains("\\"))
                         {
-                            strOriginalFilename = strOriginalFilename.Substring(strOriginalFilename.LastIndexOf("\\") + 1);
+                            strFileName = strFileName.Substring(strFileName.LastIndexOf("\\") + 1);
                         }
                         if ((strChkSum == null) || strChkSum.Trim() == "")
                         {
@@ -637,16 +637,16 @@ public class frmBypassApplication : Form
                         }
                         if ((strChkSum == null) || strChkSum.Trim() == "")
                         {
-                            strChkSum = strOriginalFilename;
+                            strChkSum = strFileName;
                         }
                         strDescription = objFV.FileDescription;
                         if ((strDescription == null))
                         {
-                            strDescription = strOriginalFilename;
+                            strDescription = strFileName;
                         }
                         else if (strDescription.Trim() == "")
                         {
-                            strDescription = strOriginalFilename;
+                            strDescription = strFileName;
                         }
                     }
                     catch (Exception)
@@ -957,9 +957,9 @@ public class frmBypassApplication : Form
                 return;
             }
 
-            DialogResult dlgrstDither= MessageBox.Show("Are you sure you want to remove the exe(s)?", Config.g_cSTRMSGTITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult dlgResult= MessageBox.Show("Are you sure you want to remove the exe(s)?", Config.g_cSTRMSGTITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             lvwApplication.Focus();
-            if (dlgrstDither == DialogResult.Yes)
+            if (dlgResult == DialogResult.Yes)
             {
                 foreach (ListViewItem objItem in this.lvwApplication.SelectedItems)
                 {

@@ -57,7 +57,7 @@ namespace VeldeRel
 		private void btnCancel_Click(System.Object sender, System.EventArgs e)
 		{
 			try {
-				((this)).Close();
+				this.Close();
 			} catch (Exception ex) {
 				BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
 				throw;
@@ -159,38 +159,38 @@ namespace VeldeRel
 		public  void settingsMsg()
 		{
 			
-			FbDataReader ObjCommon = null;
+			FbDataReader dr = null;
 			
 			
 			
 			try {
 				//Get Group Messages Settings
-				ObjCommon = m_objSch.getMessages(m_intGroupID);
+				dr = m_objSch.getMessages(m_intGroupID);
 				
 				// Every row overwrites the controls, so the last row wins; with no rows the
 				// designer defaults stay and no button is checked.
-				while (ObjCommon.Read()) {
-					txtBlockedMessage.Text = ObjCommon["URL_FILTER_MESSAGE"].ToString();
+				while (dr.Read()) {
+					txtBlockedMessage.Text = dr["URL_FILTER_MESSAGE"].ToString();
 					
-					txtURL.Text = ObjCommon["REDIRECT_URL"].ToString();
+					txtURL.Text = dr["REDIRECT_URL"].ToString();
 					
 					
 					// The stored mode codes are 0 none, 1 pop-up, 2 browser, 3 message box and 4
 					// web page; this mapping must match btnApply_Click.
-					short intgURLMsg = System.Convert.ToInt16(ObjCommon["ENABLE_URL_MESSAGE"]);
-					if (intgURLMsg == 1) {
+					short intURLMsg = System.Convert.ToInt16(dr["ENABLE_URL_MESSAGE"]);
+					if (intURLMsg == 1) {
 						
 						rbPopup.Checked = true;
-					} else if (intgURLMsg == 2) {
+					} else if (intURLMsg == 2) {
 						
 						rbParent.Checked = true;
-					} else if (intgURLMsg == 3) {
+					} else if (intURLMsg == 3) {
 						
 						rbPrompt.Checked = true;
-					} else if (intgURLMsg == 4) {
+					} else if (intURLMsg == 4) {
 						
 						rbWeb.Checked = true;
-					} else if (intgURLMsg == 0) {
+					} else if (intURLMsg == 0) {
 						rbNone.Checked = true;
 					} else {
 						// Codes outside 0 to 4 load as the pop-up choice, which is also what Apply
@@ -199,7 +199,7 @@ namespace VeldeRel
 					}
 				}
 				
-				ObjCommon.Close();
+				dr.Close();
 				
 				// Setting Text and Checked above fires the change handlers, which enable Apply, so
 				// it is disabled again last so that a fresh load shows no pending change.
@@ -209,11 +209,11 @@ namespace VeldeRel
 				MessageBox.Show(ex.Message, Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			} finally {
 				// Closes the reader when an exception skipped the Close above.
-				if ((ObjCommon != null)) {
-					if (!(ObjCommon.IsClosed)) {
-						ObjCommon.Close();
+				if (dr != null) {
+					if (!dr.IsClosed) {
+						dr.Close();
 					}
-					ObjCommon = null;
+					dr = null;
 				}
 			}
 		}
@@ -222,13 +222,13 @@ namespace VeldeRel
 		{
 			try {
 				// Saves only when something changed, then closes only while Apply is disabled.
-				if ((btnApply.Enabled)) {
+				if (btnApply.Enabled) {
 					btnApply_Click(sender, e);
 				}
 				
-				if ((btnApply.Enabled == false)) {
+				if (btnApply.Enabled == false) {
 					
-					((this)).Close();
+					this.Close();
 				}
 			} catch (Exception ex) {
 				BCAddin.SendLogToConsole(System.Runtime.InteropServices.Marshal.GetHRForException(ex) + ": " + ex.Message + Environment.NewLine + ex.StackTrace, 0, true);
@@ -240,22 +240,22 @@ namespace VeldeRel
 		private void btnApply_Click(System.Object sender, System.EventArgs e)
 		{
 			
-			short intgURLMsg = 1;
+			short intURLMsg = 1;
 			
 			try {
                 //Set message box settings
 				if (rbNone.Checked) {
-					intgURLMsg = 0;
+					intURLMsg = 0;
 				} else if (rbParent.Checked) {
-					intgURLMsg = 2;
+					intURLMsg = 2;
 				} else if (rbPrompt.Checked) {
-                    intgURLMsg = 3;
+                    intURLMsg = 3;
                 } else if (rbWeb.Checked) {
-                    intgURLMsg = 4;
+                    intURLMsg = 4;
                 }
 
 
-				m_objSch.UpdateGroupMessages(txtBlockedMessage.Text.Trim(), txtURL.Text.Trim(), intgURLMsg, m_intGroupID);
+				m_objSch.UpdateGroupMessages(txtBlockedMessage.Text.Trim(), txtURL.Text.Trim(), intURLMsg, m_intGroupID);
 				
 				BCAddin.SendMessageToConsole(BCDataProcess.getMessageSettingsData(m_intGroupID.ToString(), "0", BCAddin.intConsoleGroupType, BCAddin.strConsoleObjectName));
 				// Cleared only after the save, so a failed save leaves Apply enabled and btnOk_Click

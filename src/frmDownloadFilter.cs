@@ -422,23 +422,23 @@ namespace VeldeRel
         /// </summary>
         private void FillCategoryCombo()
         {
-            DataTable objDummyData = null;
+            DataTable dtPermission = null;
             try
             {
-                objDummyData = new DataTable();
+                dtPermission = new DataTable();
 
-                objDummyData.Columns.Add("Value", typeof(System.Int32));
-                objDummyData.Columns.Add("Display", typeof(System.String));
+                dtPermission.Columns.Add("Value", typeof(System.Int32));
+                dtPermission.Columns.Add("Display", typeof(System.String));
 
-                objDummyData.Rows.Add(2, "Allowed");
-                objDummyData.Rows.Add(3, "Blocked");
-                objDummyData.Rows.Add(1, "None");
+                dtPermission.Rows.Add(2, "Allowed");
+                dtPermission.Rows.Add(3, "Blocked");
+                dtPermission.Rows.Add(1, "None");
 
                 Permission.DisplayMember = "Display";
                 Permission.ValueMember = "Value";
                 // DataSource is set last so the display and value members already exist when
                 // binding starts.
-                Permission.DataSource = objDummyData;
+                Permission.DataSource = dtPermission;
 
 
             }
@@ -449,7 +449,7 @@ namespace VeldeRel
             }
             finally
             {
-                objDummyData = null;
+                dtPermission = null;
             }
         }
 
@@ -483,7 +483,7 @@ namespace VeldeRel
         {
             System.Data.DataSet dsCat = null;
             string stradd = "Add";
-            DataGridViewRow dr;
+            DataGridViewRow dgvRow;
             DataGridViewCell dgvCell;
             try
             {
@@ -494,7 +494,7 @@ namespace VeldeRel
                     // Only the category and file-type cells are added by hand. The grid creates
                     // the permission cell from the column when the row is added, which is why
                     // Rows[i] is looked up after the Add.
-                    dr = new DataGridViewRow();
+                    dgvRow = new DataGridViewRow();
                     dgvCell = new DataGridViewTextBoxCell();
                     // Column 1 of the result is shown as the name, column 0 is the category id,
                     // column 2 goes to the row Tag, and column 3 is the stored permission.
@@ -502,15 +502,15 @@ namespace VeldeRel
                     // The id goes into the Tag of each cell, so any current cell can name its
                     // category when removing it or opening its file types.
                     dgvCell.Tag = dsCat.Tables[0].Rows[i][0];
-                    dr.Cells.Add(dgvCell);
+                    dgvRow.Cells.Add(dgvCell);
                     dgvCell = null;
                     dgvCell = new DataGridViewLinkCell();
                     dgvCell.Value = stradd;
                     dgvCell.Style.ForeColor = System.Drawing.Color.White;
-                    dr.Cells.Add(dgvCell);
+                    dgvRow.Cells.Add(dgvCell);
                     dgvCell.Tag = dsCat.Tables[0].Rows[i][0];
-                    dr.Tag = dsCat.Tables[0].Rows[i][2];
-                    dgvDownloadFilter.Rows.Add(dr);
+                    dgvRow.Tag = dsCat.Tables[0].Rows[i][2];
+                    dgvDownloadFilter.Rows.Add(dgvRow);
                     // Stored permission to combo code: null becomes 1 (None), 0 becomes 2
                     // (Allowed) and 1 becomes 3 (Blocked). Any other stored value leaves the cell
                     // empty, and Apply then skips that row.
@@ -555,7 +555,7 @@ namespace VeldeRel
             finally
             {
                 dsCat = null;
-                dr = null;
+                dgvRow = null;
                 dgvCell = null;
             }
         }
@@ -767,8 +767,8 @@ namespace VeldeRel
             {
                 if (dgvDownloadFilter.SelectedCells != null && dgvDownloadFilter.SelectedCells.Count > 0 && dgvDownloadFilter.CurrentCell != null)
                 {
-                    System.Windows.Forms.DialogResult intResult = System.Windows.Forms.MessageBox.Show("Are you sure you want to delete the category?", Config.g_cSTRMSGTITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if ((intResult == System.Windows.Forms.DialogResult.Yes))
+                    System.Windows.Forms.DialogResult dlgResult = System.Windows.Forms.MessageBox.Show("Are you sure you want to delete the category?", Config.g_cSTRMSGTITLE, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if ((dlgResult == System.Windows.Forms.DialogResult.Yes))
                     {
                         // Reads the id from the current cell's Tag, so it works from either the
                         // category or the file-type column.

@@ -74,11 +74,11 @@ namespace VeldeRel
         /// </summary>
         private void btnUpdate_Click(object sender, EventArgs e)
         {
-            schSettings objGrp = null;
+            schSettings objSch = null;
            
             try
             {
-                objGrp = new schSettings();
+                objSch = new schSettings();
                 if (txtApp.Text.Trim() == "")
                 {
                     MessageBox.Show("Please enter the Application Name/Checksum to be bypassed", Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -110,7 +110,7 @@ namespace VeldeRel
                     {
                         if (!CheckApplication(txtApp.Text.Trim()))
                         {
-                            objGrp.UpdateByPassApplication(g_intByePassExeID, txtApp.Text.Trim(), txtDesc.Text.Trim());
+                            objSch.UpdateByPassApplication(g_intByePassExeID, txtApp.Text.Trim(), txtDesc.Text.Trim());
                             objBypassApplication.m_strApplication = txtApp.Text.Trim();
                             objBypassApplication.m_strDescription = txtDesc.Text.Trim();
                             objBypassApplication.intUpdate = 1;
@@ -127,7 +127,7 @@ namespace VeldeRel
                     {
                         // blnDescUpdate is never cleared, so with the name unchanged this branch
                         // always saves.
-                        objGrp.UpdateByPassApplication(g_intByePassExeID, txtApp.Text.Trim(), txtDesc.Text.Trim());
+                        objSch.UpdateByPassApplication(g_intByePassExeID, txtApp.Text.Trim(), txtDesc.Text.Trim());
                         objBypassApplication = Owner as frmBypassApplication;
                         objBypassApplication.m_strApplication = txtApp.Text.Trim();
                         objBypassApplication.m_strDescription = txtDesc.Text.Trim();
@@ -177,7 +177,7 @@ namespace VeldeRel
             }
             finally
             {
-                objGrp = null;
+                objSch = null;
             }
         }
 
