@@ -31,21 +31,21 @@ namespace VeldeRel
         /// </summary>
         private cwDataTable CreateGetDefaultSessionParamTable()
         {
-            cwDataTable defaultTable = null;
+            cwDataTable objSessionParam = null;
             try
             {
-                defaultTable = new cwDataTable();
-                defaultTable.InsertParam("1", "60");
-                defaultTable.InsertParam("2", "120");
-                defaultTable.InsertParam("3", "180");
-                defaultTable.InsertParam("4", "240");
-                defaultTable.InsertParam("5", "300");
+                objSessionParam = new cwDataTable();
+                objSessionParam.InsertParam("1", "60");
+                objSessionParam.InsertParam("2", "120");
+                objSessionParam.InsertParam("3", "180");
+                objSessionParam.InsertParam("4", "240");
+                objSessionParam.InsertParam("5", "300");
             }
             catch (Exception err)
             {
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(err) + ": " + err.Message + Environment.NewLine + err.StackTrace, 0, true);
             }
-            return defaultTable;
+            return objSessionParam;
         }
 
         /// <summary>
@@ -54,36 +54,36 @@ namespace VeldeRel
         /// </summary>
         private cwDataTable CreateGetNotifyParamTable()
         {
-            cwDataTable defaultTable = null;
+            cwDataTable objNotifyParam = null;
             try
             {
-                defaultTable = new cwDataTable();
-                defaultTable.InsertParam("1", "60");
-                defaultTable.InsertParam("2", "120");
-                defaultTable.InsertParam("3", "180");
-                defaultTable.InsertParam("4", "240");
-                defaultTable.InsertParam("5", "300");
-                defaultTable.InsertParam("6", "360");
-                defaultTable.InsertParam("7", "420");
-                defaultTable.InsertParam("8", "480");
-                defaultTable.InsertParam("9", "540");
-                defaultTable.InsertParam("10", "600");
-                defaultTable.InsertParam("11", "660");
-                defaultTable.InsertParam("12", "720");
-                defaultTable.InsertParam("13", "780");
-                defaultTable.InsertParam("14", "840");
-                defaultTable.InsertParam("15", "900");
-                defaultTable.InsertParam("16", "960");
-                defaultTable.InsertParam("17", "1020");
-                defaultTable.InsertParam("18", "1080");
-                defaultTable.InsertParam("19", "1140");
-                defaultTable.InsertParam("20", "1200");
+                objNotifyParam = new cwDataTable();
+                objNotifyParam.InsertParam("1", "60");
+                objNotifyParam.InsertParam("2", "120");
+                objNotifyParam.InsertParam("3", "180");
+                objNotifyParam.InsertParam("4", "240");
+                objNotifyParam.InsertParam("5", "300");
+                objNotifyParam.InsertParam("6", "360");
+                objNotifyParam.InsertParam("7", "420");
+                objNotifyParam.InsertParam("8", "480");
+                objNotifyParam.InsertParam("9", "540");
+                objNotifyParam.InsertParam("10", "600");
+                objNotifyParam.InsertParam("11", "660");
+                objNotifyParam.InsertParam("12", "720");
+                objNotifyParam.InsertParam("13", "780");
+                objNotifyParam.InsertParam("14", "840");
+                objNotifyParam.InsertParam("15", "900");
+                objNotifyParam.InsertParam("16", "960");
+                objNotifyParam.InsertParam("17", "1020");
+                objNotifyParam.InsertParam("18", "1080");
+                objNotifyParam.InsertParam("19", "1140");
+                objNotifyParam.InsertParam("20", "1200");
             }
             catch (Exception err)
             {
                 BCAddin.SendLogToConsole(Marshal.GetHRForException(err) + ": " + err.Message + Environment.NewLine + err.StackTrace, 0, true);
             }
-            return defaultTable;
+            return objNotifyParam;
         }
 
         private void FillQuotaSessionCombo()
@@ -387,9 +387,9 @@ namespace VeldeRel
                 }
 
                 intUserSession = Convert.ToInt32(cmbDefaultSession.SelectedValue);
-                // m_intNewQuotaValue is not assigned anywhere in this class. If it is still 0
-                // here, every listed period (the smallest is 60) fails this check and nothing is
-                // saved.
+                // m_intNewQuotaValue is the quota in seconds (hour combo plus minute combo) that
+                // frmQuota sets before showing this dialog. The session period must be below it: a
+                // value equal to or above it is rejected here and nothing is saved.
                 if (intUserSession >= m_intNewQuotaValue)
                 {
                     MessageBox.Show("Default session period should be less than the quota limit.", Config.g_cSTRMSGTITLE, MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -112,7 +112,7 @@ namespace VeldeRel
 			
 			try
 			{
-			   	if(Owner.Name.ToString() == "frmAppBlocker")
+			   	if(Owner.Name == "frmAppBlocker")
 			    {
 					lblHelpTitle.Text = " Tips for Adding New Applications";	
 					lblHelp.Text = "Use 'Browse' button to choose the Application." + "'OR' Enter the Original File name of the application." + System.Environment.NewLine + "To locate the Original File name, right click on the exe file and select Properties." + System.Environment.NewLine + "Select the Version tab and click on Original File name in the Item Name box." + System.Environment.NewLine + "The value of the Original File name is located in the adjacent Value box.";
@@ -123,7 +123,7 @@ namespace VeldeRel
 					GBHelp.Height = GBHelp.Height + 55; 
 					this.Height = this.Height + 55;
 			    }
-				else if(Owner.Name.ToString() == "frmURLfilter")
+				else if(Owner.Name == "frmURLfilter")
 			    {
 					lblHelpTitle.Text = "Tips for adding new URLs";	
 					lblHelp.Text = "Enter the domain name or IP address in the URL field," + "               eg: www.samplesite.example." + System.Environment.NewLine + "To allow access to the entire domain, simply add the keyword of the URL, eg to allow access to the entire domain of www.samplesite.example, just add the term samplesite to the URL field." + System.Environment.NewLine + "Do not enter the prefix http:// or https://." + System.Environment.NewLine + "To find out all supporting URLs of an allowed list entry, temporarily set the ‘Display Warning Message’ type as 'Pop-up Window' and browse the allowed sites at the client machine."; 
@@ -145,14 +145,14 @@ namespace VeldeRel
 							this.Height = this.Height + 82;
 						}
 			      }
-				else if(Owner.Name.ToString() == "frmCopy")
+				else if(Owner.Name == "frmCopy")
 			      {
 					lblHelpTitle.Text = "Tips for Copying Settings";	
 					lblHelp.Text = "Select the source group, destination group(s) and the settings to copy." + System.Environment.NewLine + "Click on 'Copy' button, the selected settings of the source group will be applied to the destination group(s).";
 					lblSno.Text = "1." + System.Environment.NewLine + "2."; 
 
 				  }
-				else if(Owner.Name.ToString() == "frmScheduler")
+				else if(Owner.Name == "frmScheduler")
 			      {
 					lblHelpTitle.Text = "Tips for the Internet Scheduler";	
 					lblHelp.Text = "The Internet Scheduler assigns the time/day for allowing Internet access. To create Internet access schedules, click on the Add button and select the Time, Type* and Frequency criteria." + System.Environment.NewLine + System.Environment.NewLine + "*Schedule Types" + System.Environment.NewLine + System.Environment.NewLine + "There are 3 types of Schedules:" + System.Environment.NewLine + System.Environment.NewLine + " 1. Internet ON – allows full access to the web." + System.Environment.NewLine + " 2. Custom Allowed List – allows access to URLs that" + System.Environment.NewLine + "      you have specified at the scheduled times only." + System.Environment.NewLine + " 3. Custom Blocked List – blocks access to specified sites at the" + System.Environment.NewLine + "      scheduled time."; 
@@ -162,13 +162,13 @@ namespace VeldeRel
 					GBHelp.Height = GBHelp.Height + 134;
 					this.Height = this.Height + 134;
 				  }
-				else if(Owner.Name.ToString() == "frmAppBlockScheduler")
+				else if(Owner.Name == "frmAppBlockScheduler")
 			      {
 					lblHelpTitle.Text = "Tips for the App Blocker Scheduler";	
 					lblHelp.Text = "Applications that have been blocked through the “App Blocker”" + System.Environment.NewLine + "will be accessible only during the assigned schedules" + System.Environment.NewLine + "(App Blocker Scheduler).";
 					lblSno.Text = "";
 				  }
-				else if(Owner.Name.ToString() == "frmBypassApplication")
+				else if(Owner.Name == "frmBypassApplication")
 			      {
 					lblHelpTitle.Text = "Tips for the Bypass Applications";	
 					lblHelp.Text = "Applications that require Internet access, eg FlexLM, can get around BrowseControl’s restriction policies through the bypass utility." + System.Environment.NewLine + "Click on the Browse button to access the application exe, then click on the Add button to bypass this program."; 
@@ -178,7 +178,7 @@ namespace VeldeRel
 					GBHelp.Height = GBHelp.Height + 23;
 					this.Height = this.Height + 22;
 				  }
-				else if(Owner.Name.ToString() == "frmDownloadFilter")
+				else if(Owner.Name == "frmDownloadFilter")
 			      {
 					lblHelpTitle.Text = "Tips for the Download Filter Options";	
 					lblHelp.Text = "The Download Filter feature can allow or block the downloading of specific file types (eg documents, audio, video etc..)." + System.Environment.NewLine + System.Environment.NewLine + "1. Click on the Add button to add a file extension." + System.Environment.NewLine + "2. Under the Permission column, click on the drop down box to          “Allow” or “Block” the file."; 
@@ -188,7 +188,7 @@ namespace VeldeRel
 					GBHelp.Height = GBHelp.Height + 30;
 					this.Height = this.Height + 30;
 				  }
-				else if(Owner.Name.ToString() == "frmAdvancedQuotaOptions")
+				else if(Owner.Name == "frmAdvancedQuotaOptions")
 			    {
 					lblHelpTitle.Text = "Tips for Quota Limit";	
 					lblHelp.Text = "Default session period is the minimum time interval to calculate the browsing session,where quota limit will be the sum of all session periods.";

@@ -161,7 +161,7 @@ namespace VeldeRel
                     // minutes. For example, 9000 s gives 2 h 30 min, so the hour combo is set to
                     // 7200 and the minute combo to 1800. TimeSpan.Hours drops whole days, and the
                     // hour list stops at 15.
-                    cmbHourQuota.SelectedValue = Convert.ToString(time.Hours * 60 * 60); ; //Get Hour for selected time 
+                    cmbHourQuota.SelectedValue = Convert.ToString(time.Hours * 60 * 60); //Get Hour for selected time 
                     cmbMinQuota.SelectedValue = Convert.ToString(time.Minutes * 60); //Get Minute for selected time
 
                     m_intExistingQuota = Convert.ToInt32(fbDataReader["QUOTA"]);
@@ -586,7 +586,7 @@ namespace VeldeRel
                 // This call passes m_intQuotaGroup even for a system node, where that is the
                 // parent group id. The other Quota calls pass 0 as the group id for a system node.
                 // A status of 0 means the quota is not on yet.
-                intQuotaStatus = Convert.ToInt32(objQuota.getQuotaStatus(intObjId, intType, m_intQuotaGroup));
+                intQuotaStatus = objQuota.getQuotaStatus(intObjId, intType, m_intQuotaGroup);
 
                 if (intQuotaStatus == 0)
                 {
@@ -638,7 +638,7 @@ namespace VeldeRel
                     Config.g_frmQuotaEnable.Owner = this;
                     Config.g_frmQuotaEnable.m_intExistingQuota = m_intExistingQuota;
                     Config.g_frmQuotaEnable.m_intExistingTempQuota = intTempQuota;
-                    Config.g_frmQuotaEnable.m_intAdditionalQuota = Convert.ToInt32(cmbHourQuota.SelectedValue) + Convert.ToInt32(cmbMinQuota.SelectedValue); ;
+                    Config.g_frmQuotaEnable.m_intAdditionalQuota = Convert.ToInt32(cmbHourQuota.SelectedValue) + Convert.ToInt32(cmbMinQuota.SelectedValue);
                     Config.g_frmQuotaEnable.m_intEnableOverride = m_intOverrideQuota;
                     Config.g_frmQuotaEnable.m_intEnableAdditional = m_intAddAdditionalQuota;
                     Config.g_frmQuotaEnable.m_intCancel = m_intClose;
@@ -663,7 +663,7 @@ namespace VeldeRel
                         // extra 1800, effective today.
                         intAdditionalQuota = Convert.ToInt32(cmbHourQuota.SelectedValue) + Convert.ToInt32(cmbMinQuota.SelectedValue);
                         dtEffectiveDate = Convert.ToDateTime(Microsoft.VisualBasic.Strings.Format(System.DateTime.Now, "MM/dd/yyyy"));
-                        intTotalQuota = m_intExistingQuota + Convert.ToInt32(cmbHourQuota.SelectedValue) + Convert.ToInt32(cmbMinQuota.SelectedValue); ;
+                        intTotalQuota = m_intExistingQuota + Convert.ToInt32(cmbHourQuota.SelectedValue) + Convert.ToInt32(cmbMinQuota.SelectedValue);
                     }
 
                     // If neither flag was set, intTotalQuota is still 0 and this warning shows.
@@ -821,14 +821,14 @@ namespace VeldeRel
 
         private void lnkAdvanced_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
         {
-            int intConvert = 0;
+            int intTotalQuota = 0;
             try
             {
                 // This is the sum in seconds of both combos. A zero total is rejected before the
                 // advanced options dialog opens.
-                intConvert = Convert.ToInt32(cmbHourQuota.SelectedValue) + Convert.ToInt32(cmbMinQuota.SelectedValue);
+                intTotalQuota = Convert.ToInt32(cmbHourQuota.SelectedValue) + Convert.ToInt32(cmbMinQuota.SelectedValue);
                 
-                if (intConvert > 0)
+                if (intTotalQuota > 0)
                 {
                 Config.g_frmAdvancedQuota = new frmAdvancedQuotaOptions();
                 Config.g_frmAdvancedQuota.Owner = this; // The user interface form is passed as the owner

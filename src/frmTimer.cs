@@ -377,35 +377,35 @@ namespace VeldeRel
         {
             FbDataReader objDR = null;
             int intType = 0;
-            int intId = 0;
+            int intObjectType = 0;
             try
             {
-                int timerId = 0;
-                int nestedRefId = 0;
+                int intGroupId = 0;
+                int intSystemId = 0;
                 if (BCAddin.intConsoleImageIndex == 3 | BCAddin.intConsoleImageIndex == 4)
                 {
                     // Group type 0 maps to kind 1 and type 1 maps to kind 2. Any other group type
                     // leaves the kind at 0, the same as a group-level timer.
                     if (BCAddin.intConsoleGroupType == 0)
                     {
-                        intId = 1;
+                        intObjectType = 1;
                     }
                     else if (BCAddin.intConsoleGroupType == 1)
                     {
-                        intId = 2;
+                        intObjectType = 2;
                     }
-                    timerId = BCAddin.intConsoleParentId;
-                    nestedRefId = BCAddin.intConsoleObjectId;
+                    intGroupId = BCAddin.intConsoleParentId;
+                    intSystemId = BCAddin.intConsoleObjectId;
 
                 }
                 else
                 {
-                    intId = 0;
-                    timerId = BCAddin.intConsoleObjectId;
-                    nestedRefId = 0;
+                    intObjectType = 0;
+                    intGroupId = BCAddin.intConsoleObjectId;
+                    intSystemId = 0;
                 }
-                // For a group node the nested id is 0, so the lookup is by group id alone.
-                objDR = m_objTimer.getTimer(timerId, nestedRefId, intId);
+                // For a group node the system id is 0, so the lookup is by group id alone.
+                objDR = m_objTimer.getTimer(intGroupId, intSystemId, intObjectType);
                 // Every row overwrites the radio buttons and the period, so the last row read
                 // decides what is shown.
                 while (objDR.Read())
@@ -437,10 +437,10 @@ namespace VeldeRel
                     {
                         // scheduled settings
                         DTPTimer.Value = DTPTimer.MinDate;
-                        schSettings m_schSettings = new schSettings();
+                        schSettings objSchSettings = new schSettings();
                         // A current schedule status of 1 is handled like INTERNET_ON = 1, so only
                         // an OFF timer is offered.
-                        if (m_schSettings.checkCurScheduleStatus(m_intTimerGroup) == 1)
+                        if (objSchSettings.checkCurScheduleStatus(m_intTimerGroup) == 1)
                         {
                             rboON.Enabled = false;
                             rboOFF.Checked = true;
@@ -450,7 +450,7 @@ namespace VeldeRel
                             rboOFF.Enabled = false;
                             rboON.Checked = true;
                         }
-                        m_schSettings = null;
+                        objSchSettings = null;
                     }
                     else if (intType == 3)
                     {
@@ -576,7 +576,7 @@ namespace VeldeRel
         private void btnApply_Click(object sender, System.EventArgs e)
         {
             int i = 1;
-            int intId = 0;
+            int intObjectType = 0;
             System.Windows.Forms.ListViewItem item = null;
             try
             {
@@ -586,22 +586,22 @@ namespace VeldeRel
                 {
                     if (BCAddin.intConsoleGroupType == 0)
                     {
-                        intId = 1;
+                        intObjectType = 1;
                     }
                     else if (BCAddin.intConsoleGroupType == 1)
                     {
-                        intId = 2;
+                        intObjectType = 2;
                     }
                 }
                 else
                 {
-                    intId = 0;
+                    intObjectType = 0;
                 }
 
 
                 string strTimerPeriod = null;
                 // This is a 24-hour format. For example, a value at 1:30 PM gives "13:30".
-                strTimerPeriod = DTPTimer.Value.ToString("HH:mm").ToString();
+                strTimerPeriod = DTPTimer.Value.ToString("HH:mm");
                 // Midnight counts as "no period". The MinDate defaults set while loading also show
                 // 00:00, so the user must pick a real period before saving.
                 if (strTimerPeriod.Trim() == "00:00")
@@ -635,16 +635,16 @@ namespace VeldeRel
                     for (; i <= cnt; i++)
                     {
                         item = (System.Windows.Forms.ListViewItem) m_computerCollection[i];
-                        m_objTimer.updateTimer(m_intTimerGroup, Convert.ToInt32(item.Tag), intId, intPower, strTimerPeriod);
+                        m_objTimer.updateTimer(m_intTimerGroup, Convert.ToInt32(item.Tag), intObjectType, intPower, strTimerPeriod);
                         // The console gets one message per computer. Each message carries the
                         // selected node's name, not the computer's.
-                        BCAddin.SendMessageToConsole(BCDataProcess.getScheduleData(Convert.ToString(m_intTimerGroup), item.Tag.ToString(), BCAddin.intConsoleGroupType, intId, BCAddin.strConsoleObjectName, 0));
+                        BCAddin.SendMessageToConsole(BCDataProcess.getScheduleData(Convert.ToString(m_intTimerGroup), item.Tag.ToString(), BCAddin.intConsoleGroupType, intObjectType, BCAddin.strConsoleObjectName, 0));
                     }
                 }
                 else
                 {
-                    m_objTimer.updateTimer(m_intTimerGroup, m_intTimerSystem, intId, intPower, strTimerPeriod);
-                    BCAddin.SendMessageToConsole(BCDataProcess.getScheduleData(Convert.ToString(m_intTimerGroup), Convert.ToString(m_intTimerSystem), BCAddin.intConsoleGroupType, intId, BCAddin.strConsoleObjectName, 0));
+                    m_objTimer.updateTimer(m_intTimerGroup, m_intTimerSystem, intObjectType, intPower, strTimerPeriod);
+                    BCAddin.SendMessageToConsole(BCDataProcess.getScheduleData(Convert.ToString(m_intTimerGroup), Convert.ToString(m_intTimerSystem), BCAddin.intConsoleGroupType, intObjectType, BCAddin.strConsoleObjectName, 0));
                 }
             }
             catch (Exception ex)
