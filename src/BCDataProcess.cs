@@ -154,7 +154,7 @@ namespace VeldeRel
 		//================================To fetch command data===========================
 
 		//================================To fetch applictaionschedule data===========================
-		public static string getAppScheduleData(string intGroupId, short intSystemId, int intGroupType, int intObjectType, string strObjectName)
+		public static string getAppScheduleData(string strGroupId, short intSystemId, int intGroupType, int intObjectType, string strObjectName)
 		{
 			string strReturnData = "";
 			try
@@ -164,15 +164,13 @@ namespace VeldeRel
 				// The passed SystemId is overwritten, so "ASH" always sends 0 in the system field
 				// whatever the caller supplies.
 				intSystemId = 0;
-				// Convert.ToInt32 on a value that is already int leaves it unchanged. The test is
-				// the same as comparing intGroupType with 1.
-				if(System.Convert.ToInt32(intGroupType) == 1)
+				if(intGroupType == 1)
 				{
-					strReturnData = Strings.Chr(11) + "CWBC" + Strings.Chr(11) + "ASH" + Config.g_Chr + intGroupId + Config.g_Chr + intSystemId + Config.g_Chr + intGroupType + Config.g_Chr + intObjectType + Config.g_Chr + strObjectName + Config.g_Chr;
+					strReturnData = Strings.Chr(11) + "CWBC" + Strings.Chr(11) + "ASH" + Config.g_Chr + strGroupId + Config.g_Chr + intSystemId + Config.g_Chr + intGroupType + Config.g_Chr + intObjectType + Config.g_Chr + strObjectName + Config.g_Chr;
 				}
 				else
 				{
-					strReturnData = Strings.Chr(11) + "CWBC" + Strings.Chr(11) + "ASH" + Config.g_Chr + intGroupId + Config.g_Chr + intSystemId + Config.g_Chr + intGroupType + Config.g_Chr + intObjectType + Config.g_Chr + Config.g_Chr;
+					strReturnData = Strings.Chr(11) + "CWBC" + Strings.Chr(11) + "ASH" + Config.g_Chr + strGroupId + Config.g_Chr + intSystemId + Config.g_Chr + intGroupType + Config.g_Chr + intObjectType + Config.g_Chr + Config.g_Chr;
 				}
 
 			}
@@ -187,22 +185,22 @@ namespace VeldeRel
 		//================================To fetch applictaionschedule data===========================
 
 		//================================To fetch BlockedList data===========================
-		public static string getBlockedProgramListData(string intGroupId, string intSystemId, int intGroupType, string strObjectName)
+		public static string getBlockedProgramListData(string strGroupId, string strSystemId, int intGroupType, string strObjectName)
 		{
 			string strReturnData = "";
 			try
 			{
 
 				Config.g_Chr = System.Convert.ToString(Strings.Chr(11));
-				if(System.Convert.ToInt32(intGroupType) == 1)
+				if(intGroupType == 1)
 				{
 					// "ABL" has no object type field, so the object name follows group type
 					// directly.
-					strReturnData = Strings.Chr(11) + "CWBC" + Strings.Chr(11) + "ABL" + Config.g_Chr + intGroupId + Config.g_Chr + intSystemId + Config.g_Chr + intGroupType + Config.g_Chr + strObjectName + Config.g_Chr;
+					strReturnData = Strings.Chr(11) + "CWBC" + Strings.Chr(11) + "ABL" + Config.g_Chr + strGroupId + Config.g_Chr + strSystemId + Config.g_Chr + intGroupType + Config.g_Chr + strObjectName + Config.g_Chr;
 				}
 				else
 				{
-					strReturnData = Strings.Chr(11) + "CWBC" + Strings.Chr(11) + "ABL" + Config.g_Chr + intGroupId + Config.g_Chr + intSystemId + Config.g_Chr + intGroupType + Config.g_Chr + Config.g_Chr;
+					strReturnData = Strings.Chr(11) + "CWBC" + Strings.Chr(11) + "ABL" + Config.g_Chr + strGroupId + Config.g_Chr + strSystemId + Config.g_Chr + intGroupType + Config.g_Chr + Config.g_Chr;
 				}
 
 

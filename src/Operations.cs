@@ -35,14 +35,14 @@ namespace VeldeRel
         }
         public bool allowedOperation(ref string strOperations, int intOperationValue)
         {
-            bool allowOperation = false;
+            bool blnAllow = false;
             try
             {
                 if (strOperations != null && strOperations != "")
                 {
                     if (strOperations[intOperationValue].ToString() == "1")
                     {
-                        allowOperation = true;
+                        blnAllow = true;
                     }
                 }
                 else
@@ -62,7 +62,7 @@ namespace VeldeRel
                 throw Ex;
             }
             
-            return allowOperation;
+            return blnAllow;
         }
 
         public bool UserExists(int intOPID)
@@ -101,7 +101,7 @@ namespace VeldeRel
         public bool allowOperation(int UserId, int intOperationValue)
         {
             string strOperations = null;
-            bool allowOperation = false;
+            bool blnAllow = false;
             cwDB objCWDB = null;
             cwDataTable objActionParams = null;
             try
@@ -116,7 +116,7 @@ namespace VeldeRel
                 {
                     if (strOperations[intOperationValue].ToString() == "1")
                     {
-                        allowOperation = true;
+                        blnAllow = true;
                     }
                 }
                 else
@@ -140,7 +140,7 @@ namespace VeldeRel
                 objCWDB = null;
                 objActionParams = null;
             }
-            return allowOperation;
+            return blnAllow;
         }
 
     }

@@ -16,10 +16,10 @@ namespace VeldeRel
         //To add the quota details into DB
         public void SetQuotaDetails(int intGroupID, int intObjectID, int intObjectType, int intMode, int intQuota, int intInternetON, int intTemp_Quota, DateTime dtTemp_Quota_Date,int intAdditional)
         { 
-            //declare
-            cwDB objcwDB = null;
             // Writes the main quota row through QUOTA_SET_ALL_BC. Failures are logged and
             // rethrown, so the caller does not go on as if the write had happened.
+            //declare
+            cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try
             {
@@ -56,10 +56,10 @@ namespace VeldeRel
         //To add the advanced quota detail settings
         public void SetAdvancedQuotaDetails(int intGroupID, int intObjectID, int intObjectType, int intMode,string strQuotaMessage,int intQuotaSession,int intUser_Notification,int intNotify_Time)
         {
-            //declare
-            cwDB objcwDB = null;
             // Writes message, session and notification settings through QUOTA_SET_ADVANCED_BC. As
             // in SetQuotaDetails, errors are logged and rethrown.
+            //declare
+            cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try
             {
@@ -99,10 +99,10 @@ namespace VeldeRel
         //To get the quota details
         public FbDataReader getQuotaDetails(int intObjectID, int intGroupID,int intObjectType)
         {
-            //declare
-            FbDataReader Reader = null;
             // The caller owns the returned reader and must close it. Only FormatException is
             // caught here, so any other exception from the lookup reaches the caller.
+            //declare
+            FbDataReader Reader = null;
             cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try
@@ -137,10 +137,10 @@ namespace VeldeRel
         public void SetEnableQuota(int intObjectID, int intGroupID, int intObjectType, int intSchType, int intQuotaON, int intMode)
         {
 
-            //declare
-            cwDB objcwDB = null;
             // The parameter order differs from SetQuotaDetails, with object ID before group ID.
             // Match arguments to this signature, not to the other methods.
+            //declare
+            cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try
             {
@@ -176,10 +176,10 @@ namespace VeldeRel
         //to get the quota status       
         public int getQuotaStatus(int intObjectId, int intObjectType, int intGroupID)
         {
-            //declare
-            int intValue = 0;
             // Returns the enabled value from QUOTA_GET_ENABLE_BC. The arguments are ordered
             // object, type, group. Any exception is logged and rethrown.
+            //declare
+            int intValue = 0;
             cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try
@@ -213,10 +213,10 @@ namespace VeldeRel
         #region GetTempQuota
         public int getTempQuota(int intObjectId, int intGroupID, int intObjectType)
         {
-            //declare
-            int intValue = 0;
             // Reads the temporary quota from QUOTA_GET_TEMP_QUOTA_BC. An error is logged and
             // rethrown, so a 0 result is a stored 0.
+            //declare
+            int intValue = 0;
             cwDB objcwDB = null;
             cwDataTable objDataTable = null;
             try

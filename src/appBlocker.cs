@@ -27,15 +27,15 @@ namespace VeldeRel
         {
 
             int intAppState;
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
 
             try
             {
-                g_objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupValue));
+                objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupValue));
                 // Convert.ToInt32 turns a null scalar into 0, while DBNull or non-numeric text
                 // throws and reaches the catch below.
-                intAppState = Convert.ToInt32(g_objDB.ExecuteStoredProcedureScalar("ENABLE_GET_APP_BC", g_objDBinput));
+                intAppState = Convert.ToInt32(objDB.ExecuteStoredProcedureScalar("ENABLE_GET_APP_BC", objDBinput));
 
                 return intAppState;
             }
@@ -48,8 +48,8 @@ namespace VeldeRel
             }
             finally
             {
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
         }
 
@@ -59,15 +59,15 @@ namespace VeldeRel
         /// <returns></returns>
         public FirebirdSql.Data.FirebirdClient.FbDataReader getCategory()
         {
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
             FirebirdSql.Data.FirebirdClient.FbDataReader dr = null;
 
             try
             {
                 // The reader is returned open and the caller owns it, so the caller must close it.
                 // No parameters are sent, so the input table stays empty.
-                dr = g_objDB.SearchStoredProcedureReader("EXE_CATEGORY_GET_BC", g_objDBinput);
+                dr = objDB.SearchStoredProcedureReader("EXE_CATEGORY_GET_BC", objDBinput);
                 return dr;
             }
 
@@ -87,8 +87,8 @@ namespace VeldeRel
             }
             finally
             {
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
         }
 
@@ -99,15 +99,15 @@ namespace VeldeRel
         /// <returns></returns>
         public int getEXEcount(int intGroup)
         {
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
 
             try
             {
-                g_objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroup));
+                objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroup));
                 // Only the group is sent and no category parameter, so this is not a per-category
                 // count.
-                return Convert.ToInt32(g_objDB.ExecuteStoredProcedureScalar("EXE_GET_COUNT_BC", g_objDBinput));
+                return Convert.ToInt32(objDB.ExecuteStoredProcedureScalar("EXE_GET_COUNT_BC", objDBinput));
             }
 
             catch (Exception exc)
@@ -118,8 +118,8 @@ namespace VeldeRel
             }
             finally
             {
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
         }
 
@@ -127,20 +127,20 @@ namespace VeldeRel
         /// Method to update the AppBlocker state for the specified group
         /// </summary>
         /// <param name="intGroupTag"></param>
-        /// <param name="intSchedulerType"></param>
-        public void UpdateAppBlockerState(int intGroupTag, int intSchedulerType)
+        /// <param name="intAppBlockerState"></param>
+        public void UpdateAppBlockerState(int intGroupTag, int intAppBlockerState)
         {
 
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
 
             try
             {
-                g_objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
-                // intSchedulerType is passed to @ENABLE_APP_BLOCKER unchanged with no range check,
+                objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
+                // intAppBlockerState is passed to @ENABLE_APP_BLOCKER unchanged with no range check,
                 // so the stored procedure decides which values are accepted.
-                g_objDBinput.InsertParam("@ENABLE_APP_BLOCKER", Convert.ToString(intSchedulerType));
-                g_objDB.ExecuteStoredProcedure("APP_BLOCKER_SET_BC", g_objDBinput);
+                objDBinput.InsertParam("@ENABLE_APP_BLOCKER", Convert.ToString(intAppBlockerState));
+                objDB.ExecuteStoredProcedure("APP_BLOCKER_SET_BC", objDBinput);
             }
             catch (Exception exc)
             {
@@ -150,8 +150,8 @@ namespace VeldeRel
             }
             finally
             {
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
         }
 
@@ -164,16 +164,16 @@ namespace VeldeRel
         public void getEXEs(ListView lvwEXE, int intGroupTag, int intCat)
         {
 
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
             FirebirdSql.Data.FirebirdClient.FbDataReader dr = null;
             try
             {
 
                 //get the existing EXE names from the EXE Table to populate the listview
-                g_objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
-                g_objDBinput.InsertParam("@EXE_CATEGORY_ID", Convert.ToString(intCat));
-                dr = g_objDB.SearchStoredProcedureReader("EXE_TABLE_GET_BC", g_objDBinput);
+                objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
+                objDBinput.InsertParam("@EXE_CATEGORY_ID", Convert.ToString(intCat));
+                dr = objDB.SearchStoredProcedureReader("EXE_TABLE_GET_BC", objDBinput);
 
                 // Rows are appended and existing items are not cleared, so the caller must empty
                 // lvwEXE first or entries repeat. Items here get image index 0, while
@@ -210,8 +210,8 @@ namespace VeldeRel
                     }
                     dr = null;
                 }
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
         }
 
@@ -223,15 +223,15 @@ namespace VeldeRel
         /// <param name="intCat"></param>
         public void getBlockedEXEList(ListView listEXE, int intGroupTag, int intCat)
         {
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
             FirebirdSql.Data.FirebirdClient.FbDataReader dr = null;
             try
             {
                 //get all blocked App from database
-                g_objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
-                g_objDBinput.InsertParam("@EXE_CATEGORY_ID", Convert.ToString(intCat));
-                dr = g_objDB.SearchStoredProcedureReader("GROUP_EXE_GET_BC", g_objDBinput);
+                objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
+                objDBinput.InsertParam("@EXE_CATEGORY_ID", Convert.ToString(intCat));
+                dr = objDB.SearchStoredProcedureReader("GROUP_EXE_GET_BC", objDBinput);
 
                 while (dr.Read())
                 {
@@ -260,8 +260,8 @@ namespace VeldeRel
                     }
                     dr = null;
                 }
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
         }
 
@@ -275,16 +275,16 @@ namespace VeldeRel
         public int insertEXE(string strEXE, string strDESC, int intCat)
         {
             int intEXEID;
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
             try
             {
-                g_objDBinput.InsertParam("@EXE_CATEGORY_ID", Convert.ToString(intCat));
-                g_objDBinput.InsertParam("@EXE_NAME", strEXE);
-                g_objDBinput.InsertParam("@EXE_DESC", strDESC);
+                objDBinput.InsertParam("@EXE_CATEGORY_ID", Convert.ToString(intCat));
+                objDBinput.InsertParam("@EXE_NAME", strEXE);
+                objDBinput.InsertParam("@EXE_DESC", strDESC);
                 // The scalar is taken as the new EXE_ID. No group is sent; linking the program to
                 // a group is done separately by insertBlockedList.
-                intEXEID = Convert.ToInt32(g_objDB.ExecuteStoredProcedureScalar("EXE_TABLE_PUT_BC", g_objDBinput));
+                intEXEID = Convert.ToInt32(objDB.ExecuteStoredProcedureScalar("EXE_TABLE_PUT_BC", objDBinput));
                 return intEXEID;
             }
             catch (Exception exc)
@@ -296,8 +296,8 @@ namespace VeldeRel
             finally
             {
 
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
         }
 
@@ -309,14 +309,14 @@ namespace VeldeRel
         public bool removeEXE(int intEXEID)
         {
             Boolean blnResult = false;
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
             try
             {
 
-                g_objDBinput.InsertParam("@EXE_ID", Convert.ToString(intEXEID));
-                int intResult = Convert.ToInt32(g_objDB.ExecuteStoredProcedureScalar("EXE_TABLE_REMOVE_BC",
-                                                                                     g_objDBinput));
+                objDBinput.InsertParam("@EXE_ID", Convert.ToString(intEXEID));
+                int intResult = Convert.ToInt32(objDB.ExecuteStoredProcedureScalar("EXE_TABLE_REMOVE_BC",
+                                                                                   objDBinput));
                 // Any result of one or more counts as removed. A result of 0, or a null scalar,
                 // gives false.
                 if (intResult >= 1)
@@ -334,8 +334,8 @@ namespace VeldeRel
             finally
             {
 
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
             return blnResult;
         }
@@ -352,16 +352,16 @@ namespace VeldeRel
             Boolean blnResult = true;
             int intCount = 0;
             int intSuccess;
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
             try
             {
 
-                g_objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupIdVal));
-                g_objDBinput.InsertParam("@EXE_CATEGORY_ID", Convert.ToString(IntCat));
+                objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupIdVal));
+                objDBinput.InsertParam("@EXE_CATEGORY_ID", Convert.ToString(IntCat));
                 // The group's saved entries for this category are removed before the list view is
                 // written. The stored set then matches what the list shows, up to the cap.
-                intSuccess = Convert.ToInt32(g_objDB.ExecuteStoredProcedureScalar("EXE_REMOVE_ALL_BC", g_objDBinput));
+                intSuccess = Convert.ToInt32(objDB.ExecuteStoredProcedureScalar("EXE_REMOVE_ALL_BC", objDBinput));
 
                 // When the removal does not report 1, nothing is inserted and blnResult stays
                 // true.
@@ -400,8 +400,8 @@ namespace VeldeRel
             }
             finally
             {
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
             return blnResult;
         }
@@ -416,16 +416,16 @@ namespace VeldeRel
         {
             Boolean blnResult = false;
             int intID;
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
             try
             {
 
-                g_objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupIdval));
-                g_objDBinput.InsertParam("@EXE_ID", Convert.ToString(intEXEID));
+                objDBinput.InsertParam("@GROUP_ID", Convert.ToString(intGroupIdval));
+                objDBinput.InsertParam("@EXE_ID", Convert.ToString(intEXEID));
                 // A returned ID above 0 means the link was stored. Zero, a negative value or a
                 // null scalar gives false.
-                intID = Convert.ToInt32(g_objDB.ExecuteStoredProcedureScalar("GROUP_EXE_PUT_BC", g_objDBinput));
+                intID = Convert.ToInt32(objDB.ExecuteStoredProcedureScalar("GROUP_EXE_PUT_BC", objDBinput));
                 if (intID > 0)
                 {
                     blnResult = true;
@@ -439,8 +439,8 @@ namespace VeldeRel
             }
             finally
             {
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
             return blnResult;
         }
@@ -453,18 +453,18 @@ namespace VeldeRel
         /// <returns></returns>
         public bool ChangeAppCategory(String strAppName, String strCategory)
         {
-            cwDB g_objDB = new cwDB();
-            cwDataTable g_objDBinput = new cwDataTable();
+            cwDB objDB = new cwDB();
+            cwDataTable objDBinput = new cwDataTable();
             Int32 intResult;
             bool bolResult = false;
 
             try
             {
-                g_objDBinput.InsertParam("@EXE_NAME", strAppName);
-                g_objDBinput.InsertParam("@EXE_CATEGORY", strCategory);
+                objDBinput.InsertParam("@EXE_NAME", strAppName);
+                objDBinput.InsertParam("@EXE_CATEGORY", strCategory);
                 // The match is by program name and category name strings rather than by IDs. The
                 // result is true only when the procedure reports more than 0.
-                intResult = Convert.ToInt32(g_objDB.ExecuteStoredProcedureScalar("EXE_SET_CATEGORY_BC", g_objDBinput));
+                intResult = Convert.ToInt32(objDB.ExecuteStoredProcedureScalar("EXE_SET_CATEGORY_BC", objDBinput));
 
                 if (intResult > 0)
                 {
@@ -481,8 +481,8 @@ namespace VeldeRel
             finally
             {
 
-                g_objDB = null;
-                g_objDBinput = null;
+                objDB = null;
+                objDBinput = null;
             }
             return bolResult;
         }

@@ -72,7 +72,7 @@ namespace VeldeRel {
         /// <param name="intGroupID">Group Id</param>
         /// <param name="intOfflineInternrt">Offline internet status</param>
         public void UpdateOfflineSettings(int intGroupID, int intOfflineInternrt, int intOfflineURLFilter, int intOfflineAppBlocker) {
-            // Values are passed as strings under the parameter names given below.
+            // Values are passed as strings, in the order inserted.
             cwDB objDB;
             cwDataTable cwTable;
 

@@ -16,11 +16,11 @@ namespace VeldeRel {
         /// <summary>
         /// Adding the same name twice adds two rows, because duplicates are not checked.
         /// </summary>
-        public void InsertParam(string slParam, string slValue) {
+        public void InsertParam(string strParam, string strValue) {
             DataRow dr = null;
             dr = NewRow();
-            dr["Param"] = slParam;
-            dr["Value"] = slValue;
+            dr["Param"] = strParam;
+            dr["Value"] = strValue;
             Rows.Add(dr);
         }
     }

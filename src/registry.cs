@@ -53,7 +53,7 @@ namespace VeldeRel
         /// <param name="strValue">Registry value</param>
         public static bool setRegistryEntry(string strKey, string strValue)
         {
-            bool blnRefreshFlag = false;
+            bool blnResult = false;
             RegistryKey key = null;
 
             try
@@ -70,7 +70,7 @@ namespace VeldeRel
                 {
                     key.SetValue(strKey, strValue);
                 }
-                blnRefreshFlag = true;
+                blnResult = true;
             }
             catch (Exception Exc)
             {
@@ -85,7 +85,7 @@ namespace VeldeRel
                 }
                 key = null;
             }
-            return blnRefreshFlag;
+            return blnResult;
         }
 
         private static string strServerName = "";

@@ -33,7 +33,7 @@ namespace VeldeRel
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
-				drReader = (FbDataReader)dbDB.SearchStoredProcedureReader("GROUP_GET_MESSAGES", cwDTMethods);
+				drReader = dbDB.SearchStoredProcedureReader("GROUP_GET_MESSAGES", cwDTMethods);
 				return drReader;
 			}
 			catch (Exception ex)
@@ -179,7 +179,7 @@ namespace VeldeRel
 				cwDTMethods.InsertParam("@INT_ON", Convert.ToString(intInternetOn));
 				cwDTMethods.InsertParam("@OBJECT_TYPE", Convert.ToString(intObjectType));
 				intResult = Convert.ToInt32(dbDB.ExecuteStoredProcedureScalar("SET_INTERNET_ONOFF", cwDTMethods));
-				if (Convert.ToInt32(intResult) > 0)
+				if (intResult > 0)
 				{
 					status = true;
 				}
@@ -328,7 +328,7 @@ namespace VeldeRel
 				cwDTMethods.InsertParam("@OBJECT_ID", Convert.ToString(intObjectId));
 				cwDTMethods.InsertParam("@OBJECT_TYPE", Convert.ToString(intObjectType));
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroupid));
-				drReader = (FbDataReader)dbDB.SearchStoredProcedureReader("INTERNET_GET_SCH_BC", cwDTMethods);
+				drReader = dbDB.SearchStoredProcedureReader("INTERNET_GET_SCH_BC", cwDTMethods);
 
 				if (drReader != null)
 				{
@@ -385,7 +385,7 @@ namespace VeldeRel
 				cwDTMethods.InsertParam("@OBJECT_ID", Convert.ToString(intObjectId));
 				cwDTMethods.InsertParam("@OBJECT_TYPE", Convert.ToString(intObjectType));
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroupid));
-				drReader = (FbDataReader)dbDB.SearchStoredProcedureReader("INTERNET_GET_SCH_BC", cwDTMethods);
+				drReader = dbDB.SearchStoredProcedureReader("INTERNET_GET_SCH_BC", cwDTMethods);
 				if (drReader != null)
 				{
 					while (drReader.Read())
@@ -467,7 +467,7 @@ namespace VeldeRel
 				cwDTMethods = new cwDataTable();
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroup));
 				cwDTMethods.InsertParam("@SCH_TYPE", Convert.ToString(intSchType));
-				drReader = (FbDataReader)dbDB.SearchStoredProcedureReader("GROUP_GET_SCHEDULER_BC", cwDTMethods);
+				drReader = dbDB.SearchStoredProcedureReader("GROUP_GET_SCHEDULER_BC", cwDTMethods);
 			}
 			catch (Exception ex)
 			{
@@ -510,7 +510,7 @@ namespace VeldeRel
 			}
 		}
 
-		public void UpdateAppScheduler(int intGroupTag, int intSchedulerType)
+		public void UpdateAppScheduler(int intGroupTag, int intAppSchState)
 		{
 			cwDB dbDB;
 			cwDataTable cwDTMethods;
@@ -519,7 +519,7 @@ namespace VeldeRel
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
-				cwDTMethods.InsertParam("@ENABLE_APP_SCH", Convert.ToString(intSchedulerType));
+				cwDTMethods.InsertParam("@ENABLE_APP_SCH", Convert.ToString(intAppSchState));
 				dbDB.ExecuteStoredProcedure("APP_SCH_SET_BC", cwDTMethods);
 			}
             catch (Exception ex)
@@ -628,7 +628,8 @@ namespace VeldeRel
 		}
 		/// <summary>
 		/// Returns true when the procedure reports more than 0 for the removal. Parameters are
-		/// passed by name, so their order does not match the method signature.
+		/// bound in the order they are inserted, which matches the procedure but not this method's
+		/// signature.
 		/// </summary>
 		public bool removeSchedule(int intGroupSCHid, int intGroupId, int intSchType)
 		{
@@ -673,7 +674,7 @@ namespace VeldeRel
 			{
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
-				cwDTMethods.InsertParam("@OBJECT_ID", Convert.ToString(strGroupTag));
+				cwDTMethods.InsertParam("@OBJECT_ID", strGroupTag);
 				cwDTMethods.InsertParam("@OBJECT_TYPE", Convert.ToString(intObjectType));
 				cwDTMethods.InsertParam("@SCHEDULE_TYPE", Convert.ToString(intSchedulerType));
 				dbDB.ExecuteStoredProcedure("GROUP_SET_SCH_BC", cwDTMethods);
@@ -703,7 +704,7 @@ namespace VeldeRel
 			{
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
-				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(strGroupTag));
+				cwDTMethods.InsertParam("@GROUP_ID", strGroupTag);
 				dbDB.ExecuteStoredProcedure("GROUP_TABLE_SET_SETTINGS", cwDTMethods);
 			}
 			catch (Exception ex)
@@ -734,7 +735,7 @@ namespace VeldeRel
 			{
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
-				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(strGroupTag));
+				cwDTMethods.InsertParam("@GROUP_ID", strGroupTag);
 				cwDTMethods.InsertParam("@DAILY_WEEKLY_MONTHLY", Convert.ToString(intDayWeekMonth));
 				cwDTMethods.InsertParam("@WEEKDAYS", Convert.ToString(intWeekdays));
 				cwDTMethods.InsertParam("@MONTHS", Convert.ToString(intMonths));
@@ -847,7 +848,7 @@ namespace VeldeRel
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
-				drReader = (FbDataReader)dbDB.SearchStoredProcedureReader("GROUP_PORTS_GET_BC", cwDTMethods);
+				drReader = dbDB.SearchStoredProcedureReader("GROUP_PORTS_GET_BC", cwDTMethods);
 				return drReader;
 			}
 
@@ -958,7 +959,7 @@ namespace VeldeRel
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroupTag));
-				drReader = (FbDataReader)dbDB.SearchStoredProcedureReader("GROUP_BYPASS_GET_EXES_BC", cwDTMethods);
+				drReader = dbDB.SearchStoredProcedureReader("GROUP_BYPASS_GET_EXES_BC", cwDTMethods);
 				return drReader;
 			}
 			catch (Exception ex)
@@ -1199,7 +1200,7 @@ namespace VeldeRel
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroup));
-				drReader = (FbDataReader)dbDB.SearchStoredProcedureReader("GROUP_CATEGORY_GET_BC", cwDTMethods);
+				drReader = dbDB.SearchStoredProcedureReader("GROUP_CATEGORY_GET_BC", cwDTMethods);
 			}
 
 			catch (Exception ex)
@@ -1219,18 +1220,15 @@ namespace VeldeRel
 
 		public DataSet getFilterCategory(int intGroup)
 		{
-			DataSet DataSet;
+			DataSet dsResult;
 			cwDB dbDB;
 			cwDataTable cwDTMethods;
 			try
 			{
-				// The DataSet created on this line is discarded and replaced by the one the search
-				// returns.
-				DataSet = new DataSet();
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
 				cwDTMethods.InsertParam("@GROUP_ID", Convert.ToString(intGroup));
-				DataSet = dbDB.SearchStoredProcedure("FILE_CATEGORY_GET_BC", cwDTMethods);
+				dsResult = dbDB.SearchStoredProcedure("FILE_CATEGORY_GET_BC", cwDTMethods);
 			}
 
 			catch (Exception ex)
@@ -1245,20 +1243,19 @@ namespace VeldeRel
 				cwDTMethods = null;
 			}
 
-			return DataSet;
+			return dsResult;
 		}
 
 		public DataSet getCategory()
 		{
-			DataSet DataSet;
+			DataSet dsResult;
 			cwDB dbDB;
 			cwDataTable cwDTMethods;
 			try
 			{
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
-				DataSet = new DataSet();
-				DataSet = dbDB.SearchStoredProcedure("FILE_CATEGORY_GET_BC", cwDTMethods);
+				dsResult = dbDB.SearchStoredProcedure("FILE_CATEGORY_GET_BC", cwDTMethods);
 			}
             catch (Exception ex)
             {
@@ -1272,7 +1269,7 @@ namespace VeldeRel
 				cwDTMethods = null;
 			}
 
-			return DataSet;
+			return dsResult;
 		}
 
 		public int InsertFileCategory(string strCategoryName)
@@ -1284,7 +1281,7 @@ namespace VeldeRel
 			{
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
-				cwDTMethods.InsertParam("@CATEGORY_NAME", Convert.ToString(strCategoryName));
+				cwDTMethods.InsertParam("@CATEGORY_NAME", strCategoryName);
 				functionReturnValue = Convert.ToInt32(dbDB.ExecuteStoredProcedureScalar("FILE_CATEGORY_PUT_BC", cwDTMethods));
 			}
 			catch (Exception ex)
@@ -1394,7 +1391,7 @@ namespace VeldeRel
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
 				cwDTMethods.InsertParam("@CATEGORY_ID", Convert.ToString(intCategoryId));
-				drReader = (FbDataReader)dbDB.SearchStoredProcedureReader("FILE_EXT_GET_BC", cwDTMethods);
+				drReader = dbDB.SearchStoredProcedureReader("FILE_EXT_GET_BC", cwDTMethods);
 			}
 
 			catch (Exception ex)
@@ -1447,7 +1444,7 @@ namespace VeldeRel
 			{
 				dbDB = new cwDB();
 				cwDTMethods = new cwDataTable();
-				cwDTMethods.InsertParam("@FILE_EXT_NAME", Convert.ToString(strExtension));
+				cwDTMethods.InsertParam("@FILE_EXT_NAME", strExtension);
 				cwDTMethods.InsertParam("@CATEGORY_ID", Convert.ToString(intCategoryId));
 				functionReturnValue = Convert.ToInt32(dbDB.ExecuteStoredProcedureScalar("FILE_EXT_PUT_BC", cwDTMethods));
 			}

@@ -17,17 +17,16 @@ namespace VeldeRel
         { 
             FbDataReader objDataReader = null;
 			cwDB objDB = null;
-			cwDataTable m_datatable = null;
+			cwDataTable objDataTable = null;
 			try 
 			{
             objDB = new cwDB();
-			m_datatable = new cwDataTable();  
-			// The read passes @PARENTGROUP_ID, while updateTimer passes @GROUP_ID. Each name must
-			// match its procedure's parameter.
-			m_datatable.InsertParam("@PARENTGROUP_ID",Convert.ToString(intGroupIdVal));
-			m_datatable.InsertParam("@OBJECT_ID", Convert.ToString(intSystemIdVal));
-            m_datatable.InsertParam("@OBJECT_TYPE",Convert.ToString(intObjectType));
-            objDataReader = objDB.SearchStoredProcedureReader("TIMER_GET_BC", m_datatable);
+			objDataTable = new cwDataTable();  
+			// Values are bound by position; the names only label them.
+			objDataTable.InsertParam("@PARENTGROUP_ID",Convert.ToString(intGroupIdVal));
+			objDataTable.InsertParam("@OBJECT_ID", Convert.ToString(intSystemIdVal));
+            objDataTable.InsertParam("@OBJECT_TYPE",Convert.ToString(intObjectType));
+            objDataReader = objDB.SearchStoredProcedureReader("TIMER_GET_BC", objDataTable);
             return objDataReader;
 			}
 			catch (Exception Exc) 
@@ -45,27 +44,26 @@ namespace VeldeRel
 			finally 
 			{
 				objDB = null;
-				m_datatable = null;
+				objDataTable = null;
 			}
         }
 
         public void updateTimer(int intGroupIdVal, int intSystemIdVal, int intObjectType, int TimerType, string TimerPeriod)
         {
             cwDB objDB = null;
-            cwDataTable m_datatable = null;
+            cwDataTable objDataTable = null;
             try
             {
                 objDB = new cwDB();
-                m_datatable = new cwDataTable();
+                objDataTable = new cwDataTable();
 
-                m_datatable.InsertParam("@GROUP_ID", Convert.ToString(intGroupIdVal));
-                m_datatable.InsertParam("@OBJECT_ID", Convert.ToString(intSystemIdVal));
-                m_datatable.InsertParam("@OBJECT_TYPE", Convert.ToString(intObjectType));
-                m_datatable.InsertParam("@TIMER_TYPE", Convert.ToString(TimerType).Trim());
-                // Convert.ToString returns a null string unchanged, so a null TimerPeriod throws
-                // at Trim before anything is written.
-                m_datatable.InsertParam("@TIMER_PERIOD", Convert.ToString(TimerPeriod).Trim());
-                objDB.ExecuteStoredProcedure("TIMER_SET_BC", m_datatable);              
+                objDataTable.InsertParam("@GROUP_ID", Convert.ToString(intGroupIdVal));
+                objDataTable.InsertParam("@OBJECT_ID", Convert.ToString(intSystemIdVal));
+                objDataTable.InsertParam("@OBJECT_TYPE", Convert.ToString(intObjectType));
+                objDataTable.InsertParam("@TIMER_TYPE", Convert.ToString(TimerType).Trim());
+                // A null TimerPeriod throws at Trim before anything is written.
+                objDataTable.InsertParam("@TIMER_PERIOD", TimerPeriod.Trim());
+                objDB.ExecuteStoredProcedure("TIMER_SET_BC", objDataTable);              
 
             }
             catch (Exception Exc)
@@ -75,7 +73,7 @@ namespace VeldeRel
             finally
             {
                 objDB = null;
-                m_datatable = null;
+                objDataTable = null;
             }        
         }
         #endregion
