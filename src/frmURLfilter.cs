@@ -222,23 +222,23 @@ namespace VeldeRel
         /// </summary>
         private void lvwURL_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            int i = 0;
+            int intRemovePerm = 0;
 
             try
             {
-                // With an empty permission string, i stays 0, so a role-1 operator gets Remove
-                // disabled. A non-empty string shorter than 9 characters throws, the error is
+                // With an empty permission string, intRemovePerm stays 0, so a role-1 operator gets
+                // Remove disabled. A non-empty string shorter than 9 characters throws, the error is
                 // logged, and Remove keeps its previous state.
                 if (BCAddin.strBCPermissions.Length > 0)
                 {
-                    i = Convert.ToInt32(BCAddin.strBCPermissions[8].ToString());
+                    intRemovePerm = Convert.ToInt32(BCAddin.strBCPermissions[8].ToString());
                 }
 
                 if (BCAddin.intBCOperatorId != 0)
                 {
                     if (BCAddin.intBCOperatorRole == 1)
                     {
-                        if (i == 1)
+                        if (intRemovePerm == 1)
                         {
                             if (lvwURL.Items.Count > 0)
                             {
@@ -1896,7 +1896,7 @@ namespace VeldeRel
             SetColumsWidthWhiteList sw = null;
             // Any intType other than 0 is treated as blocked. The starting value 2 is always
             // overwritten before use.
-            int listType = 2;
+            int intImageIndex = 2;
             try
             {
                 // The add target and the resize delegate must match the same list. Only one of sw
@@ -1904,7 +1904,7 @@ namespace VeldeRel
                 if (intType == 0)
                 {
                     //White
-                    listType = 0;
+                    intImageIndex = 0;
                     dlgAdd = new addDelegate(Config.g_frmURLFilter.lvwWhite.Items.Add);
                     sw = new SetColumsWidthWhiteList(SetColumnWidth_AllowedList);
 
@@ -1912,7 +1912,7 @@ namespace VeldeRel
                 else
                 {
                     //black
-                    listType = 1;
+                    intImageIndex = 1;
                     dlgAdd = new addDelegate(Config.g_frmURLFilter.lvwBlack.Items.Add);
                     sb = new SetColumsWidthBlackList(SetColumnWidth_BlockedList);
                 }
@@ -1937,8 +1937,8 @@ namespace VeldeRel
                     if (m_blnURLload == true)
                     {
 
-                        // listType is the image index: 0 for allowed and 1 for blocked.
-                        lvwURLbox.Invoke(dlgAdd, objdrReader["URL"].ToString(), listType);
+                        // The image index is 0 for allowed and 1 for blocked.
+                        lvwURLbox.Invoke(dlgAdd, objdrReader["URL"].ToString(), intImageIndex);
 
                         //if intURLcount increase than the limit, i have to set 'Loading URLs' in label.
                         intURLcount += 1;
@@ -2345,15 +2345,15 @@ namespace VeldeRel
             VisLoading visLoading = new VisLoading(makePanelVisible);
             inVisLoading invisLoading = new inVisLoading(makePanelInVisible);
             CheckListItem checkURLItem = new CheckListItem(UrlListItemCheck);
-            DisableControls DisbaleControlsDelegate = new DisableControls(DisableAllControls);
+            DisableControls DisableControlsDelegate = new DisableControls(DisableAllControls);
             EnableControls EnableControlsDelegate = new EnableControls(EnableAllControls);
             ShowMessages showmessages = new ShowMessages(ShowMessage);
             SelectedCount count = new SelectedCount(GetURLSelectedCount);
             ClearURLText ClearURLText = new ClearURLText(ClearURLTextBox);
             SelectedTab seltab = new SelectedTab(GetURLSelectedTab);
-            int tabint = 0;
+            int intSelectedTab = 0;
             RemListItem remitem = null;
-            lvwURLsCollection coltemp = null;
+            lvwURLsCollection getSelectedItems = null;
             bool blnCountProgress = false;
             bool blnRemove = false;
             bool blnDBRemove = false;
@@ -2378,17 +2378,17 @@ namespace VeldeRel
                 // The tab index decides the branch: 0 is the allowed list and 1 is the blocked
                 // list. Any other value skips both branches and goes straight to the final UI
                 // reset.
-                tabint = (int)Config.g_frmURLFilter.TabBW.Invoke(seltab, new object[] { });
-                if (tabint == 0)  // White List
+                intSelectedTab = (int)Config.g_frmURLFilter.TabBW.Invoke(seltab, new object[] { });
+                if (intSelectedTab == 0)  // White List
                 {
                     blnCountProgress = true;
 
                     // The selection is gathered on the UI thread into a plain ArrayList. The loop
                     // below then walks a snapshot and never reads the live ListView collection
                     // from this thread.
-                    coltemp = new lvwURLsCollection(GetSelectedWhiteURLs);
+                    getSelectedItems = new lvwURLsCollection(GetSelectedWhiteURLs);
                     remitem = new RemListItem(RemoveWhiteListItem);
-                    arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(coltemp, new object[] { });
+                    arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(getSelectedItems, new object[] { });
                     #region Check for Thread Invoke
                     /* check list item show loading panel */
                     if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
@@ -2399,7 +2399,7 @@ namespace VeldeRel
                         if (arrSelectedURLs.Count >= Config.g_frmURLFilter.intURLDisplayLimit)
                         {
                             Config.g_frmURLFilter.Invoke(visLoading);
-                            Config.g_frmURLFilter.Invoke(DisbaleControlsDelegate);
+                            Config.g_frmURLFilter.Invoke(DisableControlsDelegate);
                             Config.g_frmURLFilter.lvwWhite.Invoke(DisplayStatus, new object[] { "Moving URLs... " });
                         }
                     }
@@ -2496,14 +2496,14 @@ namespace VeldeRel
                     // success left over from this one.
                     blnRemove = false;
                 }
-                else if (tabint == 1)   //Black List
+                else if (intSelectedTab == 1)   //Black List
                 {
                     // This mirrors the allowed-list branch. Here the form's blnBlocked chooses
                     // custom over general, and false is passed to select the blocked side.
                     blnCountProgress = true;
-                    coltemp = new lvwURLsCollection(GetSelectedBlackURLs);
+                    getSelectedItems = new lvwURLsCollection(GetSelectedBlackURLs);
                     remitem = new RemListItem(RemoveBlackListItem);
-                    arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(coltemp, new object[] { });
+                    arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(getSelectedItems, new object[] { });
                     #region Check for Thread Invoke
                     /* check list item show loading panel */
                     if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
@@ -2511,7 +2511,7 @@ namespace VeldeRel
                         if (arrSelectedURLs.Count >= Config.g_frmURLFilter.intURLDisplayLimit)
                         {
                             Config.g_frmURLFilter.Invoke(visLoading);
-                            Config.g_frmURLFilter.Invoke(DisbaleControlsDelegate);
+                            Config.g_frmURLFilter.Invoke(DisableControlsDelegate);
                             Config.g_frmURLFilter.lvwBlack.Invoke(DisplayStatus, new object[] { "Moving URLs... " });
                         }
                     }
@@ -2630,8 +2630,8 @@ namespace VeldeRel
                 count = null;
                 ClearURLText = null;
                 seltab = null;
-                coltemp = null;
-                DisbaleControlsDelegate = null;
+                getSelectedItems = null;
+                DisableControlsDelegate = null;
                 EnableControlsDelegate = null;
                 EnableApplyDelegate = null;
                 // The shared counter is zeroed on every exit path, so the next move starts its
@@ -2769,15 +2769,15 @@ namespace VeldeRel
             int intSelectedCount = 0;
             ClearURLText ClearURLText = new ClearURLText(ClearURLTextBox);
             SelectedTab seltab = new SelectedTab(GetURLSelectedTab);
-            int tabint = 0;
-            lvwURLsCollection coltemp;
+            int intSelectedTab = 0;
+            lvwURLsCollection getSelectedItems;
             bool blnSuccess = false;
             bool blnBlockedSuccess = false;
             bool blnCountProgress = false;
             System.Windows.Forms.ListViewItem lvwItem=null;
             string strURL;
             int i;
-            DisableControls DisbaleControlsDelegate = new DisableControls(DisableAllControls);
+            DisableControls DisableControlsDelegate = new DisableControls(DisableAllControls);
             EnableControls EnableControlsDelegate = new EnableControls(EnableAllControls);
             EnableApplyToClients EnableApplyDelegate = new EnableApplyToClients(EnableApply);
 
@@ -2791,18 +2791,18 @@ namespace VeldeRel
                 // If the count is zero, the whole move is skipped and only the final UI reset
                 // runs. The selection is still gathered first.
                 intSelectedCount = (int)Config.g_frmURLFilter.lvwURL.Invoke(count, new object[] { });
-                tabint = (int)Config.g_frmURLFilter.TabBW.Invoke(seltab, new object[] { });
-                coltemp = new lvwURLsCollection(GetSelectedURLs);
-                arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(coltemp, new object[] { });
+                intSelectedTab = (int)Config.g_frmURLFilter.TabBW.Invoke(seltab, new object[] { });
+                getSelectedItems = new lvwURLsCollection(GetSelectedURLs);
+                arrSelectedURLs = (ArrayList)Config.g_frmURLFilter.lvwURL.Invoke(getSelectedItems, new object[] { });
                 if (intSelectedCount != 0)
                 {
-                    if (tabint == 0) //white List
+                    if (intSelectedTab == 0) //white List
                     {
                         // The add delegate targets the list of the active tab. For a tab index
                         // other than 0 or 1 it stays null.
                         lvwAdd = new addDelegate(Config.g_frmURLFilter.lvwWhite.Items.Add);
                     }
-                    else if (tabint == 1)
+                    else if (intSelectedTab == 1)
                     { 
                         lvwAdd = new addDelegate(Config.g_frmURLFilter.lvwBlack.Items.Add);
                     }
@@ -2813,7 +2813,7 @@ namespace VeldeRel
                         if (arrSelectedURLs.Count >= Config.g_frmURLFilter.intURLDisplayLimit)
                         {
                             Config.g_frmURLFilter.Invoke(visLoading);
-                            Config.g_frmURLFilter.Invoke(DisbaleControlsDelegate);
+                            Config.g_frmURLFilter.Invoke(DisableControlsDelegate);
                         }
                     }
                     #endregion
@@ -2827,7 +2827,7 @@ namespace VeldeRel
                         {
                             if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
                             {
-                                if (tabint == 0) //white List
+                                if (intSelectedTab == 0) //white List
                                 {
                                     Config.g_frmURLFilter.Invoke(showmessages, new object[] { "Maximum no. of URLs can be added to the Custom Allowed List is " + Config.g_frmURLFilter.intCustomURLcount + "." });
                                 }
@@ -2859,7 +2859,7 @@ namespace VeldeRel
                         {
                             if (Config.g_frmURLFilter != null && Config.g_frmURLFilter.InvokeRequired)
                             {
-                                if (tabint == 0) //white List
+                                if (intSelectedTab == 0) //white List
                                 {
                                     // At or below the move limit, a custom target that already
                                     // holds more than intCustomURLcount entries is refused with a
@@ -2878,7 +2878,7 @@ namespace VeldeRel
                                 }
                             }
                             #region Check for Thread Invoke
-                            if (tabint == 0) //white List
+                            if (intSelectedTab == 0) //white List
                             {
                                 if (Config.g_frmURLFilter.lvwWhite.Items.Count > Config.g_frmURLFilter.intCustomURLcount)
                                 {
@@ -2931,7 +2931,7 @@ namespace VeldeRel
                         {
                             strURL = arrSelectedURLs[i].ToString();
                             //white list
-                            if (tabint == 0) //white List
+                            if (intSelectedTab == 0) //white List
                             {
                                 if (Config.g_frmURLFilter.blnCustom) //Custom white List
                                 {
@@ -2999,7 +2999,7 @@ namespace VeldeRel
                                     }
                                 }
                             }
-                            else if(tabint == 1)  //Black List
+                            else if(intSelectedTab == 1)  //Black List
                             {
                                 // On the blocked tab, blnBlocked picks the per-schedule list keyed
                                 // by m_intCustomSCHid, capped like the custom allowed list.
@@ -3110,10 +3110,10 @@ namespace VeldeRel
                 showmessages = null;
                 count = null;
                 ClearURLText = null;
-                coltemp = null;
+                getSelectedItems = null;
                 lvwItem = null;
                 seltab = null;
-                DisbaleControlsDelegate = null;
+                DisableControlsDelegate = null;
                 EnableControlsDelegate = null;
                 EnableApplyDelegate = null;
                 Config.g_frmURLFilter.m_intTotalURLcount = 0;
